@@ -1,0 +1,114 @@
+using Autodesk.AutoCAD.ApplicationServices.Core;
+using Autodesk.AutoCAD.Runtime;
+using IxtaZa.Contracts;
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace IxtaZa
+{
+    public class Loader : IExtensionApplication
+    {
+        private static string dll_loaded;
+        private static INorraliaApp _app;
+        public void Initialize()
+        {
+            LoadApiCad();
+        }
+
+        public void Terminate()
+        {
+
+        }
+        [CommandMethod("hk")]
+        public void CmdHK()
+        {
+            // When loading failed at startup, the command retries the load but does not run the
+            // app in the same call.
+            if (_app == null)
+            {
+                LoadApiCad();
+            }
+            else
+            {
+                string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                var currentVer = Application.Version.ToString();
+                string path = this.GetFileNameDLLx(currentVer, folder);
+                if (path == null) return;
+                // The assembly stays loaded in the process, so a different listed file can only
+                // take effect after the application restarts.
+                if (path != dll_loaded) {
+                    Application.ShowAlertDialog("Đã update xong vui lòng khởi động lại Autocad" + path);
+                    return;
+                }
+                _app.Run();
+            }
+        }
+
+        private void LoadApiCad()
+        {
+            try
+            {
+                string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                var currentVer = Application.Version.ToString();
+                string path = this.GetFileNameDLLx(currentVer, folder);
+                if (path == null) return;
+                // Records the chosen name before the file-exists check, so a missing file still
+                // counts as loaded for the comparison in CmdHK.
+                dll_loaded = path;
+                string dllPath = System.IO.Path.Combine(folder, path);
+                if (!System.IO.File.Exists(dllPath)) return;
+
+                var asm = Assembly.LoadFrom(dllPath);
+                foreach (var type in asm.GetTypes())
+                {
+                    // Only the first concrete implementation of the contract found is created, and
+                    // it needs a public parameterless constructor.
+                    if (typeof(INorraliaApp).IsAssignableFrom(type) && !type.IsInterface && !type.IsAbstract)
+                    {
+                        _app = (INorraliaApp)Activator.CreateInstance(type);
+                        return;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Application.ShowAlertDialog(ex.ToString());
+            }
+        }
+
+        private string GetFileNameDLLx(string version, string dir)
+        {
+            if (!System.IO.File.Exists(System.IO.Path.Combine(dir, "active.txt"))) return null;
+            // Lấy 2 phần đầu
+            string[] parts = version.Split('.');
+            string majorMinor = string.Join(".", parts.Take(2)); // "23.1"
+
+            // Chuyển sang number
+            if (!double.TryParse(majorMinor, out double cadVer)) return null;
+            double startVer = double.MinValue;
+            string targetPath = null;
+            foreach (var line in System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "active.txt")))
+            {
+                if (string.IsNullOrWhiteSpace(line))
+                    continue; // bỏ dòng trống
+                string trimmedLine = line.Trim();
+                if (trimmedLine.StartsWith("#"))
+                    continue;
+                var edit_line = trimmedLine.Split('=');
+                // An equals sign inside the file name gives more than two parts, so that line is
+                // skipped.
+                if (edit_line.Length != 2) continue;
+                if (!double.TryParse(edit_line[0].Trim(), out double version_lx)) continue;
+                // Picks the highest listed version not above the running one: with lines 22=a.dll
+                // and 24=b.dll, version 23.1 selects a.dll. On an equal version, the first line
+                // wins, since the later one is not strictly greater.
+                if (version_lx <= cadVer && version_lx > startVer) {
+                    startVer = version_lx;
+                    targetPath = edit_line[1].Trim();
+                }
+            }
+            return targetPath;
+        }
+    }
+}
