@@ -71,7 +71,7 @@ namespace IxtaZa
                     }
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 Application.ShowAlertDialog(ex.ToString());
             }
