@@ -17,7 +17,6 @@ using Autodesk.AutoCAD.Colors;
 using System.Drawing;
 using System.Net.NetworkInformation;
 using System.Management;
-using CommandFlags = Autodesk.AutoCAD.EditorInput.CommandFlags;
 using Autodesk.AutoCAD.Windows;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.Internal;

@@ -2,8 +2,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
-using norraliaKeys;
-using IxtaZa.Properties;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System;

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using static System.Net.Mime.MediaTypeNames;
 using IxtaZa;
-using Acat;
 using Autodesk.AutoCAD.Internal;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using System.Security.Cryptography;
@@ -29,7 +28,6 @@ using Font = System.Drawing.Font;
 using System.Diagnostics.Eventing.Reader;
 using System.Xml.Linq;
 using static IxtaZa.CL_Xrecord;
-using static IxtaZa.Registry;
 
 namespace IxtaZa
 {

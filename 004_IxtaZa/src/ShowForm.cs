@@ -11,7 +11,7 @@ namespace IxtaZa
     /// MarshalByRefObject lets the host call this object across an AppDomain boundary through a
     /// proxy.
     /// </summary>
-    public class ShowForm: MarshalByRefObject,INorraliaApp
+    public class ShowForm: MarshalByRefObject,INorraliaApp,INorraliaSNApp
     {    
         public void Run()
         {

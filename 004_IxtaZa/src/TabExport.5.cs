@@ -5,7 +5,6 @@ using static Functions;
 using Microsoft.Office.Interop.Excel;
 using Autodesk.AutoCAD.EditorInput;
 using System.Text.RegularExpressions;
-using CadData.Entities.Enums;
 using Autodesk.AutoCAD.Internal;
 
 namespace IxtaZa

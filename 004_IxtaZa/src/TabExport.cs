@@ -14,7 +14,7 @@ using Autodesk.AutoCAD.Internal;
 
 namespace IxtaZa
 {
-    class TabExport
+    partial class TabExport
     {
         public static List<int> listView(Database db, Transaction tr, string layerName, ListView listViewName, string lamTron, string listViewType)
         {

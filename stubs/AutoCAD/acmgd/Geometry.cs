@@ -85,6 +85,7 @@ namespace Autodesk.AutoCAD.Geometry
         Matrix3d(double a, double b, double c, double d, double e, double f, double s, double tz)
         { this.a = a; this.b = b; this.c = c; this.d = d; this.e = e; this.f = f; this.s = s; this.tz = tz; set = true; }
         public static Matrix3d Identity { get { return new Matrix3d(1, 0, 0, 0, 1, 0, 1, 0); } }
+        internal static Matrix3d Affine(double a, double b, double c, double d, double e, double f, double s, double tz) { return new Matrix3d(a, b, c, d, e, f, s, tz); }
         public static Matrix3d Displacement(Vector3d v) { return new Matrix3d(1, 0, v.X, 0, 1, v.Y, 1, v.Z); }
         public static Matrix3d Scaling(double k, Point3d center)
         { return new Matrix3d(k, 0, center.X * (1 - k), 0, k, center.Y * (1 - k), k, center.Z * (1 - k)); }
@@ -112,6 +113,22 @@ namespace Autodesk.AutoCAD.Geometry
                 m1.s * m2.s, m1.s * m2.tz + m1.tz);
         }
         public double ScaleXY { get { return set ? Math.Sqrt(Math.Abs(a * e - b * d)) : 1; } }
+    }
+
+    public struct Scale3d
+    {
+        public Scale3d(double factor) : this(factor, factor, factor) { }
+        public Scale3d(double x, double y, double z) { X = x; Y = y; Z = z; }
+        public double X { get; private set; }
+        public double Y { get; private set; }
+        public double Z { get; private set; }
+        public override string ToString() { return "(" + X + "," + Y + "," + Z + ")"; }
+    }
+
+    public class DoubleCollection : List<double>
+    {
+        public DoubleCollection() { }
+        public DoubleCollection(double[] values) : base(values) { }
     }
 
     public class Point3dCollection : IEnumerable<Point3d>

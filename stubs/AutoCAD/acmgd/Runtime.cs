@@ -16,7 +16,11 @@ namespace Autodesk.AutoCAD.Runtime
         public string GlobalName { get; private set; }
     }
 
-    public enum ErrorStatus { OK = 0, InvalidInput = 5, NotApplicable = 3, NullObjectId = 6, WasErased = 84, NotOpenForWrite = 82, KeyNotFound = 52 }
+    public enum ErrorStatus
+    {
+        OK = 0, NotApplicable = 3, InvalidInput = 5, NullObjectId = 6, InvalidIndex = 12, InvalidExtents = 17, KeyNotFound = 52, DuplicateKey = 53,
+        DuplicateRecordName = 57, NotOpenForWrite = 82, NotInDatabase = 83, WasErased = 84, PointNotOnEntity = 117, InvalidFileFormat = 132, FileNotFound = 140
+    }
 
     public class Exception : System.Exception
     {
