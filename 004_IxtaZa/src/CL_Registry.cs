@@ -252,7 +252,7 @@ namespace IxtaZa
                         if (perver == null) {  continue; }
                         // Example: "R18.2" gives "18" and "R24.1" gives "24". A name that does not
                         // parse leaves verNumber at 0 and so picks the .NET 3.5 loader.
-                        string verStr = ver.Replace("R", "").Split('.')[0]; // version cad R16.0 -> 16
+                        string verStr = ver.ToUpperInvariant().Replace("R", "").Split('.')[0]; // version cad R16.0 -> 16
 
                         string loaderName = null;
                         int.TryParse(verStr, out int verNumber);
@@ -271,7 +271,7 @@ namespace IxtaZa
                         foreach (var config in configures)
                         {
                             // Only subkeys starting with "ACAD-" are treated as profiles.
-                            if (!config.StartsWith("ACAD-"))
+                            if (!config.ToUpperInvariant().StartsWith("ACAD-"))
                             {
                                 continue;
                             }
@@ -325,7 +325,7 @@ namespace IxtaZa
                         string[] configures = perver.GetSubKeyNames();
                         foreach (var config in configures)
                         { 
-                            if (!config.StartsWith("ACAD-"))
+                            if (!config.ToUpperInvariant().StartsWith("ACAD-"))
                             {                         
                                 continue;
                             }
@@ -338,9 +338,9 @@ namespace IxtaZa
                                     continue;
                                 }
 
-                                // Exact-case match. DeleteSubKeyTree throws on a missing subkey,
+                                // Any-case match, as the registry names keys. DeleteSubKeyTree throws on a missing subkey,
                                 // so it runs only after a hit.
-                                if (Array.IndexOf(appKey.GetSubKeyNames(), APP_NAME) >= 0)
+                                if (Array.FindIndex(appKey.GetSubKeyNames(), n => n.ToUpperInvariant() == APP_NAME) >= 0)
                                     appKey.DeleteSubKeyTree(APP_NAME);
 
                                 appKey.Close();
@@ -376,7 +376,7 @@ namespace IxtaZa
                             string[] configures = perver.GetSubKeyNames();
                             foreach (var config in configures)
                             {
-                                if (!config.StartsWith("ACAD-"))
+                                if (!config.ToUpperInvariant().StartsWith("ACAD-"))
                                     continue;
 
                                 // Relative to perver, which is already the release key.

@@ -73,8 +73,11 @@ namespace IxtaZa
 
         public static void InDamTheoLayers(Database db, Editor ed)
         {
-            TheoLayers(db, (tr, layers) => Functions.Set_LineWeight_ListEnt_2(tr, db, ed, layers.ToList(), LineWeight.LineWeight050));
-            Functions.Set_LineWeightDisplay_On(true);
+            TheoLayers(db, (tr, layers) =>
+            {
+                Functions.Set_LineWeight_ListEnt_2(tr, db, ed, layers.ToList(), LineWeight.LineWeight050);
+                Functions.Set_LineWeightDisplay_On(true);
+            });
         }
 
         public static void InThuongTatCa(Database db, Editor ed)
@@ -198,20 +201,20 @@ namespace IxtaZa
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 List<Line> lines = ids.Select(id => (Line)tr.GetObject(id, OpenMode.ForWrite)).ToList();
-                var pts = new List<Point3d> { lines[0].StartPoint };
-                Line noi = lines[0];
-                Point3d cuoi = lines[0].StartPoint;
-                while (noi != null)
+                var pts = new List<Point3d> { lines[0].StartPoint, lines[0].EndPoint };
+                lines[0].Erase();
+                lines.RemoveAt(0);
+                Func<Line, Point3d, bool> cham = (l, p) => Functions.is_2DiemTrungNhau(l.StartPoint, p) || Functions.is_2DiemTrungNhau(l.EndPoint, p);
+                // Grow the chain at whichever end a remaining line touches, taking the line the way round it touches.
+                for (Line l; (l = lines.FirstOrDefault(k => cham(k, pts[0]) || cham(k, pts[pts.Count - 1]))) != null; )
                 {
-                    // Walk on from the end reached, taking each line the way round it touches.
-                    bool xuoi = Functions.is_2DiemTrungNhau(noi.StartPoint, cuoi, 1e-6);
-                    cuoi = xuoi ? noi.EndPoint : noi.StartPoint;
-                    pts.Add(cuoi);
-                    lines.Remove(noi);
-                    noi.Erase();
-                    noi = lines.FirstOrDefault(l => Functions.is_2DiemTrungNhau(l.StartPoint, cuoi, 1e-6) || Functions.is_2DiemTrungNhau(l.EndPoint, cuoi, 1e-6));
+                    lines.Remove(l);
+                    l.Erase();
+                    bool sau = cham(l, pts[pts.Count - 1]);
+                    Point3d noi = sau ? pts[pts.Count - 1] : pts[0], kia = Functions.is_2DiemTrungNhau(l.StartPoint, noi) ? l.EndPoint : l.StartPoint;
+                    pts.Insert(sau ? pts.Count : 0, kia);
                 }
-                bool kin = pts.Count > 3 && Functions.is_2DiemTrungNhau(pts[0], cuoi, 1e-6);
+                bool kin = pts.Count > 3 && Functions.is_2DiemTrungNhau(pts[0], pts[pts.Count - 1]);
                 if (kin) pts.RemoveAt(pts.Count - 1);
                 CL_Ve.PL_PL(tr, db, pts, LayerNames.Hkkx_ConvertLineToPL, 7, kin);
                 if (lines.Count > 0) ed.WriteMessage("\n" + lines.Count + " Line không nối liền với Polyline nên được giữ nguyên.");
@@ -321,6 +324,7 @@ namespace IxtaZa
         public static void CongTruDuongBao(Database db, Editor ed, bool tru)
         {
             ObjectId[] ids = ChonNhieu(ed, tru ? "\nChọn đường bao chính trước, sau đó các đường bao cần trừ: " : "\nChọn các đường bao cần cộng: ", "LWPOLYLINE");
+            if (ids.Length == 0) return;
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 List<Polyline> pls = ids.Select(id => (Polyline)tr.GetObject(id, OpenMode.ForWrite)).Where(p => p.Closed).ToList();
