@@ -131,7 +131,7 @@ namespace IxtaZa
             }
         }
 
-        static bool LaDauDangKy(EntInfo e) => e.name == Functions.BlockTimMC || e.layer == LayerNames.Hk_VeHinhTronTimMC;
+        internal static bool LaDauDangKy(EntInfo e) => e.name == Functions.BlockTimMC || e.layer == LayerNames.Hk_VeHinhTronTimMC;
 
         static int XoaKhung(Transaction tr, List<EntInfo> ents) => ents.Count(e => e.layer == LayerNames.Hk_VeHinhTronTimMC && Functions.XoaDoiTuong_ById(tr, e.id));
 

@@ -94,7 +94,7 @@ namespace IxtaZa
                     HCN vung = CL_TimVungBaoMC.VungBao1MC(ListMC[int.Parse(row.SubItems[0].Text, CultureInfo.InvariantCulture) - 1].Position);
                     Bao1MatCat bao = new Bao1MatCat(vung.pt_min, vung.pt_max);
                     foreach (EntInfo ent in ents)
-                        if ((ent.name == Functions.BlockTimMC || ent.layer == LayerNames.Hk_VeHinhTronTimMC) && Functions.is_1ent_in_Bao1MC(bao, ent) && Functions.XoaDoiTuong_ById(tr, ent.id)) { }
+                        if (CL_DangKyMC.LaDauDangKy(ent) && Functions.is_1ent_in_Bao1MC(bao, ent)) Functions.XoaDoiTuong_ById(tr, ent.id);
                 }
                 tr.Commit();
             }
@@ -346,7 +346,8 @@ namespace IxtaZa
             allowCheckByCode = true;
             foreach (ListViewItem row in listView2.Items) row.Checked = checkBox3.Checked;
             allowCheckByCode = false;
-            if (comboBox18.Items.Count > 0) TinhLaiSoLopMax_CacMC_DuocChon();
+            // Unticked, no row is chosen and the layer range would empty, which TinhLaiSoLopMax_CacMC_DuocChon cannot read back.
+            if (checkBox3.Checked && comboBox18.Items.Count > 0) TinhLaiSoLopMax_CacMC_DuocChon();
         }
 
         private void button41_Click_1(object sender, EventArgs e)

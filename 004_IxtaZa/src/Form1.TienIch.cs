@@ -67,11 +67,11 @@ namespace IxtaZa
         {
             Action<Database, Editor> congCu;
             if (!CongCuNhanh.TryGetValue(comboBox3.SelectedItem as string ?? "", out congCu)) return;
-            // Hidden while the tool prompts in the drawing.
-            this.Hide();
-            try { congCu(db, ed); }
-            catch (Exception ex) { MessageBox.Show("Có lỗi xảy ra khi xử lý \"" + comboBox3.SelectedItem + "\": " + ex.Message); }
-            finally { this.Show(); }
+            AnFormChay(() =>
+            {
+                try { congCu(db, ed); }
+                catch (Exception ex) { MessageBox.Show("Có lỗi xảy ra khi xử lý \"" + comboBox3.SelectedItem + "\": " + ex.Message); }
+            });
         }
 
         /// <summary>Reloads listBox1 from the stored quick-tool layer list, as Form1_Load does.</summary>
@@ -84,10 +84,8 @@ namespace IxtaZa
 
         private void button42_Click(object sender, EventArgs e)
         {
-            this.Hide();
-            CL_Xrecord.SaveList_LayersName_ChonTuBanVe(db, ed, LayerNames.Key_ListLayersQuickSelect);
+            AnFormChay(() => CL_Xrecord.SaveList_LayersName_ChonTuBanVe(db, ed, LayerNames.Key_ListLayersQuickSelect));
             NapDanhSachLayersNhanh();
-            this.Show();
         }
 
         private void button43_Click(object sender, EventArgs e)

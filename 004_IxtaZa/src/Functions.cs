@@ -146,7 +146,8 @@ public static partial class Functions
         return false;
     }
 
-    public static Point3d DiemChenTenKetCau(Bao1MatCat bao) => new Point3d(bao.ptTim.X + 2, bao.ptTim.Y + 2, 0);
+    /// <summary>Kept inside the frame, so the clean-ups that erase a section's hk_tenketcau labels find it.</summary>
+    public static Point3d DiemChenTenKetCau(Bao1MatCat bao) => new Point3d(Math.Min(bao.ptTim.X + 2, bao.ptMax.X), Math.Min(bao.ptTim.Y + 2, bao.ptMax.Y), 0);
     #endregion
 
     #region Ghi bản vẽ
@@ -336,9 +337,9 @@ public static partial class Functions
     public static void Set_LineWeight_ListEnt_2(Transaction tr, Database db, Editor ed, List<string> layers, LineWeight lw)
         => DatLineWeight(tr, db, e => layers.Any(k => KhopLayer(k, e.Layer, e.ColorIndex)), lw);
 
-    /// <summary>The highlight (0.50 mm) the layer pickers leave goes back to ByLayer everywhere.</summary>
+    /// <summary>Every lineweight of the current space goes back to ByLayer.</summary>
     public static void off_lineweight_all(Transaction tr, Database db, Editor ed)
-        => DatLineWeight(tr, db, e => e.LineWeight == LineWeight.LineWeight050, LineWeight.ByLayer);
+        => DatLineWeight(tr, db, e => true, LineWeight.ByLayer);
 
     /// <summary>How many polylines of the layer key still have a default (ByLayer/ByBlock/Default) lineweight; -1 when it has none.</summary>
     public static int Get_SL_LineWeight_Default_ListEnt_PL(string layerName)

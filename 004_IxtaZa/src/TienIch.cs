@@ -156,9 +156,10 @@ namespace IxtaZa
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 ed.WriteMessage("\nChọn các đối tượng cần copy:");
-                List<EntInfo> doiTuong = Functions.Get_Ent_Selected(tr, ed);
-                if (doiTuong == null || doiTuong.Count == 0) return;
-                Bao1MatCat nguon = (Functions.Get_ListBaoMC_byTim(Functions.Get_Ent_All(tr, db)) ?? new List<Bao1MatCat>())
+                // The registration marks stay where they are: copies would register the targets twice.
+                List<EntInfo> doiTuong = Functions.Get_Ent_Selected(tr, ed).Where(e => !CL_DangKyMC.LaDauDangKy(e)).ToList();
+                if (doiTuong.Count == 0) return;
+                Bao1MatCat nguon = Functions.Get_ListBaoMC_byTim(Functions.Get_Ent_All(tr, db))
                     .FirstOrDefault(mc => Functions.is_1ent_in_Bao1MC(mc, doiTuong[0]));
                 if (nguon == null)
                 {
@@ -167,7 +168,7 @@ namespace IxtaZa
                 }
                 ed.WriteMessage("\nQuét chọn các mặt cắt cần copy đến:");
                 List<Bao1MatCat> dich = Functions.Get_ListBaoMC_byTim(Functions.Get_Ent_Selected(tr, ed));
-                if (dich == null || dich.Count == 0)
+                if (dich.Count == 0)
                 {
                     Application.ShowAlertDialog("Không tìm thấy mặt cắt nào trong vùng chọn. \n Vui lòng đăng ký mặt cắt trước.");
                     return;

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using IxtaZa.Contracts;
 using Xunit;
@@ -12,25 +10,6 @@ namespace IxtaZa.Tests
     [Collection("Host")]
     public class AccountShowFormTests
     {
-        /// <summary>Runs <paramref name="action"/> and closes every window it opens, returning "Type: message or title" of each.</summary>
-        static List<string> Closing(Action action)
-        {
-            var seen = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    seen.Add(f.GetType().Name + ": " + (f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) ?? f.Text));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            return seen;
-        }
-
         [Fact]
         public void SignInRefusedShowsServiceMessage()
         {
@@ -38,10 +17,9 @@ namespace IxtaZa.Tests
             using (var form = new Form1())
             {
                 TaiKhoan.is_login = false;
-                foreach (var (name, text) in new[] { ("textBox5", "a@mail.example"), ("textBox9", "x") })
-                    ((TextBox)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = text;
-                var seen = Closing(() => typeof(Form1).GetMethod("button36_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
-                Assert.Contains(seen, s => s.Contains("từ chối dang-nhap"));
+                Shared.Field<TextBox>(form, "textBox5").Text = "a@mail.example";
+                Shared.Field<TextBox>(form, "textBox9").Text = "x";
+                Assert.Contains("từ chối dang-nhap", Shared.Click(form, "button36_Click"));
                 Assert.False(TaiKhoan.is_login);
             }
         }
@@ -51,9 +29,9 @@ namespace IxtaZa.Tests
         {
             using (new AccountService())
             {
-                var seen = Closing(() => new ShowForm().Run());
-                Assert.Contains("từ chối check-version", seen[0]);
-                Assert.Contains(seen, s => s.StartsWith("Form1: "));
+                string seen = Shared.Answering(() => new ShowForm().Run(), all: true);
+                Assert.Contains("từ chối check-version", seen);
+                Assert.Contains("[Box] Form1: ", seen);
             }
         }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -27,66 +25,32 @@ namespace IxtaZa.Tests
         static Document Open(bool bao = false)
         {
             var ents = new List<string>();
-            Func<string, double[], bool, string> pl = (layer, xy, closed) => "{'type':'Polyline','layer':'" + layer + "','closed':" + (closed ? "true" : "false")
-                + ",'vertices':[" + string.Join(",", Enumerable.Range(0, xy.Length / 2).Select(i => "[" + xy[2 * i] + "," + xy[2 * i + 1] + "]")) + "]}";
             for (int x = 0; x <= 100; x += 100)
             {
-                ents.Add($"{{'type':'Line','layer':'DONG','start':[{x},-6],'end':[{x},0]}}");
-                ents.Add($"{{'type':'DBText','layer':'COC','position':[{x - 3},-8],'height':1,'text':'C{x}'}}");
-                ents.Add($"{{'type':'DBText','layer':'LYTRINH','position':[{x - 3},-10],'height':1,'text':'Km0+{x:000}'}}");
-                ents.Add($"{{'type':'DBText','layer':'TK','position':[{x + 1},1],'height':1,'text':'10.00'}}");
-                ents.Add(pl("HT", new double[] { x - 14, -3, x - 8, 0, x, 0 }, false));
-                ents.Add(pl("HT", new double[] { x, 0, x + 8, 0, x + 14, -3 }, false));
-                ents.Add(pl("TN", new double[] { x - 15, -2, x + 5, -2, x + 15, -2 }, false));
-                ents.Add(pl("DK", new double[] { x - 10, -0.5, x, -0.5 }, false));
-                ents.Add(pl("DK", new double[] { x, -0.5, x + 10, -0.5 }, false));
-                ents.Add(pl("VB", new double[] { x - 6, -2, x - 4, -3, x + 4, -3, x + 6, -2 }, false));
-                if (bao) ents.Add(pl("BAO", new double[] { x - 12, -2, x, -2, x, 0, x - 8, 0 }, true));
-                if (bao) ents.Add(pl("BAO", new double[] { x, -2, x + 12, -2, x + 8, 0, x, 0 }, true));
+                ents.AddRange(Shared.Section(x, "C" + x, $"Km0+{x:000}", "10.00", 0));
+                ents.Add(Shared.Pl("HT", false, x - 14, -3, x - 8, 0, x, 0));
+                ents.Add(Shared.Pl("HT", false, x, 0, x + 8, 0, x + 14, -3));
+                ents.Add(Shared.Pl("TN", false, x - 15, -2, x + 5, -2, x + 15, -2));
+                ents.Add(Shared.Pl("DK", false, x - 10, -0.5, x, -0.5));
+                ents.Add(Shared.Pl("DK", false, x, -0.5, x + 10, -0.5));
+                ents.Add(Shared.Pl("VB", false, x - 6, -2, x - 4, -3, x + 4, -3, x + 6, -2));
+                if (bao) ents.Add(Shared.Pl("BAO", true, x - 12, -2, x, -2, x, 0, x - 8, 0));
+                if (bao) ents.Add(Shared.Pl("BAO", true, x, -2, x + 12, -2, x + 8, 0, x, 0));
             }
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dwg");
-            File.WriteAllText(path, ("{'entities':[" + string.Join(",", ents) + "]}").Replace('\'', '"'));
-            Document doc = Host.Start(path);
-            Host.Input = new StringReader("ALL\n");
-            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
-            {
-                Assert.True(CL_DangKyMC.HangLoat(tr, doc, doc.Database, doc.Editor, "COC", "LYTRINH", "DONG", "TK"));
-                tr.Commit();
-            }
+            Document doc = Shared.Open(ents);
+            Assert.True(Shared.Register(doc, "ALL"));
             Host.Input = new StringReader("ALL\n");
             return doc;
         }
 
-        /// <summary>Runs an engine with every message box it shows closed; returns what it printed and the boxes' texts.</summary>
-        static string Run(Action engine)
-        {
-            var said = new StringWriter();
-            TextWriter old = Console.Out;
-            Console.SetOut(said);
-            var timer = new System.Windows.Forms.Timer { Interval = 20 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
-                {
-                    said.Write("\n[Box] " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try { engine(); }
-            finally { timer.Dispose(); Console.SetOut(old); }
-            return said.ToString();
-        }
+        static string Run(Action engine) => Shared.Answering(engine);
 
         static void InTransaction(Document doc, Action<Transaction> work)
         {
             using (Transaction tr = doc.Database.TransactionManager.StartTransaction()) { work(tr); tr.Commit(); }
         }
 
-        static List<EntInfo> All(Document doc)
-        {
-            using (Transaction tr = doc.Database.TransactionManager.StartTransaction()) return Functions.Get_Ent_All(tr, doc.Database);
-        }
+        static List<EntInfo> All(Document doc) => Shared.All(doc.Database);
 
         static List<Polyline> Lines(Document doc, string layer) => All(doc).Where(e => e.layer == layer && e.pl != null).Select(e => e.pl).OrderBy(p => p.StartPoint.X).ToList();
 
@@ -220,11 +184,8 @@ namespace IxtaZa.Tests
         [Fact]
         public void CommandCcOutlinesABlockOfTwoTouchingRectangles()
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dwg");
-            File.WriteAllText(path, ("{'blocks':[{'name':'R2','entities':[{'type':'Polyline','closed':true,'vertices':[[0,0],[2,0],[2,1],[0,1]]},"
-                + "{'type':'Polyline','closed':true,'vertices':[[2,0],[4,0],[4,1],[2,1]]}]}],"
-                + "'entities':[{'type':'BlockReference','handle':'A0','block':'R2','position':[10,5]}]}").Replace('\'', '"'));
-            Document doc = Host.Start(path);
+            Document doc = Shared.Open(new[] { "{'type':'BlockReference','handle':'A0','block':'R2','position':[10,5]}" }, "'blocks':[{'name':'R2','entities':["
+                + Shared.Pl("0", true, 0, 0, 2, 0, 2, 1, 0, 1) + "," + Shared.Pl("0", true, 2, 0, 4, 0, 4, 1, 2, 1) + "]}],");
             Host.Input = new StringReader("A0\n");
             ClassTest.test();
             List<Region> regions;

@@ -27,31 +27,16 @@ namespace IxtaZa.Tests
         }
 
         /// <summary>Sections C0 Km0+000 (centre (0,9), CĐTK 10.50) and C1 Km0+100 (centre (100,9), CĐTK 11.50), each with
-        /// the polylines given relative to its centre x, registered; the tolerance keys set to 0 unless <paramref name="saiSo"/> is false.</summary>
-        static Document Drawing(string polylines, bool saiSo = true)
+        /// the polylines <paramref name="polylines"/> gives for its centre x, registered; the tolerance keys set to 0 unless <paramref name="saiSo"/> is false.</summary>
+        static Document Drawing(Func<double, IEnumerable<string>> polylines, bool saiSo = true)
         {
-            var ents = new List<string>();
-            for (int i = 0, x = 0; i < 2; i++, x += 100)
-            {
-                ents.Add($"{{'type':'Line','layer':'DONG','start':[{x},0],'end':[{x},9]}}");
-                ents.Add($"{{'type':'DBText','layer':'COC','position':[{x - 3},-3],'height':1,'text':'C{i}'}}");
-                ents.Add($"{{'type':'DBText','layer':'LYTRINH','position':[{x - 3},-5],'height':1,'text':'Km0+{i}00'}}");
-                ents.Add($"{{'type':'MText','layer':'TK','location':[{x + 1},11],'height':1,'contents':'CĐTK: 1{i}.50'}}");
-                foreach (string pl in polylines.Split(';'))
-                    ents.Add($"{{'type':'Polyline','layer':'{pl.Split(':')[0]}','vertices':[" + string.Join(",", pl.Split(':')[1].Split(' ').Select(p => $"[{x + double.Parse(p.Split(',')[0])},{p.Split(',')[1]}]")) + "]}");
-            }
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dwg");
-            File.WriteAllText(path, ("{'entities':[" + string.Join(",", ents) + "]}").Replace('\'', '"'));
-            Document doc = Host.Start(path);
-            Host.Input = new StringReader("W -50,-50 150,50\n");
-            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
-            {
-                Assert.True(CL_DangKyMC.HangLoat(tr, doc, doc.Database, doc.Editor, "COC|256", "LYTRINH|256", "DONG|256", "TK|256"));
-                tr.Commit();
-            }
+            Document doc = Shared.Open(new[] { 0, 1 }.SelectMany(i => Shared.Section(100 * i, "C" + i, $"Km0+{i}00", $"1{i}.50").Concat(polylines(100 * i))));
+            Assert.True(Shared.Register(doc, "W -50,-50 150,50"));
             if (saiSo) foreach (string k in new[] { "textBox24", "textBox25", "textBox26", "textBox27" }) CL_Xrecord.Save_Text_WithKey(doc.Database, doc.Editor, "0", k);
             return doc;
         }
+
+        static IEnumerable<string> Tn(double x) => new[] { Shared.Pl("TN", false, x - 10, 5, x - 4, 6, x + 6, 7, x + 12, 4) };
 
         /// <summary>Runs the engine on every registered section, then lists the point layer as F1 does with every row ticked.</summary>
         static ListView Points(Document doc, Action<Transaction, Bao1MatCat, List<EntInfo>> engine, string layer, string kieu, out List<int> lop)
@@ -119,7 +104,7 @@ namespace IxtaZa.Tests
         [Fact]
         public void PcnExportWritesTheGroundPointsOfTheTickedSections()
         {
-            Document doc = Drawing("TN:-10,5 -4,6 6,7 12,4");
+            Document doc = Drawing(Tn);
             ListView lv = PcnPoints(doc);
             Assert.Equal(new[] { "C0 Km0+000 2 1 2", "C1 Km0+100 2 1 2" }, lv.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(5).Select(s => s.Text))));
             string path = Path.ChangeExtension(doc.Name, ".xlsx");
@@ -144,7 +129,7 @@ namespace IxtaZa.Tests
         public void PldExportWritesTheChosenFillLayers()
         {
             // fill of 2 m under the design level on each side, slopes 1:1.5, split in 0.5 m layers numbered from 1 at the top
-            Document doc = Drawing("BT:0,9 -6,9 -9,7 0,7;BP:0,9 6,9 9,7 0,7");
+            Document doc = Drawing(x => new[] { Shared.Pl("BT", false, x, 9, x - 6, 9, x - 9, 7, x, 7), Shared.Pl("BP", false, x, 9, x + 6, 9, x + 9, 7, x, 7) });
             ListView lv = Points(doc, (tr, bao, ents) =>
             {
                 foreach (var (ben, layer) in new[] { ("Trái", "BT"), ("Phải", "BP") })
@@ -177,7 +162,7 @@ namespace IxtaZa.Tests
         [Fact]
         public void MissingToleranceKeyGivesTheExportsErrorMessage()
         {
-            Document doc = Drawing("TN:-10,5 -4,6 6,7 12,4", saiSo: false);
+            Document doc = Drawing(Tn, saiSo: false);
             ListView lv = PcnPoints(doc);
             string path = Path.ChangeExtension(doc.Name, ".xlsx");
             var seen = Answered(doc, path, (tr, owner) => Call("TabExport", "excel_PCN", doc, doc.Editor, doc.Database, tr, "hk_diem_dtn", lv, "0.00", owner), out _);

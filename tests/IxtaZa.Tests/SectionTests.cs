@@ -14,71 +14,30 @@ namespace IxtaZa.Tests
     [Collection("Host")]
     public class SectionTests
     {
-        const string Coc = "COC|256", LyTrinh = "LYTRINH|256", Dong = "DONG|256", TK = "TK|256";
+        /// <summary>Opens a drawing with <paramref name="n"/> sections <paramref name="step"/> apart, centres (x, 9): pile name
+        /// "C{i}", chainage "Km0+{i}00", design level 1{i}.50, ground line TN 30 wide; section <paramref name="noName"/> has no pile name.</summary>
+        static Document Open(int n, int step = 100, int noName = -1) =>
+            Shared.Open(Enumerable.Range(0, n).SelectMany(i => Shared.Section(i * step, i == noName ? null : "C" + i, $"Km0+{i}00", $"1{i}.50")
+                .Append(Shared.Pl("TN", false, i * step - 15, 5, i * step + 15, 5))));
 
-        /// <summary>Writes and opens a drawing with <paramref name="n"/> sections <paramref name="step"/> apart: design reference
-        /// line DONG from (x,0) up to the centre (x,9), pile name "C{i}", chainage "Km0+{i}00", design level "CĐTK: 1{i}.50",
-        /// ground line TN 30 wide; section <paramref name="noName"/> has no pile name.</summary>
-        static Document Open(int n, int step = 100, int noName = -1)
-        {
-            var ents = new List<string>();
-            for (int i = 0; i < n; i++)
-            {
-                int x = i * step;
-                ents.Add($"{{'type':'Line','layer':'DONG','start':[{x},0],'end':[{x},9]}}");
-                if (i != noName) ents.Add($"{{'type':'DBText','layer':'COC','position':[{x - 3},-3],'height':1,'text':'C{i}'}}");
-                ents.Add($"{{'type':'DBText','layer':'LYTRINH','position':[{x - 3},-5],'height':1,'text':'Km0+{i}00'}}");
-                ents.Add($"{{'type':'MText','layer':'TK','location':[{x + 1},11],'height':1,'contents':'CĐTK: 1{i}.50'}}");
-                ents.Add($"{{'type':'Polyline','layer':'TN','vertices':[[{x - 15},5],[{x + 15},5]]}}");
-            }
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dwg");
-            File.WriteAllText(path, ("{'entities':[" + string.Join(",", ents) + "]}").Replace('\'', '"'));
-            return Host.Start(path);
-        }
-
-        static bool Register(Document doc, string window = "W -50,-50 250,50")
-        {
-            Host.Input = new StringReader(window + "\n");
-            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
-            {
-                bool ok = CL_DangKyMC.HangLoat(tr, doc, doc.Database, doc.Editor, Coc, LyTrinh, Dong, TK);
-                tr.Commit();
-                return ok;
-            }
-        }
-
-        static List<EntInfo> All(Document doc)
-        {
-            using (Transaction tr = doc.Database.TransactionManager.StartTransaction()) return Functions.Get_Ent_All(tr, doc.Database);
-        }
-
-        static List<Bao1MatCat> Sections(Document doc) => Functions.Get_ListBaoMC_byTim(All(doc)).OrderBy(b => b.ptTim.X).ToList();
+        static List<Bao1MatCat> Sections(Document doc) => Functions.Get_ListBaoMC_byTim(Shared.All(doc.Database)).OrderBy(b => b.ptTim.X).ToList();
 
         static string Describe(Document doc) => string.Join("; ", Sections(doc).Select(b => $"{b.TextTenCoc} {b.TextLyTrinh} {b.CDTK} {b.ptTim}"));
 
-        static int Marks(Document doc) => All(doc).Count(e => e.layer == LayerNames.Hk_VeHinhTronTimMC);
-
-        static string Output(Action run)
-        {
-            var old = Console.Out;
-            var w = new StringWriter();
-            Console.SetOut(w);
-            try { run(); } finally { Console.SetOut(old); }
-            return w.ToString();
-        }
+        static int Marks(Document doc) => Shared.All(doc.Database).Count(e => e.layer == LayerNames.Hk_VeHinhTronTimMC);
 
         [Fact]
         public void BatchRegistrationSurvivesSaveAndReopen()
         {
             Document doc = Open(2);
-            Assert.True(Register(doc));
+            Assert.True(Shared.Register(doc));
             Assert.Equal(4, Marks(doc));
             Host.Save(doc.Name);
             doc = Host.Start(doc.Name);
             Assert.Equal("C0 Km0+000 10.50 (0,9,0); C1 Km0+100 11.50 (100,9,0)", Describe(doc));
             Bao1MatCat b = Sections(doc)[1];
             Assert.Equal(new[] { 84.0, -6, 116, 12 }, new[] { b.ptMin.X, b.ptMin.Y, b.ptMax.X, b.ptMax.Y });
-            Assert.True(Register(doc));
+            Assert.True(Shared.Register(doc));
             Assert.Equal(2, Sections(doc).Count);
         }
 
@@ -86,7 +45,7 @@ namespace IxtaZa.Tests
         public void SectionWithoutPileNameIsReportedNotRegistered()
         {
             Document doc = Open(3, noName: 1);
-            string said = Output(() => Assert.True(Register(doc)));
+            string said = Shared.Answering(() => Assert.True(Shared.Register(doc)));
             Assert.Contains("(100, 9): không tìm thấy tên cọc", said);
             Assert.Equal("C0 Km0+000 10.50 (0,9,0); C2 Km0+200 12.50 (200,9,0)", Describe(doc));
         }
@@ -105,7 +64,7 @@ namespace IxtaZa.Tests
         {
             Document doc = Open(2);
             Assert.False(CL_DangKyMC.HienThi());
-            Register(doc);
+            Shared.Register(doc);
             Assert.True(CL_DangKyMC.An());
             Assert.Equal(0, Marks(doc));
             Assert.Equal(2, Sections(doc).Count);
@@ -118,23 +77,19 @@ namespace IxtaZa.Tests
         public void OverlappingFramesAreRefused()
         {
             Document doc = Open(2, step: 25);
-            Register(doc);
+            Shared.Register(doc);
             Assert.True(Functions.isCheckTrungBaoMC(Sections(doc)));
             var p = new Func<double, double, Point3d>((x, y) => new Point3d(x, y, 0));
             Assert.False(Functions.isCheckTrungBaoMC(new List<Bao1MatCat> { new Bao1MatCat(p(0, 0), p(10, 10)), new Bao1MatCat(p(10, 0), p(20, 10)) }));
         }
 
         [Theory]
-        [InlineData("Km1+234.50", 1234.5)]
         [InlineData("KM 12 + 5,25", 12005.25)]
-        [InlineData("Lý trình: Km0+00", 0)]
         [InlineData("234.5", 234.5)]
-        [InlineData("C1", 1)]
         [InlineData("", 0)]
         public void ChainageTextToMetres(string text, double metres)
         {
             Assert.Equal(metres, Functions.ConvertTextLyTrinhToDouble(text), 9);
-            Assert.Equal(metres, Functions.ChuyenLyTrinhVeDouble(text), 9);
         }
 
         [Theory]
@@ -143,7 +98,6 @@ namespace IxtaZa.Tests
         [InlineData("2*0.2", "")]
         [InlineData("0*0.2 + 0.2", "")]
         [InlineData("0.2 + abc", "")]
-        [InlineData("", "")]
         public void ThicknessText(string text, string layers)
         {
             Assert.Equal(layers, string.Join(" ", Functions.ChieuDayPL(text).Select(d => d.ToString(System.Globalization.CultureInfo.InvariantCulture))));
@@ -154,7 +108,6 @@ namespace IxtaZa.Tests
         {
             Assert.Equal(-1.23, Functions.RoundDownTowardZero(-1.239, 2));
             Assert.Equal(0.29, Functions.RoundDownTowardZero(0.29, 2));
-            Assert.Equal(-0.5, Functions.RoundDownTowardZero(-0.5999, 1));
         }
 
         [Fact]

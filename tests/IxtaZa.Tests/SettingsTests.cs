@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Runtime;
 using Xunit;
@@ -57,9 +55,9 @@ namespace IxtaZa.Tests
             {
                 string output = RunCommand(h, "ixtazatest_excel");
                 Assert.Contains("off: False 0.0.0.0", output);
-                Assert.Contains("ticked: True 1.0.0.0 [Addin hỗ trợ in ấn trong Excel Có phiên bản mới 1.0.0.0", output);
-                Assert.Contains("newer: True 1.0.0.1 [Addin hỗ trợ in ấn trong Excel Có phiên bản mới 1.0.0.1", output);
-                Assert.Contains("unticked: False 0.0.0.0 [Đã tắt Addin", output);
+                Assert.Contains("ticked: True 1.0.0.0\n[Box] Addin hỗ trợ in ấn trong Excel Có phiên bản mới 1.0.0.0", output);
+                Assert.Contains("newer: True 1.0.0.1\n[Box] Addin hỗ trợ in ấn trong Excel Có phiên bản mới 1.0.0.1", output);
+                Assert.Contains("unticked: False 0.0.0.0\n[Box] Đã tắt Addin", output);
             }
         }
     }
@@ -67,36 +65,15 @@ namespace IxtaZa.Tests
     /// <summary>Commands the SettingsTests run inside a host: they tick the settings boxes of a Form1 and print the result.</summary>
     public class SettingsCommands
     {
-        static CheckBox Box(Form1 f, string name) => (CheckBox)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-
-        /// <summary>Runs the action, closing every message box it shows; returns their texts.</summary>
-        internal static string Answering(Action action)
-        {
-            var seen = new System.Collections.Generic.List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is Form1)).ToList())
-                {
-                    seen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) ?? f.Text);
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            return string.Join(" | ", seen);
-        }
-
-        static string Tick(CheckBox box, bool value) => Answering(() => box.Checked = value);
+        static string Tick(Form1 f, string box, bool value) => Shared.Answering(() => Shared.Field<CheckBox>(f, box).Checked = value);
 
         [CommandMethod("ixtazatest_khoidong_bat")]
-        public static void KhoiDongBat() { using (var f = new Form1()) Tick(Box(f, "checkBox2"), true); }
+        public static void KhoiDongBat() { using (var f = new Form1()) Tick(f, "checkBox2", true); }
 
         [CommandMethod("ixtazatest_khoidong_tat")]
         public static void KhoiDongTat()
         {
-            using (var f = new Form1()) { Tick(Box(f, "checkBox2"), true); Tick(Box(f, "checkBox2"), false); }
+            using (var f = new Form1()) { Tick(f, "checkBox2", true); Tick(f, "checkBox2", false); }
         }
 
         [CommandMethod("ixtazatest_excel")]
@@ -113,17 +90,17 @@ namespace IxtaZa.Tests
             Console.WriteLine("off: " + state());
             using (var f = new Form1())
             {
-                string m = Tick(Box(f, "checkBox6"), true);
-                Console.WriteLine("ticked: " + state() + " [" + m + "]");
+                string m = Tick(f, "checkBox6", true);
+                Console.WriteLine("ticked: " + state() + m);
             }
             File.WriteAllText(vsto, File.ReadAllText(vsto).Replace("version=\"1.0.0.0\"", "version=\"1.0.0.1\""));
             using (var f = new Form1())
             {
                 // As Form1_Load does when the add-in is on.
-                string m = Tick(Box(f, "checkBox6"), true);
-                Console.WriteLine("newer: " + state() + " [" + m + "]");
-                m = Tick(Box(f, "checkBox6"), false);
-                Console.WriteLine("unticked: " + state() + " [" + m + "]");
+                string m = Tick(f, "checkBox6", true);
+                Console.WriteLine("newer: " + state() + m);
+                m = Tick(f, "checkBox6", false);
+                Console.WriteLine("unticked: " + state() + m);
             }
         }
     }

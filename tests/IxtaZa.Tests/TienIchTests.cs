@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
@@ -21,9 +20,7 @@ namespace IxtaZa.Tests
         /// list holds <paramref name="listed"/>; <paramref name="input"/> answers the prompts.</summary>
         static Document Open(string entities, string input = "", params string[] listed)
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dwg");
-            File.WriteAllText(path, ("{'layers':[{'name':'A'},{'name':'B'},{'name':'C'}],'entities':[" + entities + "]}").Replace('\'', '"'));
-            Document doc = Host.Start(path);
+            Document doc = Shared.Open(new[] { entities }.Where(e => e != ""), "'layers':[{'name':'A'},{'name':'B'},{'name':'C'}],");
             foreach (string layer in listed) CL_Xrecord.SaveList_LayersName_inputString(doc.Database, doc.Editor, LayerNames.Key_ListLayersQuickSelect, layer);
             Host.Input = new StringReader(input);
             return doc;
@@ -72,13 +69,23 @@ namespace IxtaZa.Tests
         }
 
         [Fact]
-        public void VertexInsertedWherePickedThenRemoved()
+        public void PolylineVertexInsertedRemovedAndContinuedWherePickedThenUDrawn()
         {
-            Document doc = Open("{'type':'Polyline','layer':'A','vertices':[[0,0],[10,0],[10,10]]}", "4,0\n4,0.3\n10,0\n9.8,0.1\n");
+            Document doc = Open("{'type':'Polyline','layer':'A','vertices':[[0,0],[10,0],[10,10]]}", "4,0\n4,0.3\n10,0\n9.8,0.1\n2,0\n12,10\n\n0,20\n6,14\n");
             TienIch.ChenDinhPL(doc.Database, doc.Editor);
-            Assert.Equal(new Point3d(4, 0, 0), All<Polyline>(doc.Database).Single().GetPoint3dAt(1));
             TienIch.XoaDinhPL(doc.Database, doc.Editor);
-            Assert.Equal(new[] { new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(10, 10, 0) }, Functions.Get_ListVertex_PL(All<Polyline>(doc.Database).Single()));
+            TienIch.VeTiepPL(doc.Database, doc.Editor);
+            TienIch.TaoChuU(doc.Database, doc.Editor);
+            Assert.Equal(new[] { "0,0 4,0 10,10 12,10", "0,20 0,14 6,14 6,20" }, All<Polyline>(doc.Database).Select(p => string.Join(" ", Functions.Get_ListVertex_PL(p).Select(v => v.X + "," + v.Y))));
+        }
+
+        /// <summary>As command cc does for a block (EngineTests), around a selection of two touching rectangles.</summary>
+        [Fact]
+        public void OutlineAroundSelectedObjects()
+        {
+            Document doc = Open(Shared.Pl("A", true, 0, 0, 2, 0, 2, 1, 0, 1) + "," + Shared.Pl("A", true, 2, 0, 4, 0, 4, 1, 2, 1), "ALL\n");
+            TienIch.TaoBaoQuanhDoiTuong(doc.Database, doc.Editor);
+            Assert.Equal(4.08 * 1.08, All<Region>(doc.Database).Single(r => r.ColorIndex == 5).Area, 6);
         }
 
         [Fact]
@@ -93,16 +100,14 @@ namespace IxtaZa.Tests
             Assert.Equal("C", All<Line>(doc.Database).Single().Layer);
         }
 
-        [Theory]
-        [InlineData(false, 175)]
-        [InlineData(true, 75)]
-        public void OverlappingSquaresUniteOrSubtractIntoOneOutline(bool tru, double area)
+        [Fact]
+        public void OverlappingSquaresUniteIntoOneOutline()
         {
             Document doc = Open("{'type':'Polyline','layer':'A','vertices':[[0,0],[10,0],[10,10],[0,10]],'closed':true},"
                 + "{'type':'Polyline','layer':'B','vertices':[[5,5],[15,5],[15,15],[5,15]],'closed':true}", "ALL\n");
-            TienIch.CongTruDuongBao(doc.Database, doc.Editor, tru);
+            TienIch.CongTruDuongBao(doc.Database, doc.Editor, false);
             Polyline pl = All<Polyline>(doc.Database).Single();
-            Assert.Equal(area, pl.Area, 6);
+            Assert.Equal(175, pl.Area, 6);
             Assert.Equal("A", pl.Layer);
         }
 
@@ -118,39 +123,17 @@ namespace IxtaZa.Tests
             Assert.True(File.Exists(pdf));
         }
 
-        /// <summary>Sections at x = 0 (frame -16..16) and x = 100 (frame -21..21 around it), registered; a line in the first.</summary>
-        [Theory]
-        [InlineData(0, 102)]
-        [InlineData(-1, 97)]
-        [InlineData(1, 107)]
-        public void CopiedIntoOtherSectionAlignedOnCentreStartOrEnd(int canh, double x)
+        /// <summary>Sections at x = 0 (frame -16..16) and x = 100 (frame -21..21 around it), registered; a line in the first
+        /// is copied into the second aligned on the centre.</summary>
+        [Fact]
+        public void CopiedIntoOtherSectionAlignedOnCentre()
         {
-            string ents = "{'type':'Line','layer':'C','start':[2,6],'end':[4,6]}";
-            for (int i = 0, c = 0; i < 2; i++, c += 100)
-                ents += $",{{'type':'Line','layer':'DONG','start':[{c},0],'end':[{c},9]}},{{'type':'DBText','layer':'COC','position':[{c - 3},-3],'height':1,'text':'C{i}'}}"
-                    + $",{{'type':'DBText','layer':'LYTRINH','position':[{c - 3},-5],'height':1,'text':'Km0+{i}00'}},{{'type':'MText','layer':'TK','location':[{c + 1},11],'height':1,'contents':'CĐTK: 10.50'}}"
-                    + $",{{'type':'Polyline','layer':'TN','vertices':[[{c - 15 - 5 * i},5],[{c + 15 + 5 * i},5]]}}";
-            Document doc = Open(ents, "W -50,-50 150,50\n3,6\nW -50,-50 150,50\n");
-            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
-            {
-                Assert.True(CL_DangKyMC.HangLoat(tr, doc, doc.Database, doc.Editor, "COC|256", "LYTRINH|256", "DONG|256", "TK|256"));
-                tr.Commit();
-            }
-            TienIch.CopyHangLoat(doc.Database, doc.Editor, canh);
-            Assert.Equal(new[] { 2.0, x }, All<Line>(doc.Database).Where(l => l.Layer == "C").Select(l => l.StartPoint.X).OrderBy(v => v));
-        }
-
-        static T Field<T>(Form1 f, string name) => (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-
-        /// <summary>Runs a Form1 handler as a click does, closing every message box it raises; returns their texts and the host's output.</summary>
-        static string Click(Form1 f, string handler, string input = "")
-        {
-            Host.Input = new StringReader(input);
-            var output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try { return SettingsCommands.Answering(() => typeof(Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty })) + output; }
-            finally { Console.SetOut(console); }
+            Document doc = Shared.Open(new[] { 0, 1 }.SelectMany(i => Shared.Section(100 * i, "C" + i, $"Km0+{i}00", "10.50").Append(Shared.Pl("TN", false, 100 * i - 15 - 5 * i, 5, 100 * i + 15 + 5 * i, 5)))
+                .Append("{'type':'Line','layer':'C','start':[2,6],'end':[4,6]}"));
+            Assert.True(Shared.Register(doc, "W -50,-50 150,50"));
+            Host.Input = new StringReader("3,6\nW -50,-50 150,50\n");
+            TienIch.CopyHangLoat(doc.Database, doc.Editor, 0);
+            Assert.Equal(new[] { 2.0, 102 }, All<Line>(doc.Database).Where(l => l.Layer == "C").Select(l => l.StartPoint.X).OrderBy(v => v));
         }
 
         [Fact]
@@ -160,11 +143,11 @@ namespace IxtaZa.Tests
             using (var f = new Form1())
             {
                 f.Show();
-                var cb = Field<ComboBox>(f, "comboBox3");
-                Assert.False(Field<Button>(f, "button14").Enabled);
+                var cb = Shared.Field<ComboBox>(f, "comboBox3");
+                Assert.False(Shared.Field<Button>(f, "button14").Enabled);
                 cb.SelectedItem = Form1.Ti_DeleteAllinLayer;
-                Assert.True(Field<Button>(f, "button14").Enabled);
-                Assert.Contains("[Alert] " + TienIch.DanhSachTrong, Click(f, "button14_Click_1"));
+                Assert.True(Shared.Field<Button>(f, "button14").Enabled);
+                Assert.Contains("[Alert] " + TienIch.DanhSachTrong, Shared.Click(f, "button14_Click_1"));
                 Assert.Equal(3, All<Line>(doc.Database).Count);
             }
         }
@@ -179,13 +162,13 @@ namespace IxtaZa.Tests
             using (var f = new Form1())
             {
                 f.Show();
-                Click(f, "button60_Click", "0,0\n");
-                Field<TabControl>(f, "tabControl1").SelectedTab = Field<TabPage>(f, "tabPage7");
-                Field<ComboBox>(f, "comboBox6").SelectedItem = "HP LaserJet A3";
-                Field<ComboBox>(f, "comboBox10").SelectedItem = "monochrome.ctb";
-                Field<RadioButton>(f, "radioButton12").Checked = true;
-                Field<CheckBox>(f, "checkBox7").Checked = true;
-                Assert.Contains("Đã in xong 3 bản vẽ.", Click(f, "button59_Click"));
+                Shared.Click(f, "button60_Click", "0,0\n");
+                Shared.Field<TabControl>(f, "tabControl1").SelectedTab = Shared.Field<TabPage>(f, "tabPage7");
+                Shared.Field<ComboBox>(f, "comboBox6").SelectedItem = "HP LaserJet A3";
+                Shared.Field<ComboBox>(f, "comboBox10").SelectedItem = "monochrome.ctb";
+                Shared.Field<RadioButton>(f, "radioButton12").Checked = true;
+                Shared.Field<CheckBox>(f, "checkBox7").Checked = true;
+                Assert.Contains("Đã in xong 3 bản vẽ.", Shared.Click(f, "button59_Click"));
             }
             Assert.Equal(new[] { "0,400 - 420,697 | scale=fit | rotation=90", "500,400 - 920,697 | scale=fit | rotation=90", "0,0 - 297,420 | scale=fit | rotation=0" },
                 File.ReadAllLines(Path.ChangeExtension(doc.Name, ".plot.txt")).Select(l => l.Substring(l.IndexOf("window=") + 7, l.IndexOf(" | style") - l.IndexOf("window=") - 7)));

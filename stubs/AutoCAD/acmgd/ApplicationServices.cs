@@ -49,21 +49,15 @@ namespace Autodesk.AutoCAD.ApplicationServices
 #if !NET35
         public static DocumentCollection DocumentManager { get { return Core.Application.DocumentManager; } }
         public static object GetSystemVariable(string name) { return Core.Application.GetSystemVariable(name); }
-        public static void SetSystemVariable(string name, object value) { Core.Application.SetSystemVariable(name, value); }
-        public static DialogResult ShowModalDialog(Form form) { return form.ShowDialog(); }
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form form) { return form.ShowDialog(owner); }
         public static void ShowModelessDialog(Form form) { form.Show(); }
-        public static void ShowModelessDialog(IWin32Window owner, Form form) { form.Show(owner); }
 #endif
     }
 #if !NET35
 
     public class DocumentCollection
     {
-        readonly List<Document> documents = new List<Document>();
         public Document MdiActiveDocument { get; set; }
-        public int Count { get { return documents.Count; } }
-        public void Add(Document doc) { documents.Add(doc); MdiActiveDocument = doc; }
+        public void Add(Document doc) { MdiActiveDocument = doc; }
     }
 
     public class Document

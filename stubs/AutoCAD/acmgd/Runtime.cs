@@ -18,14 +18,13 @@ namespace Autodesk.AutoCAD.Runtime
 
     public enum ErrorStatus
     {
-        OK = 0, NotApplicable = 3, InvalidInput = 5, NullObjectId = 6, InvalidIndex = 12, InvalidExtents = 17, KeyNotFound = 52, DuplicateKey = 53,
-        DuplicateRecordName = 57, NotOpenForWrite = 82, NotInDatabase = 83, WasErased = 84, PointNotOnEntity = 117, InvalidFileFormat = 132, FileNotFound = 140
+        NotApplicable = 3, InvalidInput = 5, NullObjectId = 6, InvalidExtents = 17, KeyNotFound = 52,
+        DuplicateRecordName = 57, NotInDatabase = 83, WasErased = 84, PointNotOnEntity = 117, InvalidFileFormat = 132, FileNotFound = 140
     }
 
     public class Exception : System.Exception
     {
-        public Exception(ErrorStatus status) : base(status.ToString()) { ErrorStatus = status; }
-        public Exception(ErrorStatus status, string message) : base(message) { ErrorStatus = status; }
-        public ErrorStatus ErrorStatus { get; private set; }
+        public Exception(ErrorStatus status) : base(status.ToString()) { }
+        public Exception(ErrorStatus status, string message) : base(message) { }
     }
 }

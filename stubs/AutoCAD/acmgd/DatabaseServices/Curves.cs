@@ -58,23 +58,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             for (int k = 0; k < i; k++) d += SegLen(k);
             return d + SegLen(i) * (s - i);
         }
-        public virtual double GetParameterAtDistance(double dist)
-        {
-            if (dist < -Tol) throw new Runtime.Exception(ErrorStatus.InvalidInput, "distance out of range");
-            for (int i = 0; i < NSeg; i++)
-            {
-                double l = SegLen(i);
-                if (dist <= l + Tol || i == NSeg - 1)
-                {
-                    if (dist > l + Tol) throw new Runtime.Exception(ErrorStatus.InvalidInput, "distance out of range");
-                    return SegToParam(i + (l == 0 ? 0 : Math.Min(1, Math.Max(0, dist) / l)));
-                }
-                dist -= l;
-            }
-            return StartParam;
-        }
         public double GetDistAtPoint(Point3d point) { return GetDistanceAtParameter(GetParameterAtPoint(point)); }
-        public Point3d GetPointAtDist(double value) { return GetPointAtParameter(GetParameterAtDistance(value)); }
         public double GetParameterAtPoint(Point3d point)
         {
             double p;
@@ -252,18 +236,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
         List<Point2d> v = new List<Point2d>();
         bool closed;
         public Polyline() { }
-        public Polyline(int vertices) { }
         internal override List<Point3d> Verts { get { return v.Select(p => new Point3d(p.X, p.Y, Elevation)).ToList(); } }
         public override bool Closed { get { return closed; } set { closed = value; } }
         public double Elevation { get; set; }
         public int NumberOfVertices { get { return v.Count; } }
-        public double Length { get { return NSeg == 0 ? 0 : GetDistanceAtParameter(EndParam); } }
         static void NoBulge(double bulge) { if (bulge != 0) throw new Runtime.Exception(ErrorStatus.NotApplicable, "polyline arcs (bulge) are not in the stand-in"); }
         public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) { NoBulge(bulge); v.Insert(index, pt); }
         public void RemoveVertexAt(int index) { v.RemoveAt(index); }
         public override void ReverseCurve() { v.Reverse(); }
         public void SetPointAt(int index, Point2d pt) { v[index] = pt; }
-        public Point2d GetPoint2dAt(int index) { return v[index]; }
         public Point3d GetPoint3dAt(int value) { return new Point3d(v[value].X, v[value].Y, Elevation); }
         public override void Explode(DBObjectCollection entitySet)
         {
@@ -306,7 +287,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public override Point3d GetPointAtParameter(double value) { return Center + new Vector3d(Math.Cos(value), Math.Sin(value), 0) * Radius; }
         public override double GetDistanceAtParameter(double value) { return value * Radius; }
-        public override double GetParameterAtDistance(double dist) { return dist / Radius; }
         internal override Point3d Closest(Point3d p, bool extend, out double param)
         {
             param = Math.Atan2(p.Y - Center.Y, p.X - Center.X);

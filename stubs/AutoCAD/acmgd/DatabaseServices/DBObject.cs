@@ -69,15 +69,10 @@ namespace Autodesk.AutoCAD.Colors
 {
     public sealed partial class Color
     {
-        Color(ColorMethod m, short index) { ColorMethod = m; ColorIndex = index; }
-        public ColorMethod ColorMethod { get; private set; }
+        Color(short index) { ColorIndex = index; }
         /// <summary>ACI 1..255, 256 = ByLayer, 0 = ByBlock.</summary>
         public short ColorIndex { get; private set; }
-        public static Color FromColorIndex(ColorMethod m, short index)
-        {
-            if (m == ColorMethod.ByLayer) index = 256; else if (m == ColorMethod.ByBlock) index = 0;
-            return new Color(index == 256 ? ColorMethod.ByLayer : index == 0 ? ColorMethod.ByBlock : m, index);
-        }
+        public static Color FromColorIndex(ColorMethod m, short index) { return new Color(index); }
         public override string ToString() { return ColorIndex == 256 ? "BYLAYER" : ColorIndex == 0 ? "BYBLOCK" : ColorIndex.ToString(); }
     }
 }
@@ -106,12 +101,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             MaxPoint = new Point3d(Math.Max(MaxPoint.X, p.X), Math.Max(MaxPoint.Y, p.Y), Math.Max(MaxPoint.Z, p.Z));
         }
         public void AddExtents(Extents3d e) { if (!e.IsEmpty) { AddPoint(e.MinPoint); AddPoint(e.MaxPoint); } }
-        public void TransformBy(Matrix3d m)
-        {
-            var e = Empty;
-            foreach (var p in Corners) e.AddPoint(p.TransformBy(m));
-            this = e;
-        }
         internal IEnumerable<Point3d> Corners
         {
             get
@@ -134,7 +123,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId Id { get { return db == null ? ObjectId.Null : new ObjectId(db, handle); } }
         public ObjectId ObjectId { get { return Id; } }
         public ObjectId OwnerId { get; internal set; }
-        public Database Database { get { return db; } }
         public Handle Handle { get { return new Handle(handle); } }
         public bool IsErased { get; internal set; }
         public bool IsWriteEnabled { get; internal set; }
@@ -189,20 +177,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         string layer = "0";
         public string Layer { get { return layer; } set { layer = value; } }
         public int ColorIndex { get; set; } = 256;
-        public Color Color
-        {
-            get { return Color.FromColorIndex(ColorMethod.ByAci, (short)ColorIndex); }
-            set { ColorIndex = value.ColorIndex; }
-        }
         public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
         {
             var a = this as Curve; var b = entityPointer as Curve;
             if (a == null || b == null) throw new Runtime.Exception(ErrorStatus.NotApplicable, "intersections of " + GetType().Name + " and " + entityPointer.GetType().Name + " are not in the stand-in");
             a.Intersect(b, intersectType, points);
-        }
-        public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, long thisGraphicSystemMarker, long otherGraphicSystemMarker)
-        {
-            IntersectWith(entityPointer, intersectType, points, IntPtr.Zero, IntPtr.Zero);
         }
         public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
         public bool Visible { get; set; } = true;
@@ -249,12 +228,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         readonly List<DBObject> items = new List<DBObject>();
         public int Count { get { return items.Count; } }
-        public DBObject this[int i] { get { return items[i]; } }
         public int Add(DBObject o) { items.Add(o); return items.Count - 1; }
-        public void Remove(DBObject o) { items.Remove(o); }
-        public void RemoveAt(int i) { items.RemoveAt(i); }
-        public bool Contains(DBObject o) { return items.Contains(o); }
-        public void Clear() { items.Clear(); }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
@@ -264,17 +238,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectIdCollection() { }
         public ObjectIdCollection(ObjectId[] ids) { items.AddRange(ids); }
         public int Count { get { return items.Count; } }
-        public ObjectId this[int i] { get { return items[i]; } }
         public int Add(ObjectId id) { items.Add(id); return items.Count - 1; }
-        public void Remove(ObjectId id) { items.Remove(id); }
-        public bool Contains(ObjectId id) { return items.Contains(id); }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
     public partial struct TypedValue
     {
         public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
-        public TypedValue(int typeCode) : this(typeCode, null) { }
         public short TypeCode { get; private set; }
         public object Value { get; private set; }
         public override string ToString() { return "(" + TypeCode + "," + Value + ")"; }
@@ -302,8 +272,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         readonly List<TypedValue> items = new List<TypedValue>();
         public ResultBuffer() { }
         public ResultBuffer(params TypedValue[] values) { items.AddRange(values); }
-        public void Add(TypedValue v) { items.Add(v); }
-        public void Add(object v) { items.Add((TypedValue)v); }
         public TypedValue[] AsArray() { return items.ToArray(); }
         public ResultBufferEnumerator GetEnumerator() { return new ResultBufferEnumerator(items); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

@@ -22,12 +22,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsValid { get { return Database != null && Database.objects.ContainsKey(h); } }
         public bool IsErased { get { return IsValid && Database.objects[h].IsErased; } }
         public Handle Handle { get { return new Handle(h); } }
-        public RXClass ObjectClass { get { return IsValid ? RXClass.GetClass(Database.objects[h].GetType()) : null; } }
-        public DBObject GetObject(OpenMode mode) { return GetObject(mode, false); }
-        public DBObject GetObject(OpenMode mode, bool openErased)
+        /// <summary>Opened through the top transaction when there is one (so that its rollback covers the change).</summary>
+        public DBObject GetObject(OpenMode mode)
         {
             var top = Database == null ? null : Database.TransactionManager.TopTransaction;
-            return top != null ? top.GetObject(this, mode, openErased) : Database.Open(this, mode, openErased);
+            return top != null ? top.GetObject(this, mode) : Database.Open(this, mode, false);
         }
         public bool Equals(ObjectId o) { return Database == o.Database && h == o.h; }
         public override bool Equals(object o) { return o is ObjectId && Equals((ObjectId)o); }
@@ -76,7 +75,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId NamedObjectsDictionaryId { get { return new ObjectId(this, 0xC); } }
         public ObjectId CurrentSpaceId { get { return SymbolUtilityServices.GetBlockModelSpaceId(this); } }
         public TransactionManager TransactionManager { get; private set; }
-        public string Filename { get; private set; } = "";
         public void Dispose() { }
 
         internal T Get<T>(ObjectId id) where T : DBObject { DBObject o; return objects.TryGetValue(id.Handle.Value, out o) ? o as T : null; }
@@ -115,7 +113,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             catch (JsonException ex) { throw new Runtime.Exception(ErrorStatus.InvalidFileFormat, fileName + ": " + ex.Message); }
             Init();
             Load(j);
-            Filename = Path.GetFullPath(fileName);
         }
 
         public void SaveAs(string fileName, DwgVersion version)
@@ -123,7 +120,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             // Number arrays (points) stay on one line, so that the file reads and writes easily by hand.
             string text = Regex.Replace(ToJson().ToString(Formatting.Indented), @"\[[-\s\d.,eE+]*\]", m => Regex.Replace(m.Value, @"\s+", ""));
             File.WriteAllText(fileName, Regex.Replace(text, @"\[\s*(-?\d+),\s*(""(?:[^""\\]|\\.)*""|true|false|null)\s*\]", "[$1,$2]"));
-            Filename = Path.GetFullPath(fileName);
         }
 
         JObject ToJson()
@@ -235,12 +231,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal TransactionManager(Database db) { this.db = db; }
         public Transaction StartTransaction() { var t = new Transaction(db, this); stack.Add(t); return t; }
         public Transaction TopTransaction { get { return stack.Count == 0 ? null : stack[stack.Count - 1]; } }
-        public DBObject GetObject(ObjectId id, OpenMode mode) { return GetObject(id, mode, false); }
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
-        {
-            if (TopTransaction == null) throw new Runtime.Exception(ErrorStatus.NotApplicable, "no transaction");
-            return TopTransaction.GetObject(id, mode, openErased);
-        }
     }
 
     public partial class Transaction : DisposableWrapper
@@ -257,7 +247,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         internal Transaction(Database db, TransactionManager manager) { this.db = db; this.manager = manager; }
-        public TransactionManager TransactionManager { get { return manager; } }
 
         internal void Log(DBObject o, bool created = false)
         {
@@ -276,7 +265,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Log(o);
             return o;
         }
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) { return GetObject(id, mode, openErased); }
 
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
         {

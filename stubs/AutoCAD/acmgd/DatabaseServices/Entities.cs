@@ -34,7 +34,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             get { var t = db == null ? null : db.Get<TextStyleTable>(db.TextStyleTableId); return t != null && t.Has(style) ? t[style] : ObjectId.Null; }
             set { style = value.Database.Get<TextStyleTableRecord>(value).Name; }
         }
-        public string TextStyleName { get { return style; } }
         Point3d Anchor { get { return IsDefaultAlignment ? pos : align; } }
         double Baseline { get { return VerticalMode == TextVerticalMode.TextTop ? -Height : VerticalMode == TextVerticalMode.TextVerticalMid || HorizontalMode == TextHorizontalMode.TextMid ? -Height / 2 : 0; } }
         /// <summary>Left and right of the text box along its direction, from the anchor.</summary>
@@ -112,11 +111,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double Width { get; set; }
         public double Rotation { get; set; }
         public AttachmentPoint Attachment { get; set; } = AttachmentPoint.TopLeft;
-        public ObjectId TextStyleId
-        {
-            get { var t = db == null ? null : db.Get<TextStyleTable>(db.TextStyleTableId); return t != null && t.Has(style) ? t[style] : ObjectId.Null; }
-            set { style = value.Database.Get<TextStyleTableRecord>(value).Name; }
-        }
         public double ActualWidth { get { return Math.Max(Width, Text.Split('\n').Max(l => l.Length) * 0.7 * TextHeight); } }
         public double ActualHeight { get { return TextHeight * (1.6667 * Text.Split('\n').Length - 0.6667); } }
         internal override IEnumerable<Point3d> ExtentPoints
@@ -146,8 +140,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         readonly BlockReference owner;
         internal AttributeCollection(BlockReference owner) { this.owner = owner; }
-        public int Count { get { return owner.Live.Count(); } }
-        public ObjectId this[int index] { get { return owner.Live.ElementAt(index); } }
         public ObjectId AppendAttribute(AttributeReference attributeToAdd) { return owner.Own(attributeToAdd); }
         public IEnumerator GetEnumerator() { return owner.Live.ToList().GetEnumerator(); }
     }
@@ -170,7 +162,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Position { get; set; }
         public double Rotation { get; set; }
         public Scale3d ScaleFactors { get; set; } = new Scale3d(1);
-        public Vector3d Normal { get { return Vector3d.ZAxis; } }
         public string Name { get { return block; } }
         public ObjectId BlockTableRecord { get { return Db.Get<BlockTable>(Db.BlockTableId)[block]; } }
         public AttributeCollection AttributeCollection { get { return new AttributeCollection(this); } }
@@ -214,7 +205,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var x = new Point3d(1, 0, 0).TransformBy(m) - Point3d.Origin.TransformBy(m);
             Position = Position.TransformBy(m); Rotation += Math.Atan2(x.Y, x.X);
             ScaleFactors = new Scale3d(ScaleFactors.X * m.ScaleXY, ScaleFactors.Y * m.ScaleXY, ScaleFactors.Z);
-            if (db != null) foreach (var id in Live) db.Get<Entity>(id).TransformBy(m);
+            if (db != null) foreach (var id in Live) ((Entity)id.GetObject(OpenMode.ForWrite)).TransformBy(m);
         }
         internal override void Save(JObject o)
         {
@@ -231,8 +222,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public partial struct RegionAreaProperties
     {
-        public double Area { get; internal set; }
-        public double Perimeter { get; internal set; }
         public Point2d Centroid { get; internal set; }
     }
 
@@ -240,11 +229,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         internal PathsD loops = new PathsD();
         public Region() { }
-        public Vector3d Normal { get { return Vector3d.ZAxis; } }
         public double Area { get { return Math.Abs(Clipper.Area(loops)); } }
-        public double Perimeter { get { return loops.Sum(l => l.Select((p, i) => Dist(p, l[(i + 1) % l.Count])).Sum()); } }
-        public bool IsNull { get { return loops.Count == 0; } }
-        static double Dist(PointD a, PointD b) { return Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y)); }
         internal override IEnumerable<Point3d> ExtentPoints { get { return loops.SelectMany(l => l).Select(p => new Point3d(p.x, p.y, 0)); } }
 
         /// <summary>One region for each closed curve and for each smallest loop that open curves make by meeting end to end.</summary>
@@ -339,7 +324,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                         entitySet.Add(Props(new Line(new Point3d(l[i].x, l[i].y, 0), new Point3d(l[(i + 1) % l.Count].x, l[(i + 1) % l.Count].y, 0))));
         }
 
-        /// <summary>Area, perimeter and centroid; the centroid is given in the frame origin/xAxis/yAxis.</summary>
+        /// <summary>The centroid is given in the frame origin/xAxis/yAxis.</summary>
         public RegionAreaProperties AreaProperties(ref Point3d origin, ref Vector3d xAxis, ref Vector3d yAxis)
         {
             double a = 0, cx = 0, cy = 0;
@@ -352,7 +337,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 }
             var c = a == 0 ? Point3d.Origin : new Point3d(cx / (3 * a), cy / (3 * a), 0);
             var v = c - origin;
-            return new RegionAreaProperties { Area = Math.Abs(a / 2), Perimeter = Perimeter, Centroid = new Point2d(v.DotProduct(xAxis.GetNormal()), v.DotProduct(yAxis.GetNormal())) };
+            return new RegionAreaProperties { Centroid = new Point2d(v.DotProduct(xAxis.GetNormal()), v.DotProduct(yAxis.GetNormal())) };
         }
 
         public override void TransformBy(Matrix3d m)

@@ -18,7 +18,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class BulgeVertexCollection : IEnumerable
     {
         internal readonly List<BulgeVertex> items = new List<BulgeVertex>();
-        public int Count { get { return items.Count; } }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 

@@ -9,9 +9,9 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum PlotRotation { Degrees000 = 0, Degrees090 = 1, Degrees180 = 2, Degrees270 = 3 }
-    public enum PlotType { Display = 0, Extents = 1, Limits = 2, View = 3, Window = 4, Layout = 5 }
-    public enum StdScaleType { ScaleToFit = 0, StdScale1To1 = 16 }
+    public enum PlotRotation { Degrees000 = 0, Degrees090 = 1 }
+    public enum PlotType { Extents = 1, Window = 4 }
+    public enum StdScaleType { ScaleToFit = 0 }
 
     public partial struct Extents2d
     {
@@ -30,8 +30,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public partial class PlotSettings : DBObject
     {
-        public PlotSettings(bool modelType) { ModelType = modelType; }
-        public bool ModelType { get; private set; }
+        public PlotSettings(bool modelType) { }
         public string PlotConfigurationName { get; internal set; } = "None";
         public string CanonicalMediaName { get; internal set; } = "";
         public string CurrentStyleSheet { get; internal set; } = "";
@@ -41,7 +40,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public StdScaleType StdScaleType { get; internal set; } = StdScaleType.ScaleToFit;
         public CustomScale CustomPrintScale { get; internal set; } = new CustomScale(1, 1);
         public PlotRotation PlotRotation { get; internal set; }
-        public bool PlotCentered { get; internal set; }
     }
 
     /// <summary>The stand-in has no Layout objects: a layout is known by its block, "Model" by model space.</summary>
@@ -94,6 +92,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ps.CustomPrintScale = scale;
         }
         public void SetPlotRotation(PlotSettings ps, PlotRotation rotation) { ps.PlotRotation = rotation; }
-        public void SetPlotCentered(PlotSettings ps, bool isCentered) { ps.PlotCentered = isCentered; }
+        public void SetPlotCentered(PlotSettings ps, bool isCentered) { }
     }
 }

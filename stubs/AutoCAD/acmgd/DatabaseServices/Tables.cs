@@ -24,7 +24,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return Live.Select(i => db.Get<SymbolTableRecord>(i)).FirstOrDefault(r => string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase));
         }
         public bool Has(string name) { return Find(name) != null; }
-        public bool Has(ObjectId id) { return Live.Contains(id); }
         public ObjectId this[string name]
         {
             get { var r = Find(name); if (r == null) throw new Runtime.Exception(ErrorStatus.KeyNotFound, name); return r.Id; }
@@ -153,9 +152,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (string.Equals(keys[i], key, StringComparison.OrdinalIgnoreCase) && ids[i].IsValid && !ids[i].IsErased) return i;
             return -1;
         }
-        public int Count { get { return Enumerable.Count(this); } }
         public bool Contains(string key) { return IndexOf(key) >= 0; }
-        public bool Contains(ObjectId id) { return Live.Contains(id); }
         public ObjectId GetAt(string key)
         {
             int i = IndexOf(key);
@@ -166,7 +163,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId SetAt(string key, DBObject value)
         {
             int i = IndexOf(key);
-            if (i >= 0) { db.Get<DBObject>(ids[i]).IsErased = true; ids.RemoveAt(i); keys.RemoveAt(i); }
+            if (i >= 0) { ids[i].GetObject(OpenMode.ForWrite).Erase(); ids.RemoveAt(i); keys.RemoveAt(i); }
             if (value.db == null) return Own(value, key);
             ids.Add(value.Id); keys.Add(key); value.OwnerId = Id;
             return value.Id;
@@ -179,7 +176,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ids.RemoveAt(i); keys.RemoveAt(i);
             return id;
         }
-        public void Remove(ObjectId id) { int i = ids.IndexOf(id); if (i >= 0) Remove(keys[i]); }
         public new IEnumerator<DBDictionaryEntry> GetEnumerator()
         {
             return Enumerable.Range(0, ids.Count).Where(i => ids[i].IsValid && !ids[i].IsErased)

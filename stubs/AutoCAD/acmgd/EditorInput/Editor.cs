@@ -1,8 +1,8 @@
 // AutoCAD stand-in: Autodesk.AutoCAD.EditorInput.Editor. Messages go to the host's output; every prompt prints its
 // message and answers from one line of the host's input (AcadStandIn.Host.ReadLine), as the README lists:
 // a point "x,y[,z]" (or "@dx,dy" from the base point), an entity by hex handle or by a point (nearest entity within
-// the aperture), a selection "ALL" / "W x1,y1 x2,y2" (inside) / "C x1,y1 x2,y2" (touching) / handles or points,
-// a keyword, text. An empty line answers None where the prompt allows it, else Cancel; "ESC" or end of input Cancel.
+// the aperture), a selection "ALL" / "W x1,y1 x2,y2" (inside) / "C x1,y1 x2,y2" (touching) / handles or points.
+// An empty line answers None where the prompt allows it, else Cancel; "ESC" or end of input Cancel.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -28,7 +28,6 @@ namespace Autodesk.AutoCAD.EditorInput
             System.Console.Out.Write(parameter == null || parameter.Length == 0 ? message : string.Format(message, parameter));
         }
         public void Regen() { }
-        public void UpdateScreen() { }
         public ViewTableRecord GetCurrentView() { return (ViewTableRecord)view.Clone(); }
         public void SetCurrentView(ViewTableRecord value) { view = (ViewTableRecord)value.Clone(); }
 
@@ -41,11 +40,6 @@ namespace Autodesk.AutoCAD.EditorInput
             return line.Trim();
         }
         static PromptStatus Empty(bool allowNone) { return allowNone ? PromptStatus.None : PromptStatus.Cancel; }
-        static string Keyword(KeywordCollection k, string s)
-        {
-            return k.Cast<Keyword>().Select(w => w.GlobalName).FirstOrDefault(g => g.Equals(s, StringComparison.OrdinalIgnoreCase))
-                ?? k.Cast<Keyword>().Select(w => w.GlobalName).FirstOrDefault(g => s.Length > 0 && g.StartsWith(s, StringComparison.OrdinalIgnoreCase));
-        }
         static bool TryPoint(string s, Point3d? basePoint, out Point3d p)
         {
             p = Point3d.Origin;
@@ -64,29 +58,22 @@ namespace Autodesk.AutoCAD.EditorInput
         {
             while (true)
             {
-                string s = Ask(options.FullMessage);
+                string s = Ask(options.Message);
                 if (s == null) return new PromptPointResult(PromptStatus.Cancel);
-                if (s.Length == 0) return options.Keywords.Default != null ? new PromptPointResult(PromptStatus.Keyword, options.Keywords.Default)
-                    : new PromptPointResult(Empty(options.AllowNone));
+                if (s.Length == 0) return new PromptPointResult(Empty(options.AllowNone));
                 Point3d p;
                 if (TryPoint(s, options.UseBasePoint ? options.BasePoint : (Point3d?)null, out p)) return new PromptPointResult(PromptStatus.OK) { Value = p };
-                string k = Keyword(options.Keywords, s);
-                if (k != null) return new PromptPointResult(PromptStatus.Keyword, k);
-                WriteMessageStatic("\nPoint or option keyword required.");
+                WriteMessageStatic("\nInvalid point.");
             }
         }
         static void WriteMessageStatic(string m) { System.Console.Out.Write(m); }
 
-        public PromptEntityResult GetEntity(string message) { return GetEntity(new PromptEntityOptions(message)); }
         public PromptEntityResult GetEntity(PromptEntityOptions options)
         {
             while (true)
             {
-                string s = Ask(options.FullMessage);
-                if (s == null) return new PromptEntityResult(PromptStatus.Cancel);
-                if (s.Length == 0) return new PromptEntityResult(Empty(options.AllowNone));
-                string k = Keyword(options.Keywords, s);
-                if (k != null) return new PromptEntityResult(PromptStatus.Keyword) { StringResult = k };
+                string s = Ask(options.Message);
+                if (s == null || s.Length == 0) return new PromptEntityResult(PromptStatus.Cancel);
                 Point3d p;
                 ObjectId id = Pick(s, out p);
                 if (id.IsNull) { WriteMessageStatic("\n*Invalid selection*"); continue; }
@@ -96,7 +83,7 @@ namespace Autodesk.AutoCAD.EditorInput
                     WriteMessageStatic(options.RejectMessage ?? "\n*Invalid selection*");
                     continue;
                 }
-                return new PromptEntityResult(PromptStatus.OK) { ObjectId = id, PickedPoint = p };
+                return new PromptEntityResult(PromptStatus.OK) { ObjectId = id };
             }
         }
 
@@ -137,8 +124,6 @@ namespace Autodesk.AutoCAD.EditorInput
             return Math.Sqrt(dx * dx + dy * dy);
         }
 
-        public PromptSelectionResult GetSelection() { return GetSelection(new PromptSelectionOptions(), null); }
-        public PromptSelectionResult GetSelection(SelectionFilter filter) { return GetSelection(new PromptSelectionOptions(), filter); }
         public PromptSelectionResult GetSelection(PromptSelectionOptions options) { return GetSelection(options, null); }
         public PromptSelectionResult GetSelection(PromptSelectionOptions options, SelectionFilter filter)
         {
@@ -159,7 +144,6 @@ namespace Autodesk.AutoCAD.EditorInput
                     if (picked.Any(i => i.IsNull)) { WriteMessageStatic("\n*Invalid selection*"); continue; }
                     ids = picked;
                 }
-                if (options.SingleOnly) ids = ids.Take(1);
                 return Result(ids, filter);
             }
         }
@@ -193,77 +177,7 @@ namespace Autodesk.AutoCAD.EditorInput
             c.Intersect(box, Intersect.OnBothOperands, pts);
             return pts.Count > 0;
         }
-        public PromptSelectionResult SelectAll() { return SelectAll(null); }
-        public PromptSelectionResult SelectAll(SelectionFilter filter) { return Result(ModelSpace.Select(e => e.Id), filter); }
-        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2) { return SelectWindow(pt1, pt2, null); }
-        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2, SelectionFilter filter) { return Result(Window(pt1, pt2, false), filter); }
-        public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2) { return SelectCrossingWindow(pt1, pt2, null); }
-        public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter) { return Result(Window(pt1, pt2, true), filter); }
         public void SetImpliedSelection(ObjectId[] selectedObjects) { implied = selectedObjects ?? new ObjectId[0]; }
-        public void SetImpliedSelection(SelectionSet selectionSet) { SetImpliedSelection(selectionSet == null ? null : selectionSet.GetObjectIds()); }
         public PromptSelectionResult SelectImplied() { return Result(implied.Where(i => i.IsValid && !i.IsErased), null); }
-
-        public PromptResult GetString(string message) { return GetString(new PromptStringOptions(message)); }
-        public PromptResult GetString(PromptStringOptions options)
-        {
-            string s = Ask(options.FullMessage);
-            if (s == null) return new PromptResult(PromptStatus.Cancel);
-            if (s.Length == 0 && options.UseDefaultValue) s = options.DefaultValue;
-            if (!options.AllowSpaces && s.Contains(" ")) s = s.Substring(0, s.IndexOf(' '));
-            return new PromptResult(PromptStatus.OK, s);
-        }
-
-        public PromptResult GetKeywords(string message, params string[] globalKeywords)
-        {
-            var o = new PromptKeywordOptions(message);
-            foreach (var k in globalKeywords) o.Keywords.Add(k);
-            return GetKeywords(o);
-        }
-        public PromptResult GetKeywords(PromptKeywordOptions options)
-        {
-            while (true)
-            {
-                string s = Ask(options.FullMessage);
-                if (s == null) return new PromptResult(PromptStatus.Cancel);
-                if (s.Length == 0)
-                    return options.Keywords.Default != null ? new PromptResult(PromptStatus.OK, options.Keywords.Default) : new PromptResult(Empty(options.AllowNone));
-                string k = Keyword(options.Keywords, s);
-                if (k != null) return new PromptResult(PromptStatus.OK, k);
-                WriteMessageStatic("\nInvalid option keyword.");
-            }
-        }
-
-        public PromptDoubleResult GetDouble(string message) { return GetDouble(new PromptDoubleOptions(message)); }
-        public PromptDoubleResult GetDouble(PromptDoubleOptions options)
-        {
-            var r = Number(options, options.UseDefaultValue ? options.DefaultValue : (double?)null, false);
-            return new PromptDoubleResult(r.Item1, r.Item3) { Value = r.Item2 };
-        }
-        public PromptIntegerResult GetInteger(string message) { return GetInteger(new PromptIntegerOptions(message)); }
-        public PromptIntegerResult GetInteger(PromptIntegerOptions options)
-        {
-            var r = Number(options, options.UseDefaultValue ? options.DefaultValue : (double?)null, true);
-            return new PromptIntegerResult(r.Item1, r.Item3) { Value = (int)r.Item2 };
-        }
-        Tuple<PromptStatus, double, string> Number(PromptNumericalOptions o, double? dflt, bool integer)
-        {
-            while (true)
-            {
-                string s = Ask(o.FullMessage);
-                if (s == null) return Tuple.Create(PromptStatus.Cancel, 0.0, (string)null);
-                if (s.Length == 0) return dflt.HasValue ? Tuple.Create(PromptStatus.OK, dflt.Value, (string)null) : Tuple.Create(Empty(o.AllowNone), 0.0, (string)null);
-                double v;
-                if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v) && (!integer || v == Math.Floor(v)))
-                {
-                    if (v < 0 && !o.AllowNegative) WriteMessageStatic("\nValue must be positive.");
-                    else if (v == 0 && !o.AllowZero) WriteMessageStatic("\nValue must be nonzero.");
-                    else return Tuple.Create(PromptStatus.OK, v, (string)null);
-                    continue;
-                }
-                string k = Keyword(o.Keywords, s);
-                if (k != null) return Tuple.Create(PromptStatus.Keyword, 0.0, k);
-                WriteMessageStatic(integer ? "\nRequires an integer value." : "\nRequires numeric value.");
-            }
-        }
     }
 }

@@ -11,8 +11,8 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.PlottingServices
 {
-    public enum ProcessPlotState { NotPlotting = 0, ForegroundPlotting = 1, BackgroundPlotting = 2 }
-    public enum MatchingPolicy { MatchDisabled = 1, MatchEnabled = 2, MatchEnabledCustom = 3, MatchEnabledTmpCustom = 4 }
+    public enum ProcessPlotState { NotPlotting = 0, ForegroundPlotting = 1 }
+    public enum MatchingPolicy { MatchEnabled = 2 }
 
     public class PlotInfo
     {
