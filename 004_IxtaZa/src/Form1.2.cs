@@ -440,7 +440,7 @@ namespace IxtaZa
                     }
                     else if (comboBox8.SelectedItem == KC_DaoKhongThichHop) // Xuất Đào không thích hợp
                     {
-                        block_name = "hk_diem_duong_hien_trang";
+                        block_name = "hk_diem_dao_khong_thich_hop";
                         ket_cau = "PCN";
                     }
                     else if (comboBox8.SelectedItem == KC_DaoNenDuong) // Xuất Đào nền đường

@@ -18,7 +18,7 @@ namespace IxtaZa
             if (kc == KC_DuongDen) return ("hk_diem_dtn", "hk_pltn", ColorIndexs.KC_DuongDen);
             if (kc == KC_DuongDen2Diem) return ("hk_diem_dtn_plus_2pt", "hk_pltn_2pt", ColorIndexs.KC_DuongDen2Diem);
             if (kc == KC_DuongDenFull) return ("hk_diem_dtn_full", null, ColorIndexs.KC_DuongDenFull);
-            if (kc == KC_DaoKhongThichHop) return ("hk_diem_duong_hien_trang", null, ColorIndexs.KC_DaoKhongThichHop);
+            if (kc == KC_DaoKhongThichHop) return ("hk_diem_dao_khong_thich_hop", null, ColorIndexs.KC_DaoKhongThichHop);
             if (kc == KC_DaoNenDuong) return ("hk_diem_duong_dao_dat", "hk_daodat", ColorIndexs.KC_DaoDatHo);
             if (kc == KC_DaoNenDuongKin) return ("hk_diem_duong_dao_dat_kin", "hk_daodatkin", ColorIndexs.KC_DaoDatKin);
             if (kc == KC_DaoKhuonK98) return ("hk_diem_dao_k98", "hk_daokhuonk98", ColorIndexs.KC_DaoKhuon);

@@ -375,6 +375,7 @@ namespace IxtaZa
             label59.Text = LayerNamesDoc.TaoDiemTheoPLCoSan;
             label119.Text = LayerNamesDoc.DuongHoanThien;
             label120.Text = LayerNamesDoc.DuongHienTrang;
+            label97.Text = CL_Xrecord.LoadStringWithKey("KeyKhungTen");
             // listBox2 and listBox3 hold the same finished-road layers. Every place that fills one
             // also fills the other.
             List<string> getListHoanThien = LayerNamesDoc.ListHoanThien;

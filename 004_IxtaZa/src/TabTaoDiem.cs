@@ -110,7 +110,7 @@ namespace IxtaZa
                             }
                         }
                         ////// Tạo Điểm CDKC
-                        SoMatCatTaoDiem = CL_Ve.TaoDiemCDKC_thu_cong(db, tr, ed, lspt1Mat_in, item_1BaoMC.ptTim, Convert.ToDouble(item_1BaoMC.CDTK, CultureInfo.InvariantCulture), listAllEnt, item_1BaoMC, layerName_diem);
+                        SoMatCatTaoDiem += CL_Ve.TaoDiemCDKC_thu_cong(db, tr, ed, lspt1Mat_in, item_1BaoMC.ptTim, Convert.ToDouble(item_1BaoMC.CDTK, CultureInfo.InvariantCulture), listAllEnt, item_1BaoMC, layerName_diem);
                         // The structure name is placed at the section's label point with the
                         // caller's colour index.
                         Functions.ChenBlockText_ATT(Functions.DiemChenTenKetCau(item_1BaoMC), TenKetCau, MaMauTenKetCau, 0.5);

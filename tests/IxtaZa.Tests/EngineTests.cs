@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -153,6 +154,14 @@ namespace IxtaZa.Tests
             Assert.Equal("10 10", Areas(doc, "hk_daokhongthichhopkin"));
             Assert.Equal(new[] { "Trai@-6,-2 6 8 2 10", "Trai@-4,-3 4 7 1 10", "Phai@4,-3 4 7 1 10", "Phai@6,-2 6 8 2 10" },
                 Blocks(doc, "hk_diem_dao_khong_thich_hop").Take(4).Select(Mark));
+            // The "Đào không thích hợp" export lists these points.
+            using (var f = new Form1())
+            {
+                f.Show();
+                Shared.Field<ComboBox>(f, "comboBox8").SelectedItem = Form1.KC_DaoKhongThichHop;
+                Assert.Equal(new[] { "Km0+000 2 0 2", "Km0+100 2 0 2" }, Shared.Field<ListView>(f, "listView2").Items.Cast<ListViewItem>()
+                    .Select(r => string.Join(" ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(4).Select(c => c.Text))));
+            }
         }
 
         [Fact]

@@ -110,7 +110,7 @@ namespace IxtaZa.Tests
             using (var f = Open())
             {
                 Choose(f, "comboBox1", Form1.KC_DaoNenDuong);
-                Assert.Contains("Đã tạo và cập nhật", Shared.Click(f, "button5_Click_1", "3,8\n-4,7\n\n"));
+                Assert.Contains("Đã tạo và cập nhật: 3 điểm", Shared.Click(f, "button5_Click_1", "3,8\n-4,7\n103,8\n\n"));
                 var cd = Ents(db, "hk_diem_duong_dao_dat").Where(e => e.attributes != null && e.attributes.ContainsKey("CD")).Select(e => e.attributes["CD"]).ToList();
                 Assert.Contains(cd, a => a.StartsWith("9"));
                 Assert.Contains(cd, a => a.StartsWith("8"));

@@ -162,7 +162,13 @@ namespace IxtaZa.Tests
             using (var f = new Form1())
             {
                 f.Show();
+                Assert.Contains("Vui lòng chọn layer Khung tên", Shared.Click(f, "button59_Click"));
                 Shared.Click(f, "button60_Click", "0,0\n");
+            }
+            // The stored frame layer is read back when the window is opened again.
+            using (var f = new Form1())
+            {
+                f.Show();
                 Shared.Field<TabControl>(f, "tabControl1").SelectedTab = Shared.Field<TabPage>(f, "tabPage7");
                 Shared.Field<ComboBox>(f, "comboBox6").SelectedItem = "HP LaserJet A3";
                 Shared.Field<ComboBox>(f, "comboBox10").SelectedItem = "monochrome.ctb";
