@@ -2,6 +2,7 @@ using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Runtime;
 using IxtaZa.Contracts;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -85,7 +86,7 @@ namespace IxtaZa
             string majorMinor = string.Join(".", parts.Take(2)); // "23.1"
 
             // Chuyển sang number
-            if (!double.TryParse(majorMinor, out double cadVer)) return null;
+            if (!double.TryParse(majorMinor, NumberStyles.Float, CultureInfo.InvariantCulture, out double cadVer)) return null;
             double startVer = double.MinValue;
             string targetPath = null;
             foreach (var line in System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "active.txt")))
@@ -99,7 +100,7 @@ namespace IxtaZa
                 // An equals sign inside the file name gives more than two parts, so that line is
                 // skipped.
                 if (edit_line.Length != 2) continue;
-                if (!double.TryParse(edit_line[0].Trim(), out double version_lx)) continue;
+                if (!double.TryParse(edit_line[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double version_lx)) continue;
                 // Picks the highest listed version not above the running one: with lines 22=a.dll
                 // and 24=b.dll, version 23.1 selects a.dll. On an equal version, the first line
                 // wins, since the later one is not strictly greater.

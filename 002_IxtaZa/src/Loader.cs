@@ -97,7 +97,7 @@ namespace IxtaZa
                     }
                 }				
             }
-            catch (Autodesk.AutoCAD.Runtime.Exception ex)
+            catch (System.Exception ex)
             {
                 Autodesk.AutoCAD.ApplicationServices.Application.ShowAlertDialog(ex.ToString());
             }            

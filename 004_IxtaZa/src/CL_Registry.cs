@@ -461,8 +461,10 @@ namespace IxtaZa
                         return false;   // thư mục không tồn tại => thất bại
 
                     // Existence test, because DeleteSubKeyTree throws on a missing key.
-                    if (addinsKey.OpenSubKey(ADDIN_NAME) != null)
+                    RegistryKey addinKey = addinsKey.OpenSubKey(ADDIN_NAME);
+                    if (addinKey != null)
                     {
+                        addinKey.Close();
                         addinsKey.DeleteSubKeyTree(ADDIN_NAME);
                     }
                 }

@@ -380,6 +380,7 @@ namespace IxtaZa
                     // An intersection with the centre line takes precedence over a vertex found on
                     // the centre, and the first intersection returned is used.
                     List<Point3d> List_kqua = Functions.Tim_list_pt_CurveAhuuhan_x_CurveBhuuhan(pl, line_pt);
+                    line_pt.Dispose();
                     if (List_kqua.Count > 0)
                     {
                         DiemBang_pt = new Point3d(List_kqua[0].X, List_kqua[0].Y, List_kqua[0].Z);
@@ -391,6 +392,10 @@ namespace IxtaZa
                     Functions.SapXep_VertexPL_Ho_TheoChieuXTang(tr, pl.Id);
                     Point3d diemdauPL = pl.GetPoint3dAt(0);
                     Point3d diemcuoiPL = pl.GetPoint3dAt(pl.NumberOfVertices - 1);
+                    // Points of left-only polylines met earlier are turned round here and back by
+                    // the reversal below, so they keep their order and follow this polyline's.
+                    DiemLon_List.Reverse();
+                    int soDiemNho = 0;
                     if (!Functions.is_2DiemTrungNhau(diemdauPL, DiemBang_pt.Value))// Trong trường hợp bình thường 
                         DiemLon_List.Add(diemdauPL);
                     for (int i = 0; i < pl.NumberOfVertices; ++i)
@@ -402,14 +407,16 @@ namespace IxtaZa
                         }
                         if (Functions.is_P_namGiuaDoanPL_AB(pl, p, DiemBang_pt.Value, diemcuoiPL))
                         {
-                            DiemNho_List.Add(p);
+                            // Right points of this polyline go before those of right-only
+                            // polylines met earlier, which lie further out.
+                            DiemNho_List.Insert(soDiemNho++, p);
                         }
                     }
                     // Reversing puts the left points in order from the centre outward, so number 1
                     // is nearest the centre and the left edge added above comes last.
                     DiemLon_List.Reverse();
                     if (!Functions.is_2DiemTrungNhau(diemcuoiPL, DiemBang_pt.Value))// Trong trường hợp bình thường 
-                        DiemNho_List.Add(diemcuoiPL);
+                        DiemNho_List.Insert(soDiemNho, diemcuoiPL);
                     #endregion
                 }
                 else if (isVertexhonduoc && !isVertexBehonduoc)
@@ -436,6 +443,7 @@ namespace IxtaZa
                 }
                 else if (!isVertexhonduoc && isVertexBehonduoc)
                 {
+                    if (temp_list[0].X > temp_list[temp_list.Count - 1].X) temp_list.Reverse();
                     if (DiemNho_List.Count > 0)
                     {
                         // Right-side polylines mirror this: one starting further right is
@@ -486,9 +494,9 @@ namespace IxtaZa
 
             // This gives the distances from the centre to the two outer edges. For example, with
             // the centre at X 50.0 and the leftmost point at 38.2, KhoangCachD0 is 11.8. If a side
-            // has no points, its edge stays at the origin.
-            KhoangCachD0 = Math.Abs(maxKC_pt.X - pt_.X);
-            KhoangCachD0Ctrai = Math.Abs(maxKC_ktra_pt.X - pt_.X);
+            // has no points, its distance stays 0.
+            if (DiemLon_List.Count > 0) KhoangCachD0 = Math.Abs(maxKC_pt.X - pt_.X);
+            if (DiemNho_List.Count > 0) KhoangCachD0Ctrai = Math.Abs(maxKC_ktra_pt.X - pt_.X);
             int thutu = 1;
             if (DiemLon_List.Count > 0)
             {

@@ -72,6 +72,7 @@ namespace IxtaZa
                         Point3d p2 = list_of_pt_giao[kc + 1];
 
                         bool is_can_nguyen = false;
+                        bool co_dinh_giua = false;
                         for (int k = 0; k < pl_hoanthien.NumberOfVertices; k++)
                         {
                             Point3d vertex = pl_hoanthien.GetPoint3dAt(k);
@@ -88,6 +89,7 @@ namespace IxtaZa
                             {
                                 if (Functions.is_P_namGiuaDoanPL_AB(pl_hoanthien, vertex, p1, p2, 0.003, 1e-6))
                                 {
+                                    co_dinh_giua = true;
                                     if (Functions.is_P_nam_tren_PL(vertex, pl_hientrang, 0.003))
                                     {
                                         list_outside.Add(vertex);
@@ -105,9 +107,13 @@ namespace IxtaZa
                                 }
                             }
                         }
-                        // When the stretch has no interior vertices at all, is_can_nguyen stays
-                        // false, so a straight finished segment between two crossings produces no
-                        // boundary.
+                        // When the stretch has no interior vertices at all, the finished segment is
+                        // straight between the two crossings; it is a fill stretch when its midpoint
+                        // lies above the ground.
+                        if (!co_dinh_giua && Functions.is_P_nam_tren_PL(Functions.TrungDiemGiuaHaiDiem(p1, p2), pl_hientrang, 0.003))
+                        {
+                            is_can_nguyen = true;
+                        }
                         if (is_can_nguyen)
                         {
                             list_outside.Insert(0, p1);
@@ -270,6 +276,10 @@ namespace IxtaZa
                                     Functions.DrawEntity(plTemp, tr, db);
                                 }
                             }
+                            // The regions and the split pieces are not in the drawing; the two
+                            // input polylines, passed through when not split, stay alive.
+                            foreach (DBObject ob in regions) ob.Dispose();
+                            foreach (Curve subC in listEx) if (subC != pl_hoanthien && subC != pl_hientrang) subC.Dispose();
 
                             return retPl;
 
@@ -480,6 +490,8 @@ namespace IxtaZa
                 bool is_da_dap_duoi = false;
                 int count_dap_tren = 0;
                 int count_dap_duoi = 0;
+                int dau_tren = list_da_dap_tren.Count;
+                int dau_duoi = list_da_dap_duoi.Count;
 
                 for (int ih = 0; ih < pl_hoanthien.NumberOfVertices; ih++)
                 {
@@ -563,21 +575,27 @@ namespace IxtaZa
                     }
                 }
                 // The lower side counts as fill only when more ground vertices lie below the
-                // finished profile than above it. A tie leaves it off.
+                // finished profile than above it. A tie leaves it off, and the points this
+                // stretch put in the lower list are taken out again.
                 if (count_dap_duoi > count_dap_tren)
                 {
                     is_da_dap_duoi = true;
                 }
+                else
+                {
+                    list_da_dap_duoi.RemoveRange(dau_duoi, list_da_dap_duoi.Count - dau_duoi);
+                }
                 if (is_da_dap_tren)
                 {
                     // Points from all stretches go into the same two lists, so several stretches
-                    // form one polyline per list, each with its own crossing ends.
-                    list_da_dap_tren.Insert(0, listPtGiao[i]);
+                    // form one polyline per list, each with its own crossing ends placed around
+                    // its own points.
+                    list_da_dap_tren.Insert(dau_tren, listPtGiao[i]);
                     list_da_dap_tren.Add(listPtGiao[i + 1]);
                 }
                 if (is_da_dap_duoi)
                 {
-                    list_da_dap_duoi.Insert(0, listPtGiao[i]);
+                    list_da_dap_duoi.Insert(dau_duoi, listPtGiao[i]);
                     list_da_dap_duoi.Add(listPtGiao[i + 1]);
                 }
             }
@@ -710,7 +728,7 @@ namespace IxtaZa
                         if (ben == "Trái")
                         {
                             pl_b = PL_PL(tr, db, Functions.Get_ListVertex_PL(plBaoTong),
-                                "hk_plbaodapdat_1ben", 130, true);
+                                "hk_plbaodapdat_1ben", 84, true);
                         }
                         break;
                     }

@@ -62,12 +62,15 @@ namespace IxtaZa
                 plRect = PL_HCN_AO (pt1, pt2);
             }
             Region rg1 = Functions.ConvertPolylineToRegion(plRect);
+            plRect.Dispose();
             if (rg1 == null)
             {
+                rg.Dispose();
                 return null;
             }    
             Region rgInt = Functions.LayVungGiaoRegion(rg, rg1);
             List<Polyline> plKetQua = Functions.ConvertRegionToPolylines(rgInt, tr, db, ed);
+            rgInt?.Dispose();
             // Only a single resulting outline is accepted; zero pieces or a split into several
             // pieces returns null and nothing is drawn.
             if(plKetQua.Count ==1)
@@ -79,6 +82,8 @@ namespace IxtaZa
                 plOut.Layer = "hk_plbaodapdat_1ben";
                 plOut.ColorIndex = 256;
                 Functions.DrawEntity(plOut,tr,db);
+                rg.Dispose();
+                rg1.Dispose();
                 return plOut;
             } else { 
                     rg.Dispose(); 
@@ -245,6 +250,7 @@ namespace IxtaZa
             lineVertex.Add(ptV3);
             Polyline plBaodapdatLe = PL_AO(lineVertex, true);
             Region rgBaodapdatLe = Functions.ConvertPolylineToRegion(plBaodapdatLe);
+            plBaodapdatLe.Dispose();
             foreach (Polyline plBao in List_plBao_1ben)
             {
                 if (plBao == null)
@@ -277,6 +283,7 @@ namespace IxtaZa
                 }
                 if (rgPLBao == null) return new List<Polyline>();
                 Region rgIntersect = Functions.LayVungGiaoRegion(rgPLBao, rgBaodapdatLe);
+                rgPLBao.Dispose();
                 // Having no overlap is a normal case; that outline simply adds nothing.
                 if (rgIntersect == null)
                 {
@@ -286,6 +293,7 @@ namespace IxtaZa
                 {
                     // đổi vùng giao thành đa tuyến
                     List<Polyline> plIntersect = Functions.ConvertRegionToPolylines(rgIntersect, tr, db,ed);
+                    rgIntersect.Dispose();
                     plKetQua.AddRange(plIntersect);
                     // vẽ
                     foreach (Polyline pl in plIntersect)
@@ -297,6 +305,7 @@ namespace IxtaZa
                     }
                 }
             }
+            rgBaodapdatLe?.Dispose();
             if (plKetQua.Count > 0) return plKetQua;
             else return new List<Polyline>();
         }
@@ -453,6 +462,7 @@ namespace IxtaZa
             lineVertex.Add(ptV2);
             Polyline plBaodapdat = PL_AO(lineVertex, true);
             Region rgBaodapdat = Functions.ConvertPolylineToRegion(plBaodapdat);
+            plBaodapdat.Dispose();
             foreach (Polyline plBao in List_plBao_1ben)
             {
                 if (plBao == null)
@@ -485,6 +495,7 @@ namespace IxtaZa
                 }
                 if (rgPLBao == null) return new List<Polyline>();
                 Region rgIntersect = Functions.LayVungGiaoRegion(rgPLBao, rgBaodapdat);
+                rgPLBao.Dispose();
                 if (rgIntersect == null)
                 {
                     // tức là không giao nhau
@@ -493,6 +504,7 @@ namespace IxtaZa
                 {
                     /// đáy nền ko cần quan tâm có đáy máy nên chỉ trả 1 polyline
                     Polyline plIntersect = Functions.Convert1RegionToPolyline(rgIntersect);
+                    rgIntersect.Dispose();
                     plKetQua.Add(plIntersect);
                     //// vẽ
                     Functions.TaoLayerNeuChuaCo(LayerNameBaoDap1Ben, 3);
@@ -501,6 +513,7 @@ namespace IxtaZa
                     Functions.DrawEntity(plIntersect, tr, db);
                 }
             }
+            rgBaodapdat?.Dispose();
             if (plKetQua.Count > 0) return plKetQua;
             else return new List<Polyline>();
         }

@@ -324,11 +324,12 @@ namespace IxtaZa
                         int checkedCount = 0;
                         foreach (Line second in secondSegments)
                         {
-                            // Once hasDuplicate is set it is never reset, so no later crossing
-                            // segment is added to matchedSegments in this outline.
+                            // Each crossing second-face segment is checked afresh against the ones
+                            // already matched, so only a repeat of a matched segment is skipped.
                             if (Functions.is_2LineDiNgangQuaNhau(first, second))
                             {
                                 crosses = true;
+                                hasDuplicate = false;
                                 foreach (Line matched in matchedSegments)
                                 {
                                     if (Functions.is_2LineTrungNhau(second, matched, 1E-06))
@@ -632,7 +633,7 @@ namespace IxtaZa
                         double secondX = double.MaxValue;
                         double width = 0.0;
                         // The width is the X span of the part's first-face segment. The other case
-                        // uses the two highest points gathered so far for this outline.
+                        // uses the two highest first-face edge points of this part.
                         if (firstSegments.Count == partCount)
                         {
                             double startX = firstSegments[partIndex].StartPoint.X;
@@ -644,7 +645,7 @@ namespace IxtaZa
                             // old top down to second place.
                             Point3d? highest = null;
                             Point3d? secondHighest = null;
-                            foreach (Point3d pt in allPoints)
+                            foreach (Point3d pt in edgePoints1)
                             {
                                 if (highest == null || pt.Y > highest.Value.Y)
                                 {

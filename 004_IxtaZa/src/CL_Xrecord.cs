@@ -470,6 +470,7 @@ namespace IxtaZa
                             // Ending the pick loop (Enter, Esc or a failed pick) puts the recorded
                             // entries back to ByLayer lineweight.
                             Functions.Set_LineWeight_ListEnt_2(tr, db, ed, layerList, LineWeight.ByLayer);
+                            tr.Commit();
                             break;
                         }
 

@@ -117,6 +117,8 @@ namespace IxtaZa
                 }
             }
 
+            foreach (Curve c in curves) c.Dispose();
+
             //1 Region được sinh ra Từ PL đã có thể bao bọc hết khu vực mong muốn
             //Nếu có từ 2 Region trở lên=> thực hiện phép tính UNITE để biến thành 1 region
             if (Regions.Count > 0) { 
@@ -128,9 +130,9 @@ namespace IxtaZa
                     for (int j = 1; j < Regions.Count; j++)
                     {
                         Region regMin = Regions[j];
-                        // Each region is drawn before being united, so the separate pieces stay in
-                        // the drawing as well.
-                        Functions.DrawEntity(regMin, tr, db);
+                        // A copy of each region is drawn before it is united, so the separate pieces
+                        // stay in the drawing as well.
+                        Functions.DrawEntity((Region)regMin.Clone(), tr, db);
                         reg.BooleanOperation(BooleanOperationType.BoolUnite, regMin);
                         // After BoolUnite regMin is emptied into reg and no longer needed.
                         regMin.Dispose();
@@ -159,6 +161,9 @@ namespace IxtaZa
                Region rgMoRong = Functions.ConvertPolylineToRegion(plMoRong);
                 rgMoRong.ColorIndex = 5;// vạch màu XANH
                 Functions.DrawEntity(rgMoRong, tr, db);
+                // The merged region and its loops are not in the drawing.
+                foreach (var ploop in dsLoops) ploop.Dispose();
+                reg.Dispose();
             }
         }
 

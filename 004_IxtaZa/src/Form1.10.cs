@@ -88,5 +88,6 @@ namespace IxtaZa
         /// controls must marshal back to the UI thread.
         /// </summary>
         static Timer t = null; //Thời gian đếm ngược
+        static Timer t_TaoDiem = null;
     }
 }

@@ -249,8 +249,8 @@ namespace IxtaZa
             {
                 // TryParse sets the value to 0 on bad input, so -1 survives only when
                 // radioButton13 is checked. For example, text "abc" gives D_Moc1 = 0, not -1.
-                double.TryParse(textBox20.Text.Trim(), out D_Moc1);
-                double.TryParse(textBox21.Text.Trim(), out D_Moc2);
+                double.TryParse(textBox20.Text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out D_Moc1);
+                double.TryParse(textBox21.Text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out D_Moc2);
             }
             bool Check_DoDoc_Trai = true;
             bool Check_DoDoc_Phai = true;
@@ -300,7 +300,7 @@ namespace IxtaZa
                 ChieuDayPL_Phai = CacLopDemPhai[CacLopDemPhai.Count - 1];
             }
             ChieuDayPL_Min = Math.Min(ChieuDayPL_Trai, ChieuDayPL_Phai);
-            if (double.TryParse(textBox16.Text, out double ChieuDayPL_I))
+            if (double.TryParse(textBox16.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double ChieuDayPL_I))
             {
                 if (ChieuDayPL_I >= ChieuDayPL_Min)
                 {
@@ -312,6 +312,7 @@ namespace IxtaZa
             {
                 MessageBox.Show("Dữ liệu Chiều dày tối thiểu lớp cuối cùng nhập vào không hợp lệ, vui lòng nhập lại dạng số thập phân", "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 ChieuDayPL_I = 0;
+                return;
             }
             string block_diem = "";
             string block_name = "";

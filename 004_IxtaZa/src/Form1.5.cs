@@ -127,9 +127,8 @@ namespace IxtaZa
                 foreach (System.Windows.Forms.Control c in groupBox7.Controls)
                 {
 
-                    // This branch only enables controls. Nothing is disabled first, so controls
-                    // enabled by an earlier choice remain enabled.
-                    if (!(c != comboBox2 && c != label14 && c != linkLabel13 && c != groupBox10 && c != groupBox8) || c == button15)
+                    c.Enabled = false;
+                    if (!(c != comboBox2 && c != label14 && c != linkLabel13 && c != groupBox10 && c != groupBox8 && c != button55) || c == button15)
                     {
                         c.Enabled = true;
                     }

@@ -473,8 +473,7 @@ namespace IxtaZa
             LoaiKCPLD = val;
             comboBox.ForeColor = System.Drawing.SystemColors.WindowText;
 
-            // Both setters share the one static timer t, so calling either one cancels the other's
-            // pending reset.
+            // Each setter has its own timer, so calling one leaves the other's pending reset.
             if (t != null)
             {
                 t.Stop();
@@ -490,9 +489,9 @@ namespace IxtaZa
             t.Elapsed += (a, b) =>
             {
                 LoaiKCPLD = "---Vui lòng chọn---";
-                t.Stop();
-                t.Dispose();
-                t = null;
+                // The timer that fired is disposed, not whatever t holds by now.
+                ((System.Timers.Timer)a).Dispose();
+                if (t == a) t = null;
             };
             t.Start();
         }
@@ -501,24 +500,22 @@ namespace IxtaZa
             LoaiKCTaoDiem = val;
             comboBox.ForeColor = System.Drawing.SystemColors.WindowText;
 
-            if (t != null)
+            if (t_TaoDiem != null)
             {
-                t.Stop();
-                t.Dispose();
-                t = null;
+                t_TaoDiem.Stop();
+                t_TaoDiem.Dispose();
+                t_TaoDiem = null;
             }
-            // This is the same shared timer as in SetLoai_KC_PLD, with the same 30 s one-shot
-            // reset.
-            t = new System.Timers.Timer(30000);
-            t.AutoReset = false;
-            t.Elapsed += (a, b) =>
+            // The same 30 s one-shot reset as in SetLoai_KC_PLD, on a timer of its own.
+            t_TaoDiem = new System.Timers.Timer(30000);
+            t_TaoDiem.AutoReset = false;
+            t_TaoDiem.Elapsed += (a, b) =>
             {
                 LoaiKCTaoDiem = "---Vui lòng chọn---";
-                t.Stop();
-                t.Dispose();
-                t = null;
+                ((System.Timers.Timer)a).Dispose();
+                if (t_TaoDiem == a) t_TaoDiem = null;
             };
-            t.Start();
+            t_TaoDiem.Start();
         }
         private void button1_Click(object sender, EventArgs e)
         {
@@ -576,6 +573,7 @@ namespace IxtaZa
             }
             listView1.SelectedItems.Clear();
             // Cấu hình selected row
+            if (currentIndex >= listView1.Items.Count) return;
 
             var selectedItem = listView1.Items[currentIndex];
             selectedItem.Selected = true;
@@ -603,6 +601,7 @@ namespace IxtaZa
             }
             listView1.SelectedItems.Clear();
             // Cấu hình selected row
+            if (currentIndex >= listView1.Items.Count) return;
 
             var selectedItem = listView1.Items[currentIndex];
             selectedItem.Selected = true;

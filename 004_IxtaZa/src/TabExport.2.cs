@@ -249,9 +249,9 @@ namespace IxtaZa
 
 					TagData tagData = (TagData)checkbox.Tag;
 					List<data1diem> dataPoints = tagData.ListDiem;
-					// A new Random is seeded from the clock on each section. Sections processed
-					// within the same clock tick may draw the same offset sequence.
-					Random rd = new Random();
+					// One Random serves every section, so sections processed within the same clock
+					// tick still draw different offsets.
+					Random rd = SaiSoRandom;
 
 					// Bổ sung hai sai số bằng cách random giá trị
 					// --- Bắt đầu tạo số ngẫu nhiên cho Km Lẻ và Cắt đào ---
@@ -453,9 +453,9 @@ namespace IxtaZa
 						rowDataList_Bang_Doc.Add(rowData1);
 						excelRowCount_bang_doc++;
 					}
-					// An empty section still takes one row on this sheet, matching the single
-					// chainage-only row added below when PLmaxrow is 0.
-					if (right_data_number_of_nodes == 0 && point_count == 0 && left_data_number_of_nodes == 0)
+					// A section with no side points still takes one more row on this sheet,
+					// matching the single chainage-only row added below when PLmaxrow is 0.
+					if (right_data_number_of_nodes == 0 && left_data_number_of_nodes == 0)
 					{
 						excelRowCount_bang_doc += 1;
 					}
@@ -731,7 +731,7 @@ namespace IxtaZa
 				// Alerts are turned off so SaveAs does not ask again about overwriting; the dialog
 				// already confirmed that.
 				excelApp.DisplayAlerts = false;
-				workbook.SaveAs(excelFilePath, XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, false, false, XlSaveAsAccessMode.xlExclusive, XlSaveConflictResolution.xlLocalSessionChanges, Type.Missing, Type.Missing);
+				workbook.SaveAs(excelFilePath, save.FilterIndex == 2 ? XlFileFormat.xlExcel8 : XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, false, false, XlSaveAsAccessMode.xlExclusive, XlSaveConflictResolution.xlLocalSessionChanges, Type.Missing, Type.Missing);
 				excelApp.DisplayAlerts = true;
 			}
 

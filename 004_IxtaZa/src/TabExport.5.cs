@@ -11,13 +11,14 @@ namespace IxtaZa
 {
     internal partial class TabExport
     {
+        static readonly Random SaiSoRandom = new Random();
         //Hàm tính Saison thiết kế
         public static List<double> SaiSoChoPhep(Editor ed, double CDTK_pt_min, double KCTK_pt_min, double CDTT_pt_min, double KCTT_pt_min, double CDTK_pt_max, double KCTK_pt_max, double SS_KC_T_max, double SS_CD_T_bottom_min, double SS_CD_T_top_max, double SS_DoDoc_max, int lamTron, string lyTrinh)
         {
             List<double> ketQua = new List<double>();
-            // A new Random per call is seeded from the clock, so calls made in quick succession
-            // can draw the same offsets.
-            Random rand = new Random();
+            // One Random serves every call, so calls made in quick succession draw different
+            // offsets.
+            Random rand = SaiSoRandom;
 
             bool tontai = false;
             int tinhnho = 0;

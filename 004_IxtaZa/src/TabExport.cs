@@ -238,7 +238,7 @@ namespace IxtaZa
                     int soLopTim = 0;
                     foreach (int soLopMaxMin in ListSoLopTim)
                     {
-                        if (soLopMaxMin > maxSoLopTim)
+                        if (soLopMaxMin + 1 > maxSoLopTim)
                         {
                             // The +1 is stored in the maximum here, so the subtraction below gives
                             // the same inclusive count as the left and right sides. For example,

@@ -340,7 +340,7 @@ namespace IxtaZa
             List<EntInfo> ListEnt = Functions.Get_Ent_Selected(tr, ed);
             List<Bao1MatCat> ListBaoMC = Functions.Get_ListBaoMC_byTim(ListEnt);
 
-            if (ListBaoMC == null || ListBaoMC.Count == 0) { System.Windows.Forms.MessageBox.Show("Không tìm thấy mặt cắt nào trong vùng chọn. \n Vui lòng đăng ký mặt cắt trước khi phân lớp.", "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
+            if (ListBaoMC == null || ListBaoMC.Count == 0) { System.Windows.Forms.MessageBox.Show("Không tìm thấy mặt cắt nào trong vùng chọn. \n Vui lòng đăng ký mặt cắt trước khi phân lớp.", "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning); return false; }
             if (Functions.isCheckTrungBaoMC(ListBaoMC))
             {
                 ed.WriteMessage("Có mặt cắt giao nhau");
@@ -780,9 +780,7 @@ namespace IxtaZa
             Line LineDuoi)
         {
             if(List_plbaodap_1ben.Count == 0) { ed.WriteMessage("\nKhông có pl bao " + Ben); return; }
-            // An empty thickness list only shows a message, and execution carries on into the
-            // layering.
-            if(listChieuDayPhanLop1Ben == null || listChieuDayPhanLop1Ben.Count == 0) { System.Windows.Forms.MessageBox.Show("Vui lòng nhập chiều dày phân lớp bên " + Ben); }
+            if(listChieuDayPhanLop1Ben == null || listChieuDayPhanLop1Ben.Count == 0) { System.Windows.Forms.MessageBox.Show("Vui lòng nhập chiều dày phân lớp bên " + Ben); return; }
 
             Line dapduoi = null;
             Line daptren = null;

@@ -497,7 +497,7 @@ namespace IxtaZa
                                 }
                             }
                         }
-                        lst_cac_Vertex_pldenGiua.Add(avertex);
+                        if (dmin < double.MaxValue) lst_cac_Vertex_pldenGiua.Add(avertex);
                         lst_cac_Vertex_pldenGiua.Add(pt_min_pldenGiua);
                         for (int i = 0; i < pltn.NumberOfVertices; i++)
                         {
@@ -524,7 +524,7 @@ namespace IxtaZa
                                 }
                             }
                         }
-                        lst_cac_Vertex_pldenGiua.Add(apointmax);
+                        if (dmax < double.MaxValue) lst_cac_Vertex_pldenGiua.Add(apointmax);
                         Polyline pl_den_giua = null;
                         pl_den_giua = CL_Ve.PL_PL(tr, db, lst_cac_Vertex_pldenGiua, "hk_pltn_2pt", 5, false);
                         if (pl_den_giua != null)
@@ -945,6 +945,7 @@ namespace IxtaZa
                     }
                     int demSoDiemDaoDat = 0;
                     double dbDienTichDaoDat1MatCat = 0;
+                    int SoMatCatthanhCongTruoc = SoMatCatthanhCong;
                     for (int iLineHoanThien = 0; iLineHoanThien < ls_pt_2DuongHoanThien_tmp.Count - 1; iLineHoanThien++)
                     {
                         List<Point3d> lspt_tongCuaLine = new List<Point3d>();
@@ -1040,7 +1041,8 @@ namespace IxtaZa
                         Polyline pl_dao_dat_kin = CL_Ve.PL_PL(tr, db, lspt_tong_3, "hk_daodatkin", 34, true);
                         if (pl_dao_dat_kin != null)
                         {
-                            SoMatCatthanhCong += 1;
+                            // A section counts once, however many of its spans are drawn.
+                            SoMatCatthanhCong = SoMatCatthanhCongTruoc + 1;
                             dbDienTichDaoDat1MatCat += pl_dao_dat_kin.Area;
                         }
                     }

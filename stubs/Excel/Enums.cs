@@ -6,7 +6,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlLineStyle { xlContinuous = 1, xlDot = -4118, xlLineStyleNone = -4142 }
     public enum XlBorderWeight { xlHairline = 1, xlThin = 2 }
     public enum XlDirection { xlToLeft = -4159 }
-    public enum XlFileFormat { xlOpenXMLWorkbook = 51 }
+    public enum XlFileFormat { xlOpenXMLWorkbook = 51, xlExcel8 = 56 }
     public enum XlHAlign { xlHAlignCenter = -4108 }
     public enum XlInsertShiftDirection { xlShiftDown = -4121 }
     public enum XlSaveAsAccessMode { xlExclusive = 3 }

@@ -161,6 +161,12 @@ namespace IxtaZa.Tests
                 Shared.Field<ComboBox>(f, "comboBox8").SelectedItem = Form1.KC_DaoKhongThichHop;
                 Assert.Equal(new[] { "Km0+000 2 0 2", "Km0+100 2 0 2" }, Shared.Field<ListView>(f, "listView2").Items.Cast<ListViewItem>()
                     .Select(r => string.Join(" ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(4).Select(c => c.Text))));
+                // Its batch point type offers "Hiển thị" for the lines drawn, whatever type was chosen before.
+                Shared.Field<RadioButton>(f, "radioButton5").Checked = true;
+                Shared.Field<ComboBox>(f, "comboBox2").SelectedItem = Form1.KC_DaoRanh;
+                Shared.Field<ComboBox>(f, "comboBox2").SelectedItem = Form1.KC_DaoKhongThichHop;
+                Assert.Equal("Hiển thị (2)", Shared.Field<Button>(f, "button55").Text);
+                Assert.True(Shared.Field<Button>(f, "button55").Enabled);
             }
         }
 
@@ -178,6 +184,22 @@ namespace IxtaZa.Tests
             List<EntInfo> marks = Blocks(doc, "hk_diem_vb");
             Assert.Equal(new[] { "Trai@-6,-2 6 8 2 10", "Trai@-4,-3 4 7 1 10", "Tim@0,-3 0 7 0 10", "Phai@4,-3 4 7 1 10", "Phai@6,-2 6 8 2 10" }, marks.Take(5).Select(Mark));
             Assert.Equal("12.472", Math.Round(double.Parse(marks[0].hiddenAttributes["CHIEUDAIPL"], CultureInfo.InvariantCulture), 3).ToString(CultureInfo.InvariantCulture));
+
+            // Pieces in any order and direction: a left-only one, a right-only one drawn from its outer end, then the one across
+            // the centre; each side is numbered from the centre outward.
+            InTransaction(doc, tr =>
+            {
+                foreach (double[] xy in new[] { new double[] { -9, -1, -13, -2 }, new double[] { 13, -2, 9, -1 }, new double[] { -8, -1, -4, -1, 4, -1, 8, -1 } })
+                {
+                    Polyline p = CL_Ve.PL_AO(Enumerable.Range(0, xy.Length / 2).Select(i => new Point3d(xy[2 * i], xy[2 * i + 1], 0)).ToList(), false);
+                    p.Layer = "VX";
+                    Functions.DrawEntity(p, tr, doc.Database);
+                }
+            });
+            Host.Input = new StringReader("ALL\n");
+            InTransaction(doc, tr => Run(() => TabTaoDiem.TaoDiemTheoPL(tr, "VX", "hk_diem_vx", Form1.KC_DaoNenDuong, 3)));
+            Assert.Equal(new[] { "Trai@-13,-2 13 8 4", "Trai@-9,-1 9 9 3", "Trai@-8,-1 8 9 2", "Trai@-4,-1 4 9 1", "Tim@0,-1 0 9 0", "Phai@4,-1 4 9 1", "Phai@8,-1 8 9 2", "Phai@9,-1 9 9 3", "Phai@13,-2 13 8 4" },
+                Blocks(doc, "hk_diem_vx").Select(b => Mark(b).Substring(0, Mark(b).LastIndexOf(' '))));
         }
 
         [Fact]
@@ -199,8 +221,9 @@ namespace IxtaZa.Tests
             ClassTest.test();
             List<Region> regions;
             using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
-                regions = All(doc).Where(e => e.type == "Region").Select(e => (Region)tr.GetObject(e.id, OpenMode.ForRead)).Where(r => r.Area > 0).ToList();
+                regions = All(doc).Where(e => e.type == "Region").Select(e => (Region)tr.GetObject(e.id, OpenMode.ForRead)).ToList();
             Region outline = regions.Single(r => r.ColorIndex == 5);
+            Assert.Equal(2.04 * 1.04, regions.Single(r => r.ColorIndex != 5).Area, 6); // the second rectangle's piece, drawn before the union
             Assert.Equal(4.08 * 1.08, outline.Area, 6);
             Assert.Equal("9.96,4.96", Pts(new[] { outline.GeometricExtents.MinPoint }));
         }

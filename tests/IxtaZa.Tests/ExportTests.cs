@@ -125,6 +125,26 @@ namespace IxtaZa.Tests
             }
         }
 
+        /// <summary>Points picked by hand: two on the centre of C0 and nothing beside them, one left, centre and right in C1.</summary>
+        [Fact]
+        public void PcnExportOfPointsPickedOnTheCentre()
+        {
+            Document doc = Drawing(Tn);
+            Host.Input = new StringReader("0,8\n0,6\n96,6\n100,7\n104,6\n\n");
+            Shared.Answering(() => TabTaoDiem.TaoDiemCDKCThuCong("hk_diem_tay", "Điểm", 3));
+            ListView lv = Points(doc, (tr, bao, ents) => { }, "hk_diem_tay", "PCN", out _);
+            // left, centre (numbered 0 and 1 in C0) and right layer counts
+            Assert.Equal(new[] { "C0 Km0+000 0 2 0", "C1 Km0+100 1 1 1" }, lv.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(5).Select(x => x.Text))));
+            string path = Path.ChangeExtension(doc.Name, ".xlsx");
+            Answered(doc, path, (tr, owner) => Call("TabExport", "excel_PCN", doc, doc.Editor, doc.Database, tr, "hk_diem_tay", lv, "0.00", owner), out _);
+            using (var wb = new XLWorkbook(path))
+            {
+                IXLWorksheet ws = wb.Worksheet("Bang doc");
+                int r = Row(ws, "C1");
+                Assert.Equal($"E{r}+G{r}", ws.Cell(r, 6).FormulaA1); // the formulas of the next section point at their own row
+            }
+        }
+
         [Fact]
         public void PldExportWritesTheChosenFillLayers()
         {

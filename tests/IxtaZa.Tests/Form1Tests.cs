@@ -73,6 +73,8 @@ namespace IxtaZa.Tests
             Database db = Drawing(register: false);
             using (var f = Open())
             {
+                Shared.Click(f, "button3_Click"); // the arrows on an empty list
+                Shared.Click(f, "button4_Click");
                 Shared.Click(f, "button1_Click", Window + "\n");
                 Assert.Equal(new[] { "C0", "C1", "C2" }, Functions.Get_ListBaoMC_byTim(Shared.All(db)).Select(b => b.TextTenCoc).OrderBy(s => s));
             }

@@ -7,16 +7,21 @@ namespace IxtaZa.Tests
 {
     public class LoaderTests
     {
-        /// <summary>Asks the real loader's GetFileNameDLLx which DLL it picks for a version from these active.txt lines.</summary>
+        /// <summary>Asks the real loader's GetFileNameDLLx which DLL it picks for a version from these active.txt lines, on a
+        /// machine set to Vietnamese (',' as the decimal separator).</summary>
         static string Pick(string loader, string version, params string[] lines)
         {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("vi-VN");
             using (var h = new HostProcess())
+            try
             {
                 File.WriteAllLines(h.Path_("active.txt"), lines);
                 Type t = Assembly.LoadFrom(Path.Combine(HostProcess.BuildDir, loader)).GetType("IxtaZa.Loader");
                 var m = t.GetMethod("GetFileNameDLLx", BindingFlags.Instance | BindingFlags.NonPublic);
                 return (string)m.Invoke(Activator.CreateInstance(t), new object[] { version, h.Folder });
             }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         [Fact]
@@ -47,6 +52,19 @@ namespace IxtaZa.Tests
                 Assert.Contains("Loaded", output);
                 Assert.DoesNotContain("Exception", output);
                 Assert.DoesNotContain("Unknown command", output);
+            }
+        }
+
+        [Fact]
+        public void Net35LoaderShowsACorruptPlugInInAnAlert()
+        {
+            using (var h = new HostProcess("Loader.NET35.dll", "IxtaZa.Contracts.dll"))
+            {
+                File.WriteAllText(h.Path_("active.txt"), "18.2=bad.dll\n");
+                File.WriteAllText(h.Path_("bad.dll"), "not an assembly");
+                string output = h.Run("--version 18.2", "NETLOAD " + h.Path_("Loader.NET35.dll"));
+                Assert.Contains("[Alert] System.BadImageFormatException", output);
+                Assert.Contains("Loaded", output);
             }
         }
 

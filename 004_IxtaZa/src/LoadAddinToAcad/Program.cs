@@ -19,7 +19,7 @@ namespace LoadAddinToAcad
         [DllImport("user32.dll")]
         private static extern uint GetWindowThreadProcessId(IntPtr hWnd, out uint lpdwProcessId);
 
-        [DllImport("user32.dll")]
+        [DllImport("kernel32.dll")]
         private static extern uint GetCurrentThreadId();
 
         [DllImport("user32.dll")]
