@@ -43,7 +43,7 @@ namespace IxtaZa
             // Re-read on every call so that edits to active.txt are noticed without a reload.
             string dllDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string acVersion = Autodesk.AutoCAD.ApplicationServices.Application.Version.ToString();
-			string dll_name = GetFileNameDLLx(acVersion, dllDir);
+			string dll_name = GetFileNameDLL(acVersion, dllDir);
 			if(dll_name == null) return;            
             // nếu DLL được active trùng biến lưu trong autocad thì chạy bt
             // nếu không yêu cầu restart lại autocad 
@@ -66,7 +66,7 @@ namespace IxtaZa
 ////////////////////////////////
 				string dllDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 				string acVersion = Autodesk.AutoCAD.ApplicationServices.Application.Version.ToString();
-				string dll_name = GetFileNameDLLx(acVersion, dllDir);
+				string dll_name = GetFileNameDLL(acVersion, dllDir);
 				if(dll_name == null) return;
 ////////////////////////////////
 // 3. Kiểm tra file tồn tại
@@ -104,7 +104,7 @@ namespace IxtaZa
         }
         
 // hàm trả về DLL cần load
-        private string GetFileNameDLLx(string version , string dir)
+        private string GetFileNameDLL(string version , string dir)
         {
 				string[] parts = version.Split('.');
 				string major = parts[0];              // 24

@@ -34,7 +34,7 @@ namespace IxtaZa
             {
                 string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 var currentVer = Application.Version.ToString();
-                string path = this.GetFileNameDLLx(currentVer, folder);
+                string path = this.GetFileNameDLL(currentVer, folder);
                 if (path == null) return;
                 // The assembly stays loaded in the process, so a different listed file can only
                 // take effect after the application restarts.
@@ -52,7 +52,7 @@ namespace IxtaZa
             {
                 string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 var currentVer = Application.Version.ToString();
-                string path = this.GetFileNameDLLx(currentVer, folder);
+                string path = this.GetFileNameDLL(currentVer, folder);
                 if (path == null) return;
                 // Records the chosen name before the file-exists check, so a missing file still
                 // counts as loaded for the comparison in CmdHK.
@@ -78,7 +78,7 @@ namespace IxtaZa
             }
         }
 
-        private string GetFileNameDLLx(string version, string dir)
+        private string GetFileNameDLL(string version, string dir)
         {
             if (!System.IO.File.Exists(System.IO.Path.Combine(dir, "active.txt"))) return null;
             // Lấy 2 phần đầu

@@ -7,7 +7,7 @@ namespace IxtaZa.Tests
 {
     public class LoaderTests
     {
-        /// <summary>Asks the real loader's GetFileNameDLLx which DLL it picks for a version from these active.txt lines, on a
+        /// <summary>Asks the real loader's GetFileNameDLL which DLL it picks for a version from these active.txt lines, on a
         /// machine set to Vietnamese (',' as the decimal separator).</summary>
         static string Pick(string loader, string version, params string[] lines)
         {
@@ -18,7 +18,7 @@ namespace IxtaZa.Tests
             {
                 File.WriteAllLines(h.Path_("active.txt"), lines);
                 Type t = Assembly.LoadFrom(Path.Combine(HostProcess.BuildDir, loader)).GetType("IxtaZa.Loader");
-                var m = t.GetMethod("GetFileNameDLLx", BindingFlags.Instance | BindingFlags.NonPublic);
+                var m = t.GetMethod("GetFileNameDLL", BindingFlags.Instance | BindingFlags.NonPublic);
                 return (string)m.Invoke(Activator.CreateInstance(t), new object[] { version, h.Folder });
             }
             finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
