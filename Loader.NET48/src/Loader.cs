@@ -34,12 +34,12 @@ namespace IxtaZa
             {
                 string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 var currentVer = Application.Version.ToString();
-                string path = this.GetFileNameDLL(currentVer, folder);
-                if (path == null) return;
+                string dllName = this.GetFileNameDLL(currentVer, folder);
+                if (dllName == null) return;
                 // The assembly stays loaded in the process, so a different listed file can only
                 // take effect after the application restarts.
-                if (path != dll_loaded) {
-                    Application.ShowAlertDialog("Đã update xong vui lòng khởi động lại Autocad" + path);
+                if (dllName != dll_loaded) {
+                    Application.ShowAlertDialog("Đã update xong vui lòng khởi động lại Autocad" + dllName);
                     return;
                 }
                 _app.Run();
@@ -52,12 +52,12 @@ namespace IxtaZa
             {
                 string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 var currentVer = Application.Version.ToString();
-                string path = this.GetFileNameDLL(currentVer, folder);
-                if (path == null) return;
+                string dllName = this.GetFileNameDLL(currentVer, folder);
+                if (dllName == null) return;
                 // Records the chosen name before the file-exists check, so a missing file still
                 // counts as loaded for the comparison in CmdHK.
-                dll_loaded = path;
-                string dllPath = System.IO.Path.Combine(folder, path);
+                dll_loaded = dllName;
+                string dllPath = System.IO.Path.Combine(folder, dllName);
                 if (!System.IO.File.Exists(dllPath)) return;
 
                 var asm = Assembly.LoadFrom(dllPath);
@@ -87,8 +87,8 @@ namespace IxtaZa
 
             // Chuyển sang number
             if (!double.TryParse(majorMinor, NumberStyles.Float, CultureInfo.InvariantCulture, out double cadVer)) return null;
-            double startVer = double.MinValue;
-            string targetPath = null;
+            double bestVer = double.MinValue;
+            string dllName = null;
             foreach (var line in System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "active.txt")))
             {
                 if (string.IsNullOrWhiteSpace(line))
@@ -96,20 +96,20 @@ namespace IxtaZa
                 string trimmedLine = line.Trim();
                 if (trimmedLine.StartsWith("#"))
                     continue;
-                var edit_line = trimmedLine.Split('=');
+                var keyValue = trimmedLine.Split('=');
                 // An equals sign inside the file name gives more than two parts, so that line is
                 // skipped.
-                if (edit_line.Length != 2) continue;
-                if (!double.TryParse(edit_line[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double version_lx)) continue;
+                if (keyValue.Length != 2) continue;
+                if (!double.TryParse(keyValue[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double listedVer)) continue;
                 // Picks the highest listed version not above the running one: with lines 22=a.dll
                 // and 24=b.dll, version 23.1 selects a.dll. On an equal version, the first line
                 // wins, since the later one is not strictly greater.
-                if (version_lx <= cadVer && version_lx > startVer) {
-                    startVer = version_lx;
-                    targetPath = edit_line[1].Trim();
+                if (listedVer <= cadVer && listedVer > bestVer) {
+                    bestVer = listedVer;
+                    dllName = keyValue[1].Trim();
                 }
             }
-            return targetPath;
+            return dllName;
         }
     }
 }
