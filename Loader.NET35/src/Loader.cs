@@ -14,7 +14,6 @@ namespace IxtaZa
 {
     public class Loader : IExtensionApplication
     {
-        // --- TẦNG 1: STATIC ---
         // Biến static để giữ instance của ứng dụng, đảm bảo chỉ tải 1 lần
 		static INorraliaApp _app;        
         static string dll_loaded;
@@ -28,7 +27,6 @@ namespace IxtaZa
         {
             // do nothing
         }
-        /////////////////////////////////////////////////
         [CommandMethod("hk")]
         public void CmdHK()
         {
@@ -52,32 +50,26 @@ namespace IxtaZa
             	Autodesk.AutoCAD.ApplicationServices.Application.ShowAlertDialog("Đã update xong vui lòng khởi động lại Autocad");
 				 return;	            	
             }
-			_app.Run(); // ✅ CHỈ GỌI HÀM RUN			
+			_app.Run();
         }
         #endregion
         private void LoadApiCad()
         {
             try
             {
-////////////////////////////////
-// 2. Xác định version DLL để load
+// Xác định version DLL để load
 // input là version của Autodesk.AutoCAD.ApplicationServices.Application
 // trả về DLL cần load
-////////////////////////////////
 				string dllDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 				string acVersion = Autodesk.AutoCAD.ApplicationServices.Application.Version.ToString();
 				string dll_name = GetFileNameDLL(acVersion, dllDir);
 				if(dll_name == null) return;
-////////////////////////////////
-// 3. Kiểm tra file tồn tại
-////////////////////////////////
+// Kiểm tra file tồn tại
 				dll_loaded = dll_name; // lưu thông tin dll cần load					
                 string fullPath = Path.Combine(dllDir, dll_name);
                 if (!File.Exists(fullPath))
                     return;
-////////////////////////////////
-// 4. Load DLL
-////////////////////////////////               
+// Load DLL
                 Assembly asm =
                     Assembly.LoadFrom(fullPath);
 
