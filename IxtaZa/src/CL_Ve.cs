@@ -24,11 +24,11 @@ namespace IxtaZa
             // Removes outlines that repeat another, judged by area, length and lower-left extent
             // corner all within 0.001. Without this an overlapping copy would be cut twice and get
             // a second set of blocks for each layer.
-            List<Polyline> list_PLadd = new List<Polyline>();
+            List<Polyline> uniqueOutlines = new List<Polyline>();
             foreach (Polyline pl in List_PL_bao_dap)
             {
                 bool isDuplicate = false;
-                foreach (Polyline pl2 in list_PLadd)
+                foreach (Polyline pl2 in uniqueOutlines)
                 {
                     double length1 = pl.GetDistanceAtParameter(pl.EndParam);
                     double length2 = pl2.GetDistanceAtParameter(pl2.EndParam);
@@ -40,7 +40,7 @@ namespace IxtaZa
                 }
                 if (!isDuplicate)
                 {
-                    list_PLadd.Add(pl);
+                    uniqueOutlines.Add(pl);
                 }
             }
             // The sum is used only for the too-low warning; how many layers get cut depends on
@@ -55,7 +55,7 @@ namespace IxtaZa
             Point3d farthestPoint = default(Point3d);
             double boundaryHeight = double.MinValue;
             double maxDistance = double.MinValue;
-            if (list_PLadd.Count == 0)
+            if (uniqueOutlines.Count == 0)
             {
                 ed.WriteMessage("\nKhông có đường bao bên: " + Ben);
                 return;
@@ -68,7 +68,7 @@ namespace IxtaZa
             // The outline height is the largest perpendicular distance from any vertex to the
             // unbounded slope line. For example, vertices 0.2, 1.1 and 0.7 away give a height of
             // 1.1.
-            foreach (Polyline boundary in list_PLadd)
+            foreach (Polyline boundary in uniqueOutlines)
             {
                 if (!(boundary == null))
                 {
@@ -150,7 +150,7 @@ namespace IxtaZa
                 }
                 Line firstCutLine = null;
                 Line secondCutLine = null;
-                foreach (Polyline outline in list_PLadd)
+                foreach (Polyline outline in uniqueOutlines)
                 {
                     // Outlines with area under 0.02 are skipped as too small to cut into layers.
                     if (outline == null || outline.Area < 0.02)
@@ -190,10 +190,9 @@ namespace IxtaZa
                         firstCutLine = LineTaoDoc_Dinh;
                     }
                     List<Point3d> firstPoints = new List<Point3d>();
-                    List<Point3d> firstIntersections = null;
                     // The slope line is treated as infinite, so the cut meets the outline wherever
                     // it crosses it. The order of the returned points decides start and end below.
-                    firstIntersections = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(firstCutLine, outline);
+                    List<Point3d> firstIntersections = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(firstCutLine, outline);
                     if (firstIntersections != null)
                     {
                         firstPoints.AddRange(firstIntersections);
@@ -265,8 +264,7 @@ namespace IxtaZa
                     }
                     List<Point3d> secondPoints = new List<Point3d>();
                     Functions.SapXep_ListPt_TangTheoX(ref secondPoints);
-                    List<Point3d> secondIntersections = null;
-                    secondIntersections = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(secondCutLine, outline);
+                    List<Point3d> secondIntersections = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(secondCutLine, outline);
                     if (secondIntersections != null)
                     {
                         secondPoints.AddRange(secondIntersections);
