@@ -226,7 +226,7 @@ namespace IxtaZa
             List<DiemCDKC> list_DiemNho = new List<DiemCDKC>();
             double maxCD = 0;
             double maxKC = double.MinValue;// max KhoangCach
-            double maxKCdiemBang = double.MinValue;
+            double maxKCDiemNho = double.MinValue;
             foreach (Point3d p in listVertex)
             {// listVertex là list tọa độ điểm đã bị sort asc theo toạ độ X 
                 foreach (EntInfo itEntDaTao in ListEnt)
@@ -287,7 +287,7 @@ namespace IxtaZa
                         CaoDo = CDTaiKhoanDao + (p.Y - item_Bao1MC.ptTim.Y);
                     }
                     list_DiemNho.Add(new DiemCDKC(CaoDo, KhoangCach, p));
-                    if (KhoangCach > maxKCdiemBang) maxKCdiemBang = KhoangCach;
+                    if (KhoangCach > maxKCDiemNho) maxKCDiemNho = KhoangCach;
                 }
             }
             list_DiemLon.Sort((a, b) => a.KC.CompareTo(b.KC));
@@ -331,8 +331,8 @@ namespace IxtaZa
         /// </summary>
         public static void TaoDiemCDKC_input_PL(Database db, Transaction tr, Editor ed, List<Polyline> ListPL, Bao1MatCat item_Bao1MC, string layerName, bool isDaoKin = false)
         {
-            Point3d pt_ = item_Bao1MC.ptTim;
-            double chunhat = 0;
+            Point3d ptTim = item_Bao1MC.ptTim;
+            double tongChieuDaiPL = 0;
             double Area_dao = 0;
             double maxKC = double.MaxValue;
             double maxKCkt = double.MinValue;
@@ -342,7 +342,7 @@ namespace IxtaZa
             List<Point3d> DiemNho_List = new List<Point3d>();
             Nullable<Point3d> DiemBang_pt = null;
             foreach (Polyline pl in ListPL)
-            {// 1. tách List PL thành 2 UList add Điểm lớn đầu tiên và Điểm Nhỏ đầu tiên 
+            {// tách List PL thành 2 UList add Điểm lớn đầu tiên và Điểm Nhỏ đầu tiên 
                 // Area is accumulated per polyline, so every marker gets the total for all
                 // polylines, not for its own one.
                 if (isDaoKin) Area_dao += pl.Area;
@@ -353,8 +353,8 @@ namespace IxtaZa
                 for (int i = 0; i < pl.NumberOfVertices; ++i)
                 {
                     Point3d p = pl.GetPoint3dAt(i);
-                    if (p.X < pt_.X) isVertexhonduoc = true;
-                    if (p.X > pt_.X) isVertexBehonduoc = true;
+                    if (p.X < ptTim.X) isVertexhonduoc = true;
+                    if (p.X > ptTim.X) isVertexBehonduoc = true;
                     temp_list.Add(p);
                 }
                 // Only a polyline with vertices on both sides of the centre supplies the centre
@@ -363,15 +363,14 @@ namespace IxtaZa
                 {// Xử lí điểm và line handle 2 điểm đó 
                     // This vertical line through the centre spans the full height of the section
                     // box, so it can cross the polyline wherever the polyline lies in that box.
-                    Point3d ptap = new Point3d(pt_.X, item_Bao1MC.ptMin.Y, 0);
-                    Point3d ptbp = new Point3d(pt_.X, item_Bao1MC.ptMax.Y, 0);
+                    Point3d ptap = new Point3d(ptTim.X, item_Bao1MC.ptMin.Y, 0);
+                    Point3d ptbp = new Point3d(ptTim.X, item_Bao1MC.ptMax.Y, 0);
                     Line line_pt = new Line(ptap, ptbp);// dâ là một đường thẳng
-                                                        // 1.2 Điểm bằng
                     #region Điểm bằng
                     for (int i = 0; i < pl.NumberOfVertices; i++)
                     {
                         Point3d p = pl.GetPoint3dAt(i);
-                        if (Math.Abs(p.X - pt_.X) < 0.000001)
+                        if (Math.Abs(p.X - ptTim.X) < 0.000001)
                         {
                             DiemBang_pt = new Point3d(p.X, p.Y, p.Z);
                             break;// gặp trường hợp này break luôn
@@ -462,7 +461,7 @@ namespace IxtaZa
                         DiemNho_List.InsertRange(0, temp_list);
                     }
                 }
-                chunhat += Functions.GetCurveLength(pl);
+                tongChieuDaiPL += Functions.GetCurveLength(pl);
                 // những vertex minX maxX làm 2 điểm đại diện cho 2 mép đào
                 foreach (Point3d p in DiemLon_List)
                 {
@@ -487,40 +486,39 @@ namespace IxtaZa
                     }
                 }
             }
-            // xử lí dựng điểm và add Block vào Database bắt đầu 👇
 
-            double KhoangCachD0 = 0d;
-            double KhoangCachD0Ctrai = 0d;
+            double chiemDungTrai = 0d;
+            double chiemDungPhai = 0d;
 
             // This gives the distances from the centre to the two outer edges. For example, with
-            // the centre at X 50.0 and the leftmost point at 38.2, KhoangCachD0 is 11.8. If a side
+            // the centre at X 50.0 and the leftmost point at 38.2, chiemDungTrai is 11.8. If a side
             // has no points, its distance stays 0.
-            if (DiemLon_List.Count > 0) KhoangCachD0 = Math.Abs(maxKC_pt.X - pt_.X);
-            if (DiemNho_List.Count > 0) KhoangCachD0Ctrai = Math.Abs(maxKC_ktra_pt.X - pt_.X);
+            if (DiemLon_List.Count > 0) chiemDungTrai = Math.Abs(maxKC_pt.X - ptTim.X);
+            if (DiemNho_List.Count > 0) chiemDungPhai = Math.Abs(maxKC_ktra_pt.X - ptTim.X);
             int thutu = 1;
             if (DiemLon_List.Count > 0)
             {
                 foreach (Point3d p in DiemLon_List)
                 {
-                    double KhoangCach = Math.Abs(p.X - pt_.X);
+                    double KhoangCach = Math.Abs(p.X - ptTim.X);
                     // The same rule as elsewhere applies: CDTK plus the signed height above the
                     // centre point.
-                    double Caodo = Math.Abs(p.Y - pt_.Y);
+                    double chenhCao = Math.Abs(p.Y - ptTim.Y);
                     double CDpt = 0d;
-                    if (p.Y < pt_.Y)
+                    if (p.Y < ptTim.Y)
                     {
-                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) - Caodo;
+                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) - chenhCao;
                     }
                     else
                     {
-                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) + Caodo;
+                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) + chenhCao;
                     }
                     // Every marker carries the section-wide totals (area, both edge distances and
                     // total length), not values for its own point.
                     Functions.ChenBlockDiem(db, tr, p, "HK_BlockDiemTrai",
                     Math.Round(KhoangCach, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture),
                     Math.Round(CDpt, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture),
-                    thutu.ToString(CultureInfo.InvariantCulture), layerName, Area_dao, 0d, 0d, KhoangCachD0, KhoangCachD0Ctrai, chunhat);
+                    thutu.ToString(CultureInfo.InvariantCulture), layerName, Area_dao, 0d, 0d, chiemDungTrai, chiemDungPhai, tongChieuDaiPL);
                     thutu++;
                 }
             }
@@ -528,21 +526,21 @@ namespace IxtaZa
             // always gets number 0.
             if (DiemBang_pt.HasValue)
             {
-                double KhoangCach = Math.Abs(DiemBang_pt.Value.X - pt_.X);
-                double Caodo = Math.Abs(DiemBang_pt.Value.Y - pt_.Y);
+                double KhoangCach = Math.Abs(DiemBang_pt.Value.X - ptTim.X);
+                double chenhCao = Math.Abs(DiemBang_pt.Value.Y - ptTim.Y);
                 double CDpt = 0d;
-                if (DiemBang_pt.Value.Y < pt_.Y)
+                if (DiemBang_pt.Value.Y < ptTim.Y)
                 {
-                    CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) - Caodo;
+                    CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) - chenhCao;
                 }
                 else
                 {
-                    CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) + Caodo;
+                    CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) + chenhCao;
                 }
                 Functions.ChenBlockDiem(db, tr, DiemBang_pt.Value, "HK_BlockDiemTim",
                     Math.Round(KhoangCach, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture),
                     Math.Round(CDpt, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture),
-                    0.ToString(CultureInfo.InvariantCulture), layerName, Area_dao, 0d, 0d, KhoangCachD0, KhoangCachD0Ctrai, chunhat);
+                    0.ToString(CultureInfo.InvariantCulture), layerName, Area_dao, 0d, 0d, chiemDungTrai, chiemDungPhai, tongChieuDaiPL);
             }
 
 
@@ -552,21 +550,21 @@ namespace IxtaZa
             {
                 foreach (Point3d p in DiemNho_List)
                 {
-                    double KhoangCach = Math.Abs(p.X - pt_.X);
-                    double Caodo = Math.Abs(p.Y - pt_.Y);
+                    double KhoangCach = Math.Abs(p.X - ptTim.X);
+                    double chenhCao = Math.Abs(p.Y - ptTim.Y);
                     double CDpt = 0d;
-                    if (p.Y < pt_.Y)
+                    if (p.Y < ptTim.Y)
                     {
-                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) - Caodo;
+                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) - chenhCao;
                     }
                     else
                     {
-                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) + Caodo;
+                        CDpt = double.Parse(item_Bao1MC.CDTK, CultureInfo.InvariantCulture) + chenhCao;
                     }
                     Functions.ChenBlockDiem(db, tr, p, "HK_BlockDiemPhai",
                     Math.Round(KhoangCach, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture),
                     Math.Round(CDpt, 3, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture),
-                    thutu_kt.ToString(CultureInfo.InvariantCulture), layerName, Area_dao, 0d, 0d, KhoangCachD0, KhoangCachD0Ctrai, chunhat);
+                    thutu_kt.ToString(CultureInfo.InvariantCulture), layerName, Area_dao, 0d, 0d, chiemDungTrai, chiemDungPhai, tongChieuDaiPL);
                     thutu_kt++;
                 }
             }
