@@ -173,8 +173,7 @@ namespace IxtaZa
                             // The shared crossing points would otherwise appear twice where the
                             // two edges meet.
                             Functions.LoaiBoDiemTrung(list_temp, 1e-6);
-                            Polyline pl_bao_tong = null;
-                            pl_bao_tong = PL_PL(tr, db, list_temp, "hk_plbaodapdat", 36, true);
+                            Polyline pl_bao_tong = PL_PL(tr, db, list_temp, "hk_plbaodapdat", 36, true);
                             if (pl_bao_tong != null)
                             {
                                 list_PL.Add(pl_bao_tong);
@@ -361,11 +360,10 @@ namespace IxtaZa
                     }
                 }
                 // Han Kin CacDauMut
-                List<Curve> listCurve = new List<Curve>();
                 // Open ends are joined within 0.001 so the exploded segments form closed loops for
                 // region creation. Every joined curve is added to the drawing before the regions
                 // are built.
-                listCurve = Functions.HanKinCacDauMut(list_sub_allEnt, 0.001);
+                List<Curve> listCurve = Functions.HanKinCacDauMut(list_sub_allEnt, 0.001);
                 DBObjectCollection dbCol = new DBObjectCollection();
                 foreach (Curve x in listCurve)
                 {
@@ -442,8 +440,7 @@ namespace IxtaZa
                     }
                 }
                 // Han Kin CacDauMut
-                List<Curve> listCurve = new List<Curve>();
-                listCurve = Functions.HanKinCacDauMut(list_sub_allEnt, 0.001);
+                List<Curve> listCurve = Functions.HanKinCacDauMut(list_sub_allEnt, 0.001);
                 DBObjectCollection dbCol = new DBObjectCollection();
                 foreach (Curve x in listCurve)
                 {
@@ -613,10 +610,10 @@ namespace IxtaZa
             Polyline baodaptren = PL_PL(tr, db, list_da_dap_tren, "hk_baodaptren", 56, false);
             Polyline baodapduoi = PL_PL(tr, db, list_da_dap_duoi, "hk_baodapduoi", 117, false);
 
-            List<Polyline> temporary = new List<Polyline>();
-            temporary.Add(baodaptren);
-            temporary.Add(baodapduoi);
-            return temporary;
+            List<Polyline> ketQua = new List<Polyline>();
+            ketQua.Add(baodaptren);
+            ketQua.Add(baodapduoi);
+            return ketQua;
         }
 
         /// <summary>
