@@ -61,14 +61,14 @@ namespace IxtaZa
                 Point3d pt2 =   item_1BaoMC.ptMax;
                 plRect = PL_HCN_AO (pt1, pt2);
             }
-            Region rg1 = Functions.ConvertPolylineToRegion(plRect);
+            Region rgRect = Functions.ConvertPolylineToRegion(plRect);
             plRect.Dispose();
-            if (rg1 == null)
+            if (rgRect == null)
             {
                 rg.Dispose();
                 return null;
             }    
-            Region rgInt = Functions.LayVungGiaoRegion(rg, rg1);
+            Region rgInt = Functions.LayVungGiaoRegion(rg, rgRect);
             List<Polyline> plKetQua = Functions.ConvertRegionToPolylines(rgInt, tr, db, ed);
             rgInt?.Dispose();
             // Only a single resulting outline is accepted; zero pieces or a split into several
@@ -83,11 +83,11 @@ namespace IxtaZa
                 plOut.ColorIndex = 256;
                 Functions.DrawEntity(plOut,tr,db);
                 rg.Dispose();
-                rg1.Dispose();
+                rgRect.Dispose();
                 return plOut;
             } else { 
                     rg.Dispose(); 
-                    rg1.Dispose();
+                    rgRect.Dispose();
                     return null;
             }    
         }
@@ -111,11 +111,10 @@ namespace IxtaZa
                     MessageBox.Show("Vui lòng Chọn Layer Đáy Khuôn bên "+ Ben);
                     return new List<Polyline>();
                 }
-                Line lineDayKhuonK98 = null;
 
                 // The formation-bottom line is looked up again for every outline; if it is not
                 // found, the whole result is discarded, not just this outline.
-                lineDayKhuonK98 =TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
+                Line lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
                 if (lineDayKhuonK98 == null)
                 {
                     return new List<Polyline>();
@@ -156,15 +155,13 @@ namespace IxtaZa
                     {
                         // trường hợp này vừa có đáy máy vừa có đáy khuôn. nên bỏ phần đáy máy
                         List<Point3d> pthay = Functions.Xoay_vertex_listpoint(Functions.Get_ListVertex_PL(plBao), Functions.Get_Point_MinY(Functions.Get_ListVertex_PL(plBao)));
-                        Polyline plFact = null;
-                        plFact = PL_AO(pthay, true);
+                        Polyline plFact = PL_AO(pthay, true);
                         if (plFact == null)
                         {
                             return new List<Polyline>();
                         }
                         Functions.SapXep_VertexPL_TheoChieuKimDongHo(tr, plFact.Id);
-                        List<Point3d> lstPtIntersect = new List<Point3d>();
-                        lstPtIntersect = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(lineDayKhuonK98, plFact);
+                        List<Point3d> lstPtIntersect = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(lineDayKhuonK98, plFact);
                         if(lstPtIntersect.Count == 0)
                         {
                             return new List<Polyline>();
@@ -197,8 +194,8 @@ namespace IxtaZa
                                 {
                                     return new List<Polyline>();
                                 }    
-                                Polyline plKETQUA = PL_PL(tr, db, lstPoint3dAdd, LayerNameBaoDap1Ben_Le,2,true);
-                                plKetQua.Add(plKETQUA);
+                                Polyline plMoi = PL_PL(tr, db, lstPoint3dAdd, LayerNameBaoDap1Ben_Le,ColorIndexs.KC_DapLe,true);
+                                plKetQua.Add(plMoi);
                             }
                         }
                     }
@@ -215,14 +212,12 @@ namespace IxtaZa
         {
             List<Polyline> plKetQua = new List<Polyline>();
             // lấy đoạn đáy vải cần bao theo Min X đến Max X
-            Line lineDayKhuonK98 = null;
-            lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
+            Line lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
             if (lineDayKhuonK98 == null)
             {
                 return new List<Polyline>();
             }
-            Line lineX = null;
-            lineX = Functions.ExtendLineToX(lineDayKhuonK98, item_1BaoMC.ptMin.X, item_1BaoMC.ptMax.X);
+            Line lineX = Functions.ExtendLineToX(lineDayKhuonK98, item_1BaoMC.ptMin.X, item_1BaoMC.ptMax.X);
             if (lineX == null) return new List<Polyline>();
             // Tạo Pl bao
 
@@ -298,7 +293,7 @@ namespace IxtaZa
                     // vẽ
                     foreach (Polyline pl in plIntersect)
                     {
-                        Functions.TaoLayerNeuChuaCo(LayerNameBaoDap1Ben_Le, 2);
+                        Functions.TaoLayerNeuChuaCo(LayerNameBaoDap1Ben_Le, ColorIndexs.KC_DapLe);
                         pl.Layer = LayerNameBaoDap1Ben_Le;
                         pl.ColorIndex = 256;
                         Functions.DrawEntity(pl, tr,db);
@@ -329,9 +324,7 @@ namespace IxtaZa
             }
             foreach (Polyline plBao in List_plBao_1ben)
             {
-                Line lineDayKhuonK98 = null;
-
-                lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
+                Line lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
                 if (lineDayKhuonK98 == null)
                 {
                     return new List<Polyline>();
@@ -382,8 +375,7 @@ namespace IxtaZa
                                 break;
                             }
                         }
-                        List<Point3d> lstPtIntersect = new List<Point3d>();
-                        lstPtIntersect = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(lineDayKhuonK98, plFact);
+                        List<Point3d> lstPtIntersect = Functions.Tim_list_pt_CurveAvohan_x_CurveBhuuhan(lineDayKhuonK98, plFact);
                         if (lstPtIntersect == null || lstPtIntersect.Count == 0) return new List<Polyline>();
 
                         // After sorting by X, only the first and last intersection points are
@@ -412,8 +404,8 @@ namespace IxtaZa
                         {
                              new List<Polyline>();
                         }
-                        Polyline plKETQUA = PL_PL(tr,db,lstPoint3dAdd, LayerNameBaoDap1Ben_Nen, 3,true);
-                        plKetQua.Add(plKETQUA);
+                        Polyline plMoi = PL_PL(tr,db,lstPoint3dAdd, LayerNameBaoDap1Ben_Nen, ColorIndexs.KC_DapNen,true);
+                        plKetQua.Add(plMoi);
                      }    
                 }
             }
@@ -429,14 +421,12 @@ namespace IxtaZa
         {
             List<Polyline> plKetQua = new List<Polyline>();
             // lấy đoạn đáy vải cần bao theo Min X đến Max X
-            Line lineDayKhuonK98 = null;
-            lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
+            Line lineDayKhuonK98 = TabPLD.TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, Layer_DayKhuon_K98, Ben);
             if (lineDayKhuonK98 == null)
             {
                 return new List<Polyline>();
             }
-            Line lineX = null;
-            lineX = Functions.ExtendLineToX(lineDayKhuonK98, item_1BaoMC.ptMin.X, item_1BaoMC.ptMax.X);
+            Line lineX = Functions.ExtendLineToX(lineDayKhuonK98, item_1BaoMC.ptMin.X, item_1BaoMC.ptMax.X);
             if (lineX == null) return new List<Polyline>();
             // Tạo Pl bao
             Point3d ptV1 = new Point3d(item_1BaoMC.ptMax.X, item_1BaoMC.ptMin.Y, item_1BaoMC.ptMax.Z);
@@ -507,7 +497,7 @@ namespace IxtaZa
                     rgIntersect.Dispose();
                     plKetQua.Add(plIntersect);
                     //// vẽ
-                    Functions.TaoLayerNeuChuaCo(LayerNameBaoDap1Ben, 3);
+                    Functions.TaoLayerNeuChuaCo(LayerNameBaoDap1Ben, ColorIndexs.KC_DapNen);
                     plIntersect.Layer = LayerNameBaoDap1Ben;
                     plIntersect.ColorIndex = 256;
                     Functions.DrawEntity(plIntersect, tr, db);
