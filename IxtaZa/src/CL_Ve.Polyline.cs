@@ -1,4 +1,4 @@
-// CL_Ve, the members CV-1 … CV-8: polylines in memory and in the drawing, the ground outline of a section, the
+// CL_Ve: polylines in memory and in the drawing, the ground outline of a section, the
 // region-based fill layering and the points of polylines with a given area and side.
 using System;
 using System.Collections.Generic;
