@@ -60,7 +60,6 @@ namespace IxtaZa
             bool _coOn = true; int _stt = 0;
             int minLop = int.MaxValue;
             int maxLop = int.MinValue;
-            // -----------------------------------VÒNG FOREACH-----------------------------------;
             foreach (Bao1MatCat bao1MC in Bao1MCs)
             {
                 if (_coOn == false)
@@ -87,7 +86,6 @@ namespace IxtaZa
                     List<int> ListSoLopTrai = new List<int>();
                     List<int> ListSoLopTim = new List<int>();
                     List<int> ListSoLopPhai = new List<int>();
-                    // -----------------------------------VÒNG FOREACH EACH ENT-----------------------------------;
                     foreach (EntInfo ent in Ents) // duyệt hết các ent để lấy điểm dữ liệu
                     {
                         if (ent != null)
@@ -276,15 +274,14 @@ namespace IxtaZa
                     // striping.
                     _coOn = !_coOn;
 
-                    // -----------------------------------VÒNG FOR NHÓM LỚP-----------------------------------;
                     List<data1lop> data1Lops = new List<data1lop>();
-                    List<data1lopFullDiem> data1lops = new List<data1lopFullDiem>();
+                    List<data1lopFullDiem> data1lopFullDiems = new List<data1lopFullDiem>();
                     // Walks every layer number from the section's lowest to highest, including
                     // numbers with no points, which still produce an entry. If the section has no
                     // matching blocks, minSoLop exceeds maxSoLop and no entries are made.
                     for (int soLopIndex = minSoLop; soLopIndex <= maxSoLop; soLopIndex++)
                     {
-                        List<data1diem> ListDiemCoCdg = new List<data1diem>();
+                        List<data1diem> ListDiemTraiCoCdg = new List<data1diem>();
                         List<data1diem> ListDiemKhongCoCdg = new List<data1diem>();
                         List<data1diem> ListDiemPhaiCoCdg = new List<data1diem>();
                         List<data1diem> ListDiemTrongLopTrai = new List<data1diem>();
@@ -304,7 +301,7 @@ namespace IxtaZa
                                 {
                                     if (dataitem.Phia == "Trái")
                                     {
-                                        ListDiemCoCdg.Add(dataitem);
+                                        ListDiemTraiCoCdg.Add(dataitem);
                                     }
                                     else if (dataitem.Phia == "Phải")
                                     {
@@ -321,28 +318,28 @@ namespace IxtaZa
                                 }
                             }
                         }
-                        ListDiemCoCdg.Sort((a, b) => a.KC.CompareTo(b.KC));
+                        ListDiemTraiCoCdg.Sort((a, b) => a.KC.CompareTo(b.KC));
                         ListDiemPhaiCoCdg.Sort((a, b) => a.KC.CompareTo(b.KC));
                         ListDiemTrongLopTrai.Sort((a, b) => a.KC.CompareTo(b.KC));
                         ListDiemTrongLopPhai.Sort((a, b) => a.KC.CompareTo(b.KC));
                         // Slots with no matching point keep a default-constructed data1diem rather
                         // than null.
-                        data1diem _diemTrung = new data1diem();
-                        data1diem _diemTrai = new data1diem();
+                        data1diem _diemPhaiMin = new data1diem();
+                        data1diem _diemTraiMax = new data1diem();
                         data1diem _diemTim = new data1diem();
-                        data1diem _diemPhai1 = new data1diem();
-                        data1diem _diemPhai2 = new data1diem();
+                        data1diem _diemTraiMin = new data1diem();
+                        data1diem _diemPhaiMax = new data1diem();
                         // With a single left point, it is the left point. With several, the
-                        // nearest one (smallest KC after sorting) goes to _diemPhai1 and the
-                        // farthest becomes _diemTrai.
-                        if (ListDiemCoCdg.Count == 1)
+                        // nearest one (smallest KC after sorting) goes to _diemTraiMin and the
+                        // farthest becomes _diemTraiMax.
+                        if (ListDiemTraiCoCdg.Count == 1)
                         {
-                            _diemTrai = ListDiemCoCdg[0];
+                            _diemTraiMax = ListDiemTraiCoCdg[0];
                         }
-                        else if (ListDiemCoCdg.Count > 1)
+                        else if (ListDiemTraiCoCdg.Count > 1)
                         {
-                            _diemPhai1 = ListDiemCoCdg[0];
-                            _diemTrai = ListDiemCoCdg[ListDiemCoCdg.Count - 1];
+                            _diemTraiMin = ListDiemTraiCoCdg[0];
+                            _diemTraiMax = ListDiemTraiCoCdg[ListDiemTraiCoCdg.Count - 1];
                         }
                         // Only the first zero-offset point of a layer is kept as its centre point.
                         if (ListDiemKhongCoCdg.Count > 0)
@@ -350,25 +347,25 @@ namespace IxtaZa
                             _diemTim = ListDiemKhongCoCdg[0];
                         }
                         // The right side mirrors the left: the nearest of several goes to
-                        // _diemTrung and the farthest to _diemPhai2. A single point goes to
-                        // _diemPhai2 only.
+                        // _diemPhaiMin and the farthest to _diemPhaiMax. A single point goes to
+                        // _diemPhaiMax only.
                         if (ListDiemPhaiCoCdg.Count == 1)
                         {
-                            _diemPhai2 = ListDiemPhaiCoCdg[0];
+                            _diemPhaiMax = ListDiemPhaiCoCdg[0];
                         }
                         else if (ListDiemPhaiCoCdg.Count > 1)
                         {
-                            _diemTrung = ListDiemPhaiCoCdg[0];
-                            _diemPhai2 = ListDiemPhaiCoCdg[ListDiemPhaiCoCdg.Count - 1];
+                            _diemPhaiMin = ListDiemPhaiCoCdg[0];
+                            _diemPhaiMax = ListDiemPhaiCoCdg[ListDiemPhaiCoCdg.Count - 1];
                         }
-                        data1lop data1lop = new data1lop(soLopIndex, _diemTrai, _diemPhai1, _diemTim, _diemTrung, _diemPhai2);
+                        data1lop data1lop = new data1lop(soLopIndex, _diemTraiMax, _diemTraiMin, _diemTim, _diemPhaiMin, _diemPhaiMax);
                         data1lopFullDiem data1lopFull = new data1lopFullDiem(soLopIndex, ListDiemTrongLopTrai, ListDiemTrongLopPhai);
-                        data1lops.Add(data1lopFull);
+                        data1lopFullDiems.Add(data1lopFull);
                         data1Lops.Add(data1lop);
                     }
                     Functions.Them1DongVaoListView2(listViewName, _stt, _cocFull, _lyTrinhFull, 
                         soLopTrai, soLopTim, soLopPhai, "",
-                        diems, data1Lops, data1lops, _coOn,
+                        diems, data1Lops, data1lopFullDiems, _coOn,
                         bao1MC.ptMin, bao1MC.ptTim, bao1MC.ptMax);
                     // The sentinel checks keep a section with no points from pushing int.MaxValue
                     // or int.MinValue into the overall range.
