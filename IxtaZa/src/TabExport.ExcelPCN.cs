@@ -152,8 +152,8 @@ namespace IxtaZa
 			excelRowCount_bang_khoi_luong -= 1;
 			excel_row_svnet_bang_khoi_luong = excelRowCount_bang_khoi_luong;
 			bool DongTraiXen = false;
-			string textBoxbet_cu1 = "";
-			string textBoxbet_cu2 = "";
+			string lyTrinhDau = "";
+			string lyTrinhCuoi = "";
 			List<object[]> rowDataList_Bang_Ngang = new List<object[]>();
 			List<object[]> rowDataList_Bang_Doc = new List<object[]>();
 			List<object[]> rowDataList_Bang_KhoiLuong = new List<object[]>();
@@ -171,12 +171,12 @@ namespace IxtaZa
 					// the second one reports 2/4*90 = 45.
 					int work_progress = (int)(listItem / (double)COUNT_CHECKBOX * 90.0d); // 90% First, 10% Last
 					Functions.UpdateProcess(work_progress);
-					int right_data_number_of_nodes = 0;
-					int point_count = 0;
 					int left_data_number_of_nodes = 0;
+					int centre_data_number_of_nodes = 0;
+					int right_data_number_of_nodes = 0;
 					int PLmaxrow = 0;
-					string lyTrinh = "";
-					string textBoxbet = "";
+					string tenCoc = "";
+					string lyTrinhText = "";
 					double lyTrinh_double = 0;
 
 
@@ -192,7 +192,7 @@ namespace IxtaZa
 						// export is abandoned.
 						if (checkbox.SubItems.IndexOf(con) == 1)
 						{
-							lyTrinh = con.Text;
+							tenCoc = con.Text;
 						}
 						if (checkbox.SubItems.IndexOf(con) == 2)
 						{
@@ -200,37 +200,13 @@ namespace IxtaZa
 							// kept. They become the "from - to" range in the item heading and in
 							// the default file name.
 							if (listItem == 1)
-								textBoxbet_cu1 = con.Text;
+								lyTrinhDau = con.Text;
 							else
-								textBoxbet_cu2 = con.Text;
-							textBoxbet = con.Text;
-							lyTrinh_double = Functions.ChuyenLyTrinhVeDouble(textBoxbet);
+								lyTrinhCuoi = con.Text;
+							lyTrinhText = con.Text;
+							lyTrinh_double = Functions.ChuyenLyTrinhVeDouble(lyTrinhText);
 						}
 						if (checkbox.SubItems.IndexOf(con) == 3) // Bên trái
-						{
-
-							if (con.Text == "-")
-							{
-								right_data_number_of_nodes = 0;
-							}
-							else
-							{
-								right_data_number_of_nodes = int.Parse(con.Text, System.Globalization.CultureInfo.InvariantCulture);
-							}
-						}
-						if (checkbox.SubItems.IndexOf(con) == 4) // Tim
-						{
-
-							if (con.Text == "-")
-							{
-								point_count = 0;
-							}
-							else
-							{
-								point_count = int.Parse(con.Text, System.Globalization.CultureInfo.InvariantCulture);
-							}
-						}
-						if (checkbox.SubItems.IndexOf(con) == 5) // Bên phải
 						{
 
 							if (con.Text == "-")
@@ -242,10 +218,34 @@ namespace IxtaZa
 								left_data_number_of_nodes = int.Parse(con.Text, System.Globalization.CultureInfo.InvariantCulture);
 							}
 						}
+						if (checkbox.SubItems.IndexOf(con) == 4) // Tim
+						{
+
+							if (con.Text == "-")
+							{
+								centre_data_number_of_nodes = 0;
+							}
+							else
+							{
+								centre_data_number_of_nodes = int.Parse(con.Text, System.Globalization.CultureInfo.InvariantCulture);
+							}
+						}
+						if (checkbox.SubItems.IndexOf(con) == 5) // Bên phải
+						{
+
+							if (con.Text == "-")
+							{
+								right_data_number_of_nodes = 0;
+							}
+							else
+							{
+								right_data_number_of_nodes = int.Parse(con.Text, System.Globalization.CultureInfo.InvariantCulture);
+							}
+						}
 					}
 					// The cross-section sheet needs as many rows as the longer side. The centre
 					// row is handled as STT 0 in the loop below.
-					PLmaxrow = Math.Max(right_data_number_of_nodes, left_data_number_of_nodes);
+					PLmaxrow = Math.Max(left_data_number_of_nodes, right_data_number_of_nodes);
 
 					TagData tagData = (TagData)checkbox.Tag;
 					List<data1diem> dataPoints = tagData.ListDiem;
@@ -287,7 +287,7 @@ namespace IxtaZa
 
 						if (i == 0)
 						{
-							rowData[1] = lyTrinh; // "B"
+							rowData[1] = tenCoc; // "B"
 							rowData[2] = lyTrinh_double; // "C"
 						}
 
@@ -342,12 +342,12 @@ namespace IxtaZa
 					}
 
 					////Bang doc
-					bool textboxbetChanged = false;
+					bool daGhiLyTrinh = false;
 					// The longitudinal sheet lists the left points from the outermost inward, then
 					// the centre, then the right points outward. Every loop must advance
 					// excelRowCount_bang_doc once per added row, or later formulas point at the
 					// wrong row.
-					for (int i1 = right_data_number_of_nodes; i1 > 0; i1--)
+					for (int i1 = left_data_number_of_nodes; i1 > 0; i1--)
 					{
 						object[] rowData1 = new object[15];
 						foreach (data1diem pointData in dataPoints)
@@ -358,7 +358,7 @@ namespace IxtaZa
 								// Only the first row written for a section carries the chainage
 								// and totals. The flag is shared by all three loops, so whichever
 								// side yields a row first takes them.
-								if (textboxbetChanged == false)
+								if (daGhiLyTrinh == false)
 								{
 									// These captured totals feed the quantity sheet. If a section
 									// has no points, they keep the values from the previous
@@ -367,13 +367,13 @@ namespace IxtaZa
 									CAT_ChieuDaiPL = pointData.ChieuDaiPL;
 									CAT_ChiemDungTrai = pointData.ChiemDungTrai;
 									CAT_ChiemDungPhai = pointData.ChiemDungPhai;
-									rowData1[1] = lyTrinh; // "B"
+									rowData1[1] = tenCoc; // "B"
 									rowData1[2] = lyTrinh_double;
 									rowData1[10] = (pointData.DienTich != 0) ? (object)Math.Round(pointData.DienTich, decimalDigits, MidpointRounding.AwayFromZero) : null; // "K"
 									rowData1[11] = (pointData.ChieuDaiPL != 0) ? (object)Math.Round(pointData.ChieuDaiPL, decimalDigits, MidpointRounding.AwayFromZero) : null; // L
 									rowData1[12] = (pointData.ChiemDungTrai != 0) ? (object)Math.Round(pointData.ChiemDungTrai, decimalDigits, MidpointRounding.AwayFromZero) : null; // M
 									rowData1[13] = (pointData.ChiemDungPhai != 0) ? (object)Math.Round(pointData.ChiemDungPhai, decimalDigits, MidpointRounding.AwayFromZero) : null; // N
-									textboxbetChanged = true;
+									daGhiLyTrinh = true;
 								}
 								if (pointData.Phia == "Trái")
 								{
@@ -391,7 +391,7 @@ namespace IxtaZa
 						rowDataList_Bang_Doc.Add(rowData1);
 						excelRowCount_bang_doc++;
 					}
-					for (int i1 = 1; i1 <= point_count; i1++)
+					for (int i1 = 1; i1 <= centre_data_number_of_nodes; i1++)
 					{
 						object[] rowData1 = new object[15];
 						foreach (data1diem pointData in dataPoints)
@@ -403,11 +403,11 @@ namespace IxtaZa
 								if (pointData.Phia == "Tim")
 								{
 									rowData1[0] = pointData.STT;
-									if (textboxbetChanged == false)
+									if (daGhiLyTrinh == false)
 									{
-										rowData1[1] = lyTrinh; // "B"
+										rowData1[1] = tenCoc; // "B"
 										rowData1[2] = lyTrinh_double;
-										textboxbetChanged = true;
+										daGhiLyTrinh = true;
 									}
 
 									rowData1[3] = (pointData.Phia);
@@ -420,7 +420,7 @@ namespace IxtaZa
 						rowDataList_Bang_Doc.Add(rowData1);
 						excelRowCount_bang_doc++;
 					}
-					for (int i1 = 1; i1 <= left_data_number_of_nodes; i1++)
+					for (int i1 = 1; i1 <= right_data_number_of_nodes; i1++)
 					{
 						object[] rowData1 = new object[15];
 						foreach (data1diem pointData in dataPoints)
@@ -428,13 +428,13 @@ namespace IxtaZa
 							if (pointData.STT == i1)
 							{
 								rowData1[0] = pointData.STT; // "A"
-								if (textboxbetChanged == false)
+								if (daGhiLyTrinh == false)
 								{
 									CAT_DienTich = pointData.DienTich;
-									rowData1[1] = lyTrinh; // "B"
+									rowData1[1] = tenCoc; // "B"
 									rowData1[2] = lyTrinh_double;
 									rowData1[10] = (pointData.DienTich != 0) ? (object)Math.Round(pointData.DienTich, decimalDigits, MidpointRounding.AwayFromZero) : null; // "K"
-									textboxbetChanged = true;
+									daGhiLyTrinh = true;
 								}
 								if (pointData.Phia == "Phải")
 								{
@@ -455,14 +455,14 @@ namespace IxtaZa
 					}
 					// A section with no side points still takes one more row on this sheet,
 					// matching the single chainage-only row added below when PLmaxrow is 0.
-					if (right_data_number_of_nodes == 0 && left_data_number_of_nodes == 0)
+					if (left_data_number_of_nodes == 0 && right_data_number_of_nodes == 0)
 					{
 						excelRowCount_bang_doc += 1;
 					}
 					if (PLmaxrow == 0)
 					{
 						object[] rowData2 = new object[15];
-						rowData2[1] = lyTrinh; // "B"
+						rowData2[1] = tenCoc; // "B"
 						rowData2[2] = lyTrinh_double;
 						rowDataList_Bang_Doc.Add(rowData2);
 					}
@@ -470,7 +470,7 @@ namespace IxtaZa
 					// Tạo mảng để lưu trữ dữ liệu cho mỗi hàng -BKL
 					object[] rowData_KL = new object[13];
 					rowData_KL[0] = excelRowCount_bang_khoi_luong_Write;
-					rowData_KL[1] = lyTrinh; // "B"
+					rowData_KL[1] = tenCoc; // "B"
 					rowData_KL[2] = lyTrinh_double; // "C"
 					if (excelRowCount_bang_khoi_luong_Write != 1)
 					{
@@ -557,7 +557,7 @@ namespace IxtaZa
 			COUNT_CHECK_KY = donVi1_check + donVi2_check + donVi3_check;
 
 			// Bang doc
-			worksheet_bang_doc.Range["A" + excelRowCount_HangMuc_bang_doc.ToString()].Value2 = CL_Xrecord.LoadStringWithKey("Ex_HangMuc") + " " + textBoxbet_cu1 + " - " + textBoxbet_cu2;
+			worksheet_bang_doc.Range["A" + excelRowCount_HangMuc_bang_doc.ToString()].Value2 = CL_Xrecord.LoadStringWithKey("Ex_HangMuc") + " " + lyTrinhDau + " - " + lyTrinhCuoi;
 			// The heading cell reads the named range textBox28, one of the names set on the info
 			// sheet above. If that key was blank, it was never named and the formula shows #NAME?.
 			// The date cell Q3 can be cleared by the user to fall back to the dotted blank date.
@@ -603,7 +603,7 @@ namespace IxtaZa
 			}
 			worksheet_bang_doc.UsedRange.Font.Name = "Times New Roman";
 			// Hien thi Bang Ngang
-			worksheet_bang_ngang.Range["A" + excelRowCount_HangMuc_bang_Ngang.ToString()].Value2 = CL_Xrecord.LoadStringWithKey("Ex_HangMuc") + " " + textBoxbet_cu1 + " - " + textBoxbet_cu2;
+			worksheet_bang_ngang.Range["A" + excelRowCount_HangMuc_bang_Ngang.ToString()].Value2 = CL_Xrecord.LoadStringWithKey("Ex_HangMuc") + " " + lyTrinhDau + " - " + lyTrinhCuoi;
 			// Cho viet ngày thang năm rieng
 			worksheet_bang_ngang.Range["A3"].Value2 = "=textBox28&IF(AB3<>\"\",\", ngày \"&TEXT(DAY(AB3), \"00\")&\" tháng \"&TEXT(MONTH(AB3), \"00\")&\" năm \"&YEAR(AB3),\", ngày  ...  tháng  ...  năm  ... \")";
 			worksheet_bang_ngang.Range["A3"].AddComment(textComment);
@@ -639,7 +639,7 @@ namespace IxtaZa
 			worksheet_bang_ngang.UsedRange.Font.Name = "Times New Roman";
 
 			// Bang khoi luong
-			worksheet_bang_khoi_luong.Range["A" + excelRowCount_HangMuc_bang_khoi_luong.ToString()].Value2 = CL_Xrecord.LoadStringWithKey("Ex_HangMuc") + " " + textBoxbet_cu1 + " - " + textBoxbet_cu2;
+			worksheet_bang_khoi_luong.Range["A" + excelRowCount_HangMuc_bang_khoi_luong.ToString()].Value2 = CL_Xrecord.LoadStringWithKey("Ex_HangMuc") + " " + lyTrinhDau + " - " + lyTrinhCuoi;
 			// Cho viet ngày thang năm rieng
 			worksheet_bang_khoi_luong.Range["A3"].Value2 = "=textBox28&IF(O3<>\"\",\", ngày \"&TEXT(DAY(O3), \"00\")&\" tháng \"&TEXT(MONTH(O3), \"00\")&\" năm \"&YEAR(O3),\", ngày  ...  tháng  ...  năm  ... \")";
 			worksheet_bang_khoi_luong.Range["A3"].AddComment(textComment);
@@ -695,8 +695,8 @@ namespace IxtaZa
 			// Demo tên file Excel
 			string nameDoc = Path.GetFileNameWithoutExtension(doc.Name); // "BTXM 250x400"
 
-			string textBox = nameDoc + " " + textBoxbet_cu1 + " - " + textBoxbet_cu2;
-			string result = LoaiBoKyTuDacBiet(textBox, "_");
+			string tenFile = nameDoc + " " + lyTrinhDau + " - " + lyTrinhCuoi;
+			string result = LoaiBoKyTuDacBiet(tenFile, "_");
 
 			save.FileName = result + ".xlsx"; // Tên mặc định
 			save.OverwritePrompt = true; // Hiện hỏi ghi đè nếu đã tồn tại
