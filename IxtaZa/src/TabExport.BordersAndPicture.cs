@@ -175,7 +175,6 @@ namespace IxtaZa {
         /// <param name="rows_insert"></param>
         public static void insertAnhSoHoa(string imagePath, Excel.Worksheet xlWorkSheet, int row, int rows_insert)
         {
-            // --- 3. Chèn ảnh QIP ---
             float w_point, h_point;
             using (Bitmap bmp = new Bitmap(imagePath))
             {
@@ -204,13 +203,13 @@ namespace IxtaZa {
             
             // Scale factor that makes the picture exactly as tall as the inserted rows; the width
             // is then scaled by the same factor so the aspect ratio is kept.
-            float w = (float)(double)xlRange.Height / h_point;
+            float scale = (float)(double)xlRange.Height / h_point;
             xlWorkSheet.Shapes.AddPicture(imagePath,
                Microsoft.Office.Core.MsoTriState.msoFalse,
                 Microsoft.Office.Core.MsoTriState.msoTrue,
-                (float)(double)xlRange.Width / 2 - (w_point * w) / 2,
+                (float)(double)xlRange.Width / 2 - (w_point * scale) / 2,
                 (float)(double)xlRange.Top,
-                w_point * w,
+                w_point * scale,
                  (float)(double)xlRange.Height);
             // để trên d tránh bị ảnh che dòng trên
             xlWorkSheet.Range["A" + (row + rows_insert).ToString(), Type.Missing].Value2 = "Ảnh Sơ Họa";
