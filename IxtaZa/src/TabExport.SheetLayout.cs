@@ -104,67 +104,67 @@ namespace IxtaZa
         }
 
         // --- KÝ 2 THÀNH PHẦN
-        public static void Ky2ThanhPhan(List<KeyValuePair<string, string>> ListTenDonVi, List<KeyValuePair<string, string>> ListNguoiKy, Worksheet xlWorkSheet, int row_sheet, int col_Ky1, int b1, int b2)
+        public static void Ky2ThanhPhan(List<KeyValuePair<string, string>> ListTenDonVi, List<KeyValuePair<string, string>> ListNguoiKy, Worksheet xlWorkSheet, int row_sheet, int col_Ky1, int width_Ky1, int width_Ky2)
         {
             // Unit names go on the row after row_sheet, and signer names go 6 rows further down.
             row_sheet++;
             int col_input_ten_tu = col_Ky1;
-            int col_input_ten_den = b1;
+            int width_input_ten = width_Ky1;
             foreach (KeyValuePair<string, string> item_Ten in ListTenDonVi)
             {
                 if (item_Ten.Value != "")
                 {
-                    // Only the first non-empty entry uses col_Ky1..b1. Every later entry is placed
-                    // in b1+1..b2, so a third entry overwrites the second.
-                    NguoiChuKy(xlWorkSheet, row_sheet, col_input_ten_tu, col_input_ten_den, "=" + item_Ten.Key); col_input_ten_tu = b1 + 1; col_input_ten_den = b2;
+                    // Only the first non-empty entry starts at col_Ky1, width_Ky1 columns wide. Every
+                    // later entry starts at width_Ky1+1, width_Ky2 wide, so a third overwrites the second.
+                    NguoiChuKy(xlWorkSheet, row_sheet, col_input_ten_tu, width_input_ten, "=" + item_Ten.Key); col_input_ten_tu = width_Ky1 + 1; width_input_ten = width_Ky2;
                 }
             }
             row_sheet = row_sheet + 6;
             int col_input_ky_tu = col_Ky1;
-            int col_input_ky_den = b1;
+            int width_input_ky = width_Ky1;
             foreach (KeyValuePair<string, string> item_nguoiKy in ListNguoiKy)
             {
                 if (item_nguoiKy.Value != "")
                 {
-                    NguoiChuKy(xlWorkSheet, row_sheet, col_input_ky_tu, col_input_ky_den, "=" + item_nguoiKy.Key); col_input_ky_tu = b1 + 1; col_input_ky_den = b2;
+                    NguoiChuKy(xlWorkSheet, row_sheet, col_input_ky_tu, width_input_ky, "=" + item_nguoiKy.Key); col_input_ky_tu = width_Ky1 + 1; width_input_ky = width_Ky2;
                 }
             }
         }
 
         // --- KÝ 3 THÀNH PHẦN
-        public static void Ky3ThanhPhan(List<KeyValuePair<string, string>> ListTenDonVi, List<KeyValuePair<string, string>> ListNguoiKy, object xlWorkSheet, int row_sheet, int col_Ky1, int b1, int b2, int b3)
+        public static void Ky3ThanhPhan(List<KeyValuePair<string, string>> ListTenDonVi, List<KeyValuePair<string, string>> ListNguoiKy, object xlWorkSheet, int row_sheet, int col_Ky1, int width_Ky1, int width_Ky2, int width_Ky3)
         {
             // The cast throws if the object passed in is not a Worksheet.
             Worksheet dynXlsheet = (Worksheet)xlWorkSheet;
             row_sheet++;
 
             int col_input_ten_tu = col_Ky1;
-            int col_input_ten_den = b1;
+            int width_input_ten = width_Ky1;
             int i = 1;
             foreach (KeyValuePair<string, string> item_Ten in ListTenDonVi)
             {
                 if (item_Ten.Value != "")
                 {
-                    NguoiChuKy(dynXlsheet, row_sheet, col_input_ten_tu, col_input_ten_den, "=" + item_Ten.Key);
+                    NguoiChuKy(dynXlsheet, row_sheet, col_input_ten_tu, width_input_ten, "=" + item_Ten.Key);
                     // The counter advances only for non-empty entries, so blank ones do not use up
-                    // a column slot. The third slot starts at b1+b2+1, which assumes b2 is a width
-                    // rather than an end column.
-                    if (i == 1) { col_input_ten_tu = b1 + 1; col_input_ten_den = b2; }
-                    else if (i == 2) { col_input_ten_tu = b1 + b2 + 1; col_input_ten_den = b3; }
+                    // a column slot. The third slot starts at width_Ky1+width_Ky2+1, which assumes
+                    // col_Ky1 is 1.
+                    if (i == 1) { col_input_ten_tu = width_Ky1 + 1; width_input_ten = width_Ky2; }
+                    else if (i == 2) { col_input_ten_tu = width_Ky1 + width_Ky2 + 1; width_input_ten = width_Ky3; }
                     i++;
                 }
             }
             row_sheet = row_sheet + 6;
             int col_input_ky_tu = col_Ky1;
-            int col_input_ky_den = b1;
+            int width_input_ky = width_Ky1;
             int j = 1;
             foreach (KeyValuePair<string, string> item_nguoiKy in ListNguoiKy)
             {
                 if (item_nguoiKy.Value != "")
                 {
-                    NguoiChuKy(dynXlsheet, row_sheet, col_input_ky_tu, col_input_ky_den, "=" + item_nguoiKy.Key);
-                    if (j == 1) { col_input_ky_tu = b1 + 1; col_input_ky_den = b2; }
-                    else if (j == 2) { col_input_ky_tu = b1 + b2 + 1; col_input_ky_den = b3; }
+                    NguoiChuKy(dynXlsheet, row_sheet, col_input_ky_tu, width_input_ky, "=" + item_nguoiKy.Key);
+                    if (j == 1) { col_input_ky_tu = width_Ky1 + 1; width_input_ky = width_Ky2; }
+                    else if (j == 2) { col_input_ky_tu = width_Ky1 + width_Ky2 + 1; width_input_ky = width_Ky3; }
                     j++;
                 }
             }
