@@ -21,7 +21,7 @@ namespace IxtaZa
             Random rand = SaiSoRandom;
 
             bool tontai = false;
-            int tinhnho = 0;
+            int soLanThu = 0;
             bool HasConstraintSDOC = false;
             do
             {
@@ -64,10 +64,10 @@ namespace IxtaZa
                 
                 // Each rejected trial counts toward the cap; tontai is never set, so the loop ends
                 // only by returning or after 100 trials.
-                tinhnho++;
+                soLanThu++;
     
             }
-            while (!tontai && tinhnho < 100);
+            while (!tontai && soLanThu < 100);
            
             
 
