@@ -65,7 +65,7 @@ namespace IxtaZa
                     Functions.ZoomToBlock(ed, item_1BaoMC.ptTim, 40, 20);
                     // Progress is the share of sections reached so far. For example, section 3 of
                     // 8 gives (int)(0.375 * 100) = 37.
-                    int Process = (int)(((double)DemBaoMC / (double)ListBaoMC.Count) * 100);
+                    int Process = (int)(((double)DemBaoMC / ListBaoMC.Count) * 100);
                     Functions.UpdateProcess(Process);
 
                     Point3d DiemGhiTen = new Point3d(item_1BaoMC.ptTim.X + 2, item_1BaoMC.ptTim.Y + 2, 0);
@@ -166,7 +166,7 @@ namespace IxtaZa
                     if (item_1BaoMC == null) { ed.WriteMessage("Không tìm thấy mặt cắt"); return; }
                     DemBaoMC += 1;
                     Functions.ZoomToBlock(ed, item_1BaoMC.ptTim, 40, 20);
-                    int Process = (int)(((double)DemBaoMC / (double)ListBaoMC.Count) * 100);
+                    int Process = (int)(((double)DemBaoMC / ListBaoMC.Count) * 100);
                     Functions.UpdateProcess(Process);
 
                     Point3d DiemGhiTen = new Point3d(item_1BaoMC.ptTim.X + 2, item_1BaoMC.ptTim.Y + 2, 0);
@@ -210,13 +210,13 @@ namespace IxtaZa
                     {
                         // The finished outline goes to layer hk_hoanthien with colour 8. The
                         // current-ground outline goes to hk_hientrang with colour 5.
-                        pl_hoanthien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListEnt, item_1BaoMC, ListLayerHoanThien, "hk_hoanthien", 8, TenKetCau);
+                        pl_hoanthien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListEnt, item_1BaoMC, ListLayerHoanThien, "hk_hoanthien", ColorIndexs.DuongHoanThien, TenKetCau);
                         if (pl_hoanthien == null) { ed.WriteMessage("\n pl_hoanthien == null"); continue; }
                     }
                     //Ve pl 2
                     if (!isTaoDuongChung)
                     {
-                        pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListEnt, item_1BaoMC, ListLayerHienTrang, "hk_hientrang", 5, TenKetCau); //Hiện trạng
+                        pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListEnt, item_1BaoMC, ListLayerHienTrang, "hk_hientrang", ColorIndexs.DuongHienTrang, TenKetCau); //Hiện trạng
                         if (pl_hientrang == null) { ed.WriteMessage("\n pl_hientrang == null"); continue; }
                     }
 
@@ -328,7 +328,7 @@ namespace IxtaZa
             // before any section is touched.
             if (ChieuDayLopCuoiMin > 0.5)
             {
-                System.Windows.Forms.MessageBox.Show("Chiều dày tối thiểu lớp cuối cùng phải nhỏ hơn " + ((double)0.5).ToString(), "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                System.Windows.Forms.MessageBox.Show("Chiều dày tối thiểu lớp cuối cùng phải nhỏ hơn " + 0.5.ToString(), "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
             // The boundary layer key is mandatory because it is the only way the boundaries to be
@@ -352,13 +352,13 @@ namespace IxtaZa
 
 
             #region "Phân lớp"
-            int decheck = 0;
+            int DemBaoMC = 0;
             Functions.UpdateProcess(1);
             foreach (Bao1MatCat item_1BaoMC in ListBaoMC)
             {
                 if(item_1BaoMC == null) { ed.WriteMessage("Không tìm thấy mặt cắt"); return false; }
 
-                decheck += 1;
+                DemBaoMC += 1;
             
                 Functions.ZoomToBlock(ed, item_1BaoMC.ptTim, 40, 20);
 
@@ -753,7 +753,7 @@ namespace IxtaZa
 
                 // Progress advances per section, using the same percentage rule as the other
                 // commands.
-                int Process = (int)(((double)decheck / (double)ListBaoMC.Count) * 100);
+                int Process = (int)(((double)DemBaoMC / ListBaoMC.Count) * 100);
                 Functions.UpdateProcess(Process);
                 }
             #endregion
@@ -800,8 +800,8 @@ namespace IxtaZa
             S = Math.Round(S, 2);
             // The left label is placed just left of the centre and right-justified. The right
             // label mirrors it.
-            if (Ben == "Trái") { diemghi = new Point3d(item_1BaoMC.ptTim.X - 1, item_1BaoMC.ptTim.Y + 1, item_1BaoMC.ptTim.Z); CL_Ve.Text(tr, db, "S đắp " + Ben + ": " + S.ToString() + " m2", diemghi, "hk_text_dientichtungben", 3, 0.5, "Phải"); }
-            else { diemghi = new Point3d(item_1BaoMC.ptTim.X + 1, item_1BaoMC.ptTim.Y + 1, item_1BaoMC.ptTim.Z); CL_Ve.Text(tr, db, "S đắp " + Ben + ": " + S.ToString() + " m2", diemghi, "hk_text_dientichtungben", 3, 0.5, "Trái"); }
+            if (Ben == "Trái") { diemghi = new Point3d(item_1BaoMC.ptTim.X - 1, item_1BaoMC.ptTim.Y + 1, item_1BaoMC.ptTim.Z); CL_Ve.Text(tr, db, "S đắp " + Ben + ": " + S.ToString() + " m2", diemghi, "hk_text_dientichtungben", ColorIndexs.Text_DienTichTungBen, 0.5, "Phải"); }
+            else { diemghi = new Point3d(item_1BaoMC.ptTim.X + 1, item_1BaoMC.ptTim.Y + 1, item_1BaoMC.ptTim.Z); CL_Ve.Text(tr, db, "S đắp " + Ben + ": " + S.ToString() + " m2", diemghi, "hk_text_dientichtungben", ColorIndexs.Text_DienTichTungBen, 0.5, "Trái"); }
             #endregion
 
             if (List_plbaodap_1ben.Count > 0)
@@ -881,8 +881,7 @@ namespace IxtaZa
                 {
                     // The first plain Line on the layer ends the search at once, regardless of
                     // side or section frame.
-                    Line line =  item.curve as Line;
-                    return line;
+                    return item.curve as Line;
                 }
             }
 
@@ -925,7 +924,7 @@ namespace IxtaZa
             
             List<Polyline> DsPl_Vungbao = new List<Polyline>();
 
-            List<Point3d> Div_DinhKhuon = new List<Point3d>();/// Chỉ lấy điểm dựa vào x, không lấy theo vùng cắt tim 02
+            List<Point3d> listPointDayKhuonK98 = new List<Point3d>();/// Chỉ lấy điểm dựa vào x, không lấy theo vùng cắt tim 02
             List<Point3d> listPointDayDinhKhuon = new List<Point3d>();/// Chỉ lấy điểm dựa vào x, không lấy theo vùng cắt tim 02
             List<Point3d> Vertexinorder = new List<Point3d>();
 
@@ -986,8 +985,8 @@ namespace IxtaZa
                             }
 
                             // Both endpoints of that lowest segment are collected.
-                            Div_DinhKhuon.Add(bestStart);
-                            Div_DinhKhuon.Add(bestEnd);
+                            listPointDayKhuonK98.Add(bestStart);
+                            listPointDayKhuonK98.Add(bestEnd);
                         }
                     }
                     if (item.layer + "|" + item.colorIndex == LayerName_DinhKhuon)
@@ -1022,19 +1021,19 @@ namespace IxtaZa
             }
 
             //Sắp xếp point3d theo đúng tọa độ
-            Functions.LoaiBoDiemTrung(Div_DinhKhuon, 1e-6);
-            Functions.SapXep_ListPt_TangTheoX(ref Div_DinhKhuon);
-            Functions.LoaiBoDiemThangHang(Div_DinhKhuon);
+            Functions.LoaiBoDiemTrung(listPointDayKhuonK98, 1e-6);
+            Functions.SapXep_ListPt_TangTheoX(ref listPointDayKhuonK98);
+            Functions.LoaiBoDiemThangHang(listPointDayKhuonK98);
             // The top points run left to right, and the reversed bottom points then run back right
             // to left, so the vertices go around the region in order.
-            Div_DinhKhuon.Reverse();
+            listPointDayKhuonK98.Reverse();
 
             Functions.LoaiBoDiemTrung(listPointDayDinhKhuon, 1e-6);
             Functions.SapXep_ListPt_TangTheoX(ref listPointDayDinhKhuon);
             Functions.LoaiBoDiemThangHang(listPointDayDinhKhuon);
 
             Vertexinorder.AddRange(listPointDayDinhKhuon);
-            Vertexinorder.AddRange(Div_DinhKhuon);
+            Vertexinorder.AddRange(listPointDayKhuonK98);
 
             // Fewer than 4 distinct, non-collinear points cannot enclose a region with both a top
             // and a bottom.
@@ -1044,10 +1043,10 @@ namespace IxtaZa
                 return DsPl_Vungbao;
             }
 
-            Polyline Pl_DidicuatKhuon_x = null;
+            Polyline PlVungBao = null;
             // The region polyline is drawn closed on the target layer in the given colour.
-            Pl_DidicuatKhuon_x = CL_Ve.PL_PL(tr, db, Vertexinorder, LayerNameVePLmoi, MauPL, true);
-            DsPl_Vungbao.Add(Pl_DidicuatKhuon_x);
+            PlVungBao = CL_Ve.PL_PL(tr, db, Vertexinorder, LayerNameVePLmoi, MauPL, true);
+            DsPl_Vungbao.Add(PlVungBao);
 
             return DsPl_Vungbao;
         }
@@ -1086,10 +1085,10 @@ namespace IxtaZa
                     // Near-vertical lines with dx below 1e-4 are skipped before the ratio is
                     // taken.
                     if (deltaX < 1e-4) continue; // Tránh chia 0
-                    double angleDeg = deltaY / deltaX;
+                    double slope = deltaY / deltaX;
                     // The value here is the ratio dy/dx, not an angle. For example, dy 0.5 over dx
                     // 10 gives 0.05 and is kept, while anything above 0.1 is rejected.
-                    if (angleDeg > 0.1) continue; // Loại nếu độ dốc lớn hơn 0.1
+                    if (slope > 0.1) continue; // Loại nếu độ dốc lớn hơn 0.1
 
                     // Kiểm tra phía của trung điểm đoạn so với tim
                     if (!Functions.is_2DiemTrungNhau(startPoint, endPoint, 1e-6))
@@ -1113,8 +1112,7 @@ namespace IxtaZa
                 {
                     // The first polyline on the layer hands the whole search to the mould-bottom
                     // routine and returns its result directly.
-                    Line line = TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, LayerDuongTaoDoc, ben);
-                    return line;
+                    return TimDayKhuonK98_1ben(ed, ListEnt, item_1BaoMC, LayerDuongTaoDoc, ben);
                 }
 
                 
