@@ -12,7 +12,7 @@ namespace IxtaZa
     public class Diem
     {
         public Point3d ToaDo { get; set; }
-        public ObjectId PolylineOjId { get; set; }
+        public ObjectId PolylineObjId { get; set; }
         public string LayerName { get; set; }
         /// <summary>
         /// The arguments come in the order id, point, layer, which differs from the property order,
@@ -21,7 +21,7 @@ namespace IxtaZa
         public Diem(ObjectId Id, Point3d toaDo, string TenLayer)
         {
             ToaDo = toaDo;
-            PolylineOjId = Id;
+            PolylineObjId = Id;
             LayerName = TenLayer;
         }
     }
@@ -71,14 +71,14 @@ namespace IxtaZa
         }
     }
     /// <summary>
-    /// Lenght is stored exactly as given and is never computed from Start and End, so it can
+    /// Length is stored exactly as given and is never computed from Start and End, so it can
     /// disagree with them if either point changes.
     /// </summary>
     public class DoanThang
     {
         public Point3d Start { get; set; }
         public Point3d End { get; set; }
-        public double Lenght { get; set; }
+        public double Length { get; set; }
         public string LayerName { get; set; }
         public DoanThang()
         {
@@ -87,10 +87,10 @@ namespace IxtaZa
         /// The length sits between the two points in the argument list; passing (start, end,
         /// length) will not compile, but two swapped points would.
         /// </summary>
-        public DoanThang(Point3d start, double lenght, Point3d end, string layerName)
+        public DoanThang(Point3d start, double length, Point3d end, string layerName)
         {
             this.Start = start;
-            this.Lenght = lenght;
+            this.Length = length;
             this.End = end;
             this.LayerName = layerName;
         }
@@ -242,10 +242,10 @@ namespace IxtaZa
     {
         public string LyTrinhText;
         public Point3d Position;
-        public LyTrinh(string dText, Point3d pt_positon)
+        public LyTrinh(string dText, Point3d pt_position)
         {
             LyTrinhText = dText;
-            Position = pt_positon;
+            Position = pt_position;
         }
     }
     // Class thông tin đối tượng
