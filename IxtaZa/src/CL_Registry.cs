@@ -17,12 +17,12 @@ namespace IxtaZa
         {
             // CreateSubKey opens the key if it exists and creates it otherwise, so the first save
             // needs no setup step. Values are always stored as strings.
-            RegistryKey installed_versions = Registry.CurrentUser.CreateSubKey(@"Software\NorraliaHome\IxtaZa");
-            if (installed_versions != null )
+            RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey(@"Software\NorraliaHome\IxtaZa");
+            if (settingsKey != null )
             {
-                installed_versions.SetValue(name, data);
+                settingsKey.SetValue(name, data);
 
-                installed_versions.Close();
+                settingsKey.Close();
             }
         }
         /// <summary>
@@ -32,12 +32,12 @@ namespace IxtaZa
         public static string LoadRegistry(string name)
         {
             // Read-only open that returns null instead of creating the key before the first save.
-            RegistryKey installed_versions = Registry.CurrentUser.OpenSubKey(@"Software\NorraliaHome\IxtaZa");
+            RegistryKey settingsKey = Registry.CurrentUser.OpenSubKey(@"Software\NorraliaHome\IxtaZa");
             string s = "";
-            if (installed_versions != null) // nếu đc add thì mới đọc 
+            if (settingsKey != null) // nếu đc add thì mới đọc 
             {
-                s = installed_versions.GetValue(name, "").ToString();
-                installed_versions.Close();
+                s = settingsKey.GetValue(name, "").ToString();
+                settingsKey.Close();
             }
             return s;
         }
@@ -88,8 +88,8 @@ namespace IxtaZa
                     key.SetValue("DESCRIPTION", "Autocad");
                     key.SetValue("LOADCTRLS", 14, RegistryValueKind.DWord);
                     key.SetValue("MANAGED", 1, RegistryValueKind.DWord);
-                    string temp = @"C:\Users\Norralia Home\Documents\IxtaZa\IxtaZa\bin\Debug\IxtaZa.dll";
-                    key.SetValue("LOADER", temp, RegistryValueKind.String);
+                    string loaderPath = @"C:\Users\Norralia Home\Documents\IxtaZa\IxtaZa\bin\Debug\IxtaZa.dll";
+                    key.SetValue("LOADER", loaderPath, RegistryValueKind.String);
 
                     key.Close();
                     MessageBox.Show("Đăng ký thành công!", "Registry", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -247,27 +247,27 @@ namespace IxtaZa
                 string[] versions = autocadRoot.GetSubKeyNames();
                 foreach (var ver in versions)
                 {
-                    using (RegistryKey perver = autocadRoot.OpenSubKey(ver, true))
+                    using (RegistryKey versionKey = autocadRoot.OpenSubKey(ver, true))
                     {
-                        if (perver == null) {  continue; }
+                        if (versionKey == null) {  continue; }
                         // Example: "R18.2" gives "18" and "R24.1" gives "24". A name that does not
                         // parse leaves verNumber at 0 and so picks the .NET 3.5 loader.
                         string verStr = ver.ToUpperInvariant().Replace("R", "").Split('.')[0]; // version cad R16.0 -> 16
 
-                        string loaderName = null;
+                        string loaderPath = null;
                         int.TryParse(verStr, out int verNumber);
                         // Releases up to 18 get Loader.NET35.dll and later ones get
                         // Loader.NET48.dll. For example, R18.2 gets NET35 and R19.0 gets NET48.
                         if (verNumber <= 18)
                         {
-                            loaderName = System.IO.Path.Combine(baseDirectory, "Loader.NET35.dll"); 
+                            loaderPath = System.IO.Path.Combine(baseDirectory, "Loader.NET35.dll"); 
                         }
                         else 
                         {
-                            loaderName = System.IO.Path.Combine(baseDirectory, "Loader.NET48.dll");
+                            loaderPath = System.IO.Path.Combine(baseDirectory, "Loader.NET48.dll");
                         }
                         // Lặp từng config ( để tạo khóa khởi động cho mỗi cấu hình cad)
-                        string[] configures = perver.GetSubKeyNames();
+                        string[] configures = versionKey.GetSubKeyNames();
                         foreach (var config in configures)
                         {
                             // Only subkeys starting with "ACAD-" are treated as profiles.
@@ -290,7 +290,7 @@ namespace IxtaZa
                                 key.SetValue("DESCRIPTION", "Norralia AutoCAD Plugin");
                                 key.SetValue("LOADCTRLS", 14, RegistryValueKind.DWord);
                                 key.SetValue("MANAGED", 1, RegistryValueKind.DWord);
-                                key.SetValue("LOADER", loaderName, RegistryValueKind.String);
+                                key.SetValue("LOADER", loaderPath, RegistryValueKind.String);
                             }
                         }
                     }
@@ -315,14 +315,14 @@ namespace IxtaZa
 
                 foreach (var ver in versions)
                 {
-                    using (RegistryKey perver = autocadRoot.OpenSubKey(ver, true))
+                    using (RegistryKey versionKey = autocadRoot.OpenSubKey(ver, true))
                     {
-                        if (perver == null)
+                        if (versionKey == null)
                         {                     
                             continue;
                         }
 
-                        string[] configures = perver.GetSubKeyNames();
+                        string[] configures = versionKey.GetSubKeyNames();
                         foreach (var config in configures)
                         { 
                             if (!config.ToUpperInvariant().StartsWith("ACAD-"))
@@ -369,19 +369,19 @@ namespace IxtaZa
                     string[] versions = autocadRoot.GetSubKeyNames();
                     foreach (var ver in versions)
                     {
-                        using (RegistryKey perver = autocadRoot.OpenSubKey(ver, false))
+                        using (RegistryKey versionKey = autocadRoot.OpenSubKey(ver, false))
                         {
-                            if (perver == null) continue;
+                            if (versionKey == null) continue;
 
-                            string[] configures = perver.GetSubKeyNames();
+                            string[] configures = versionKey.GetSubKeyNames();
                             foreach (var config in configures)
                             {
                                 if (!config.ToUpperInvariant().StartsWith("ACAD-"))
                                     continue;
 
-                                // Relative to perver, which is already the release key.
+                                // Relative to versionKey, which is already the release key.
                                 string appPath = $"{config}\\Applications\\{APP_NAME}";
-                                using (RegistryKey key = perver.OpenSubKey(appPath, false))
+                                using (RegistryKey key = versionKey.OpenSubKey(appPath, false))
                                 {
                                     if (key == null) continue;
 
@@ -497,12 +497,12 @@ namespace IxtaZa
                     if (manifestVal == null)
                         return false;
 
-                    string maniFest = manifestVal.ToString();
+                    string manifest = manifestVal.ToString();
 
-                    if (!maniFest.StartsWith("file:///"))
+                    if (!manifest.StartsWith("file:///"))
                         return false;
 
-                    string path = maniFest.Substring("file:///".Length);
+                    string path = manifest.Substring("file:///".Length);
 
                     if (path.Contains("|"))
                     {
