@@ -58,10 +58,10 @@ namespace IxtaZa
         // thêm 20-08-2025 : vẽ điểm đã điểm có sẵn
         public const string Key_TaoDiemTheoPLCoSan = "layer_name_dPLcoSan";
 
-        /////////// thêm 22-08-2025 //////////////
+        // thêm 22-08-2025
         public const string Key_ListLayersQuickSelect = "ListLayersQuickSelect"; // 10-09-2025: dùng để ẩn những đường không liên quan khi cắt mặt ngang
 
-        // thêm 09-09-2025 ////////
+        // thêm 09-09-2025
         public const string Key_KhungTen = "KeyKhungTen";
 
         // thêm 13-09-2025
