@@ -131,7 +131,7 @@ namespace IxtaZa
             {
                 List<string> layerList = new List<string>();
 
-                // 1. Đọc danh sách cũ (nếu có)
+                // Đọc danh sách cũ (nếu có)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     DBDictionary npocDict = (DBDictionary)tr.GetObject(
@@ -193,7 +193,7 @@ namespace IxtaZa
                 }
 
                
-                // 2. Chọn đối tượng cập nhật danh sách layer
+                // Chọn đối tượng cập nhật danh sách layer
                 bool hasNewLayer = false;
                 // The loop runs until GetEntity returns anything but OK: Enter, Esc or a failed
                 // pick.
@@ -236,7 +236,6 @@ namespace IxtaZa
                 if (!hasNewLayer && layerList.Count == 0)
                     return;
 
-                // 3. GHI XRECORD BẰNG HÀM T E M P L A T E (CHUẨN)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     DBDictionary npocDict = (DBDictionary)tr.GetObject(
@@ -254,7 +253,6 @@ namespace IxtaZa
                     Xrecord xrec = new Xrecord();
                     xrec.Data = new ResultBuffer(valuesList.ToArray());
 
-                    // KIỂM TRA TỒN TẠI TRƯỚC (Giống hàm template)
                     if (npocDict.Contains(key))
                     {
                         // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
@@ -289,7 +287,7 @@ namespace IxtaZa
             {
                 List<string> layerList = new List<string>();
 
-                // 1. Đọc danh sách cũ (nếu có)
+                // Đọc danh sách cũ (nếu có)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     DBDictionary npocDict = (DBDictionary)tr.GetObject(
@@ -339,7 +337,7 @@ namespace IxtaZa
                     tr.Commit(); // BẮT BUỘC: đóng read-only transaction
                 }
 
-                // 2. Xử lý dữ liệu đầu vào (Từ biến thay vì chọn đối tượng)
+                // Xử lý dữ liệu đầu vào (Từ biến thay vì chọn đối tượng)
                 if (!layerList.Contains(layerName))
                 {
                     layerList.Add(layerName);
@@ -350,14 +348,13 @@ namespace IxtaZa
                     ed.WriteMessage("\nLayer " + layerName + " đã có trong danh sách.");
                 }
 
-                // 3. GHI XRECORD BẰNG HÀM T E M P L A T E (CHUẨN)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     DBDictionary npocDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForWrite);
 
-                    // Tạo ResultBuffer (Giống hàm template )
+                    // Tạo ResultBuffer
                     List<TypedValue> valuesList = new List<TypedValue>();
                     foreach (string item in layerList)
                     {
@@ -366,7 +363,6 @@ namespace IxtaZa
                     Xrecord xrec = new Xrecord();
                     xrec.Data = new ResultBuffer(valuesList.ToArray());
 
-                    // KIỂM TRA TỒN TẠI TRƯỚC (Giống hàm template)
                     if (npocDict.Contains(key))
                     {
                         // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
@@ -398,7 +394,7 @@ namespace IxtaZa
             {
                 List<string> layerList = new List<string>();
 
-                // 1. Đọc danh sách cũ (nếu có)
+                // Đọc danh sách cũ (nếu có)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     // All lineweights are switched off before the stored list is read, so only the
@@ -455,7 +451,7 @@ namespace IxtaZa
                 }
 
                 
-                // 2. Chọn đối tượng cập nhật danh sách layer
+                // Chọn đối tượng cập nhật danh sách layer
                 while (true)
                 {
                     PromptEntityOptions peo =
@@ -503,7 +499,6 @@ namespace IxtaZa
                     }
                 }
 
-                // 3. GHI XRECORD BẰNG HÀM T E M P L A T E (CHUẨN)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     DBDictionary npocDict = (DBDictionary)tr.GetObject(
@@ -518,23 +513,22 @@ namespace IxtaZa
                     }
                     // Only the ResultBuffer is built here. The Xrecord is created further down,
                     // and only when the key does not exist yet.
-                    ResultBuffer xrec = new ResultBuffer(valuesList.ToArray());
+                    ResultBuffer resultBuf = new ResultBuffer(valuesList.ToArray());
 
-                    // KIỂM TRA TỒN TẠI TRƯỚC (Giống hàm template)
                     if (npocDict.Contains(key))
                     {
                         // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
                         ObjectId id = npocDict.GetAt(key);
                         Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
-                        existingXrec.Data = xrec;
+                        existingXrec.Data = resultBuf;
                     }
                     else
                     {
                         // Tạo mới Xrecord và lưu layer
-                        Xrecord xrec1 = new Xrecord();
-                        xrec1.Data = xrec;
-                        npocDict.SetAt(key, xrec1);
-                        tr.AddNewlyCreatedDBObject(xrec1, true);
+                        Xrecord xrec = new Xrecord();
+                        xrec.Data = resultBuf;
+                        npocDict.SetAt(key, xrec);
+                        tr.AddNewlyCreatedDBObject(xrec, true);
                     }
                     // Lineweights are switched off again inside the same transaction that writes
                     // the list, so the stored data and the reset are committed together.
@@ -668,9 +662,6 @@ namespace IxtaZa
 
         #endregion
 
-        /*═══════════════════════════════
-         *           LOAD
-        **═══════════════════════════════*/
         // Hàm để load một mảng kiểu chuỗi từ XRECORD với key
 
         public static List<string> LoadStringArrayWithKey(string key)
@@ -721,9 +712,6 @@ namespace IxtaZa
             // A missing or unreadable key gives an empty list, never null.
             return layerList;
         }
-        /*═══════════════════════════════
-        *           XOA
-       **═══════════════════════════════*/
 
         // Hàm xóa Layer ra khỏi danh sách lưu trữ dựa vào tên và CẬP NHẬT LẠI(Sử dụng cách 2 "Sửa đổi trực tiếp")
         public static void RemoveLayerFromXrecordByNameWithKey(Transaction tr, Database db, Editor ed, string layerToRemove, string key)
@@ -733,7 +721,7 @@ namespace IxtaZa
                 List<string> layerList = new List<string>();
                 bool found = false;
 
-                // 1. ĐỌC DANH SÁCH (Mở ForRead trước)
+                // Đọc danh sách (Mở ForRead trước)
                 DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
                 if (npocDict.Contains(key))
                 {
@@ -754,7 +742,6 @@ namespace IxtaZa
                     }
                 }
 
-                // 2. XỬ LÝ XÓA
                 if (layerList.Contains(layerToRemove))
                 {
                     // List.Remove drops only the first match. The save methods never add
@@ -763,7 +750,6 @@ namespace IxtaZa
                     found = true;
                 }
 
-                // 3. GHI LẠI
                 // Tạo ResultBuffer mới
                 npocDict = (DBDictionary)tr.GetObject(
                     db.NamedObjectsDictionaryId,
@@ -779,8 +765,8 @@ namespace IxtaZa
                 if (npocDict.Contains(key))
                 {
                     ObjectId id = npocDict.GetAt(key);
-                    Xrecord xrec1 = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
-                    xrec1.Data = new ResultBuffer(valuesList.ToArray());
+                    Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
+                    existingXrec.Data = new ResultBuffer(valuesList.ToArray());
                 }
                 else
                 {
@@ -801,9 +787,6 @@ namespace IxtaZa
                 Application.ShowAlertDialog("Lỗi trong RemoveLayerFromXrecordByNameWithKey: " + ex.Message + "\n" + ex.StackTrace);
             }
         }
-        /*═══════════════════════════════
-        *           save string
-       **═══════════════════════════════*/
         public static void Save_Text_WithKey(Database db, Editor ed, string text, string key)
         {
             // Null text is stored as an empty string so the TypedValue always holds a string.
