@@ -31,14 +31,14 @@ namespace IxtaZa
                     string layerName = ent.Layer;
 
                     // Mở (hoặc tạo mới) dictionary NamedObjectsDictionary
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
 
                     Xrecord xrec;
                 // Existing keys are updated in place rather than removed and recreated.
-                if (npocDict.Contains(key))
+                if (namedObjDict.Contains(key))
                 {
                     // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
-                    xrec = (Xrecord)tr.GetObject(npocDict.GetAt(key), OpenMode.ForWrite);
+                    xrec = (Xrecord)tr.GetObject(namedObjDict.GetAt(key), OpenMode.ForWrite);
                     // The whole Data is replaced by a single value, so any earlier list stored
                     // under this key is lost.
                     xrec.Data = new ResultBuffer(new TypedValue((int)DxfCode.Text, layerName));
@@ -50,7 +50,7 @@ namespace IxtaZa
                     xrec.Data = new ResultBuffer(new TypedValue((int)DxfCode.Text, layerName));
                     // SetAt replaces any entry under the same key. Here the key is known to be
                     // new.
-                    npocDict.SetAt(key, xrec);
+                    namedObjDict.SetAt(key, xrec);
                         // A new object must be registered with the transaction, or it is not kept
                         // in the database on commit.
                         tr.AddNewlyCreatedDBObject(xrec, true);
@@ -79,13 +79,13 @@ namespace IxtaZa
                 // the same layer picked with a different colour makes a separate entry.
                 string layerName = ent.Layer +"|"+ ent.ColorIndex.ToString();
                 // Mở (hoặc tạo mới) dictionary NamedObjectsDictionary
-                DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
+                DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
 
                 Xrecord xrec;
-                if (npocDict.Contains(key))
+                if (namedObjDict.Contains(key))
                 {
                     // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
-                    xrec = (Xrecord)tr.GetObject(npocDict.GetAt(key), OpenMode.ForWrite);
+                    xrec = (Xrecord)tr.GetObject(namedObjDict.GetAt(key), OpenMode.ForWrite);
                     xrec.Data = new ResultBuffer(new TypedValue((int)DxfCode.Text, layerName));
                 }
                 else
@@ -93,7 +93,7 @@ namespace IxtaZa
                     // Tạo mới Xrecord và lưu layer
                     xrec = new Xrecord();
                     xrec.Data = new ResultBuffer(new TypedValue((int)DxfCode.Text, layerName));
-                    npocDict.SetAt(key, xrec);
+                    namedObjDict.SetAt(key, xrec);
                     tr.AddNewlyCreatedDBObject(xrec, true);
                 }
 
@@ -110,10 +110,10 @@ namespace IxtaZa
             Database db = doc.Database;
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
-                DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
-                if (npocDict.Contains(key))
+                DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
+                if (namedObjDict.Contains(key))
                 {
-                    Xrecord xrec = (Xrecord)tr.GetObject(npocDict.GetAt(key), OpenMode.ForRead);
+                    Xrecord xrec = (Xrecord)tr.GetObject(namedObjDict.GetAt(key), OpenMode.ForRead);
                     TypedValue[] values = xrec.Data.AsArray();
                     // Only the first value is returned. It is null if that value is not a string.
                     // The cast fails if the entry is not an Xrecord, and AsArray fails if it has
@@ -134,13 +134,13 @@ namespace IxtaZa
                 // Đọc danh sách cũ (nếu có)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForRead);
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
 
                         // The entry is checked for erased or invalid before it is opened. A bad id
                         // leaves the list empty and saving starts fresh.
@@ -238,7 +238,7 @@ namespace IxtaZa
 
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForWrite);
 
@@ -253,10 +253,10 @@ namespace IxtaZa
                     Xrecord xrec = new Xrecord();
                     xrec.Data = new ResultBuffer(valuesList.ToArray());
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
                         // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
                         Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
                         // The existing record is kept and only its data is replaced, so its
                         // ObjectId stays the same.
@@ -265,7 +265,7 @@ namespace IxtaZa
                     else
                     {
                         // Tạo mới Xrecord và lưu layer
-                        npocDict.SetAt(key, xrec);
+                        namedObjDict.SetAt(key, xrec);
                         tr.AddNewlyCreatedDBObject(xrec, true);
                     }
 
@@ -290,13 +290,13 @@ namespace IxtaZa
                 // Đọc danh sách cũ (nếu có)
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForRead);
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
 
                         if (!id.IsErased && id.IsValid)
                         {
@@ -350,7 +350,7 @@ namespace IxtaZa
 
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForWrite);
 
@@ -363,17 +363,17 @@ namespace IxtaZa
                     Xrecord xrec = new Xrecord();
                     xrec.Data = new ResultBuffer(valuesList.ToArray());
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
                         // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
                         Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
                         existingXrec.Data = xrec.Data;
                     }
                     else
                     {
                         // Tạo mới Xrecord và lưu layer
-                        npocDict.SetAt(key, xrec);
+                        namedObjDict.SetAt(key, xrec);
                         tr.AddNewlyCreatedDBObject(xrec, true);
                     }
 
@@ -400,13 +400,13 @@ namespace IxtaZa
                     // All lineweights are switched off before the stored list is read, so only the
                     // recorded entries show thickened while picking.
                     Functions.off_lineweight_all( tr, db, ed);
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForRead);
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
 
                         if (!id.IsErased && id.IsValid)
                         {
@@ -501,7 +501,7 @@ namespace IxtaZa
 
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId,
                         OpenMode.ForWrite);
 
@@ -515,10 +515,10 @@ namespace IxtaZa
                     // and only when the key does not exist yet.
                     ResultBuffer resultBuf = new ResultBuffer(valuesList.ToArray());
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
                         // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
                         Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
                         existingXrec.Data = resultBuf;
                     }
@@ -527,7 +527,7 @@ namespace IxtaZa
                         // Tạo mới Xrecord và lưu layer
                         Xrecord xrec = new Xrecord();
                         xrec.Data = resultBuf;
-                        npocDict.SetAt(key, xrec);
+                        namedObjDict.SetAt(key, xrec);
                         tr.AddNewlyCreatedDBObject(xrec, true);
                     }
                     // Lineweights are switched off again inside the same transaction that writes
@@ -557,12 +557,12 @@ namespace IxtaZa
 
                
 
-                    DBDictionary npocDict = (DBDictionary)tr.GetObject(
+                    DBDictionary namedObjDict = (DBDictionary)tr.GetObject(
                         db.NamedObjectsDictionaryId, OpenMode.ForRead);
 
-                    if (npocDict.Contains(key))
+                    if (namedObjDict.Contains(key))
                     {
-                        ObjectId id = npocDict.GetAt(key);
+                        ObjectId id = namedObjDict.GetAt(key);
 
                         if (!id.IsErased && id.IsValid)
                         {
@@ -620,7 +620,7 @@ namespace IxtaZa
                 if (layerList.Count > 0)
                 {
                     // Mở Dictionary chế độ GHI
-                    npocDict.UpgradeOpen();
+                    namedObjDict.UpgradeOpen();
 
                     List<TypedValue> valuesList = new List<TypedValue>();
                     foreach (string layerName in layerList)
@@ -631,11 +631,11 @@ namespace IxtaZa
                     // Sử dụng using để chuẩn hóa (dù ResultBuffer không nhất thiết phải Dispose giống Xrecord nhưng là good practice)
                     using (ResultBuffer resultBuf = new ResultBuffer(valuesList.ToArray()))
                     {
-                        if (npocDict.Contains(key))
+                        if (namedObjDict.Contains(key))
                         {
                             // CÁCH 2: CẬP NHẬT
                             // Mở object ra để sửa nội dung (Không xóa đi tạo lại)
-                            ObjectId id = npocDict.GetAt(key);
+                            ObjectId id = namedObjDict.GetAt(key);
                             Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
                             existingXrec.Data = resultBuf;
                         }
@@ -644,7 +644,7 @@ namespace IxtaZa
                             // CÁCH 1: TẠO MỚI
                             Xrecord xrec = new Xrecord();
                             xrec.Data = resultBuf;
-                            npocDict.SetAt(key, xrec);
+                            namedObjDict.SetAt(key, xrec);
 
                             // Báo cho Transaction biết có object mới để quản lý bộ nhớ
                             tr.AddNewlyCreatedDBObject(xrec, true);
@@ -673,14 +673,14 @@ namespace IxtaZa
 
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
-                DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
+                DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
 
-                if (npocDict.Contains(key))
+                if (namedObjDict.Contains(key))
                 {
                     
                         try
                         {
-                            ObjectId id = npocDict.GetAt(key);
+                            ObjectId id = namedObjDict.GetAt(key);
 
                             if (!id.IsErased && id.IsValid)
                             {
@@ -722,10 +722,10 @@ namespace IxtaZa
                 bool found = false;
 
                 // Đọc danh sách (Mở ForRead trước)
-                DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
-                if (npocDict.Contains(key))
+                DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
+                if (namedObjDict.Contains(key))
                 {
-                    ObjectId id = npocDict.GetAt(key);
+                    ObjectId id = namedObjDict.GetAt(key);
                     // This direct cast throws if the key holds something other than an Xrecord.
                     // The catch below turns that into an alert.
                     Xrecord xrec = (Xrecord)tr.GetObject(id, OpenMode.ForRead);
@@ -751,7 +751,7 @@ namespace IxtaZa
                 }
 
                 // Tạo ResultBuffer mới
-                npocDict = (DBDictionary)tr.GetObject(
+                namedObjDict = (DBDictionary)tr.GetObject(
                     db.NamedObjectsDictionaryId,
                     OpenMode.ForWrite);
                 List<TypedValue> valuesList = new List<TypedValue>();
@@ -762,9 +762,9 @@ namespace IxtaZa
                
 
                 // Trực tiếp ghi đè lên key đó luôn (Cách 1 - An toàn & Nhanh)
-                if (npocDict.Contains(key))
+                if (namedObjDict.Contains(key))
                 {
-                    ObjectId id = npocDict.GetAt(key);
+                    ObjectId id = namedObjDict.GetAt(key);
                     Xrecord existingXrec = (Xrecord)tr.GetObject(id, OpenMode.ForWrite);
                     existingXrec.Data = new ResultBuffer(valuesList.ToArray());
                 }
@@ -773,7 +773,7 @@ namespace IxtaZa
                     // Trường hợp hiếm: List còn nhưng Dictionary không thấy (do lỗi cũ), tạo mới luôn
                     Xrecord xrec = new Xrecord();
                     xrec.Data = new ResultBuffer(valuesList.ToArray());
-                    npocDict.SetAt(key, xrec);
+                    namedObjDict.SetAt(key, xrec);
                     tr.AddNewlyCreatedDBObject(xrec, true);
                 }
 
@@ -794,13 +794,13 @@ namespace IxtaZa
 
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
-                DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
+                DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
 
                 Xrecord xrec;
-                if (npocDict.Contains(key))
+                if (namedObjDict.Contains(key))
                 {
                     // Nếu key đã tồn tại thì mở Xrecord và cập nhật dữ liệu
-                    xrec = (Xrecord)tr.GetObject(npocDict.GetAt(key), OpenMode.ForWrite);
+                    xrec = (Xrecord)tr.GetObject(namedObjDict.GetAt(key), OpenMode.ForWrite);
                     xrec.Data = new ResultBuffer(
                         new TypedValue((int)DxfCode.Text, text));
                 }
@@ -811,7 +811,7 @@ namespace IxtaZa
                     xrec.Data = new ResultBuffer(
                         new TypedValue((int)DxfCode.Text, text));
 
-                    npocDict.SetAt(key, xrec);
+                    namedObjDict.SetAt(key, xrec);
                     tr.AddNewlyCreatedDBObject(xrec, true);
                 }
 
@@ -826,14 +826,14 @@ namespace IxtaZa
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 // Mở NamedObjectsDictionary với quyền ForWrite để sửa
-                DBDictionary npocDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
+                DBDictionary namedObjDict = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForWrite);
 
                 // Kiểm tra nếu key tồn tại trong dictionary thì xóa
-                if (npocDict.Contains(key))
+                if (namedObjDict.Contains(key))
                 {
                     // Removing the key also takes the stored record out of the dictionary, so
                     // later loads return null or an empty list.
-                    npocDict.Remove(key); // Xóa key khỏi dictionary
+                    namedObjDict.Remove(key); // Xóa key khỏi dictionary
                     ed.WriteMessage("\nĐã xóa dữ liệu với key '" + key + "'");
                 }
                 else
