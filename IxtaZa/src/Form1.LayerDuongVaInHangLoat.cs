@@ -56,8 +56,8 @@ namespace IxtaZa
         /// </summary>
         private void textBox15_DoubleClick(object sender, EventArgs e)
         {
-            Point _P = textBox15.Location;
-            textBox15.Location = new Point(_P.X - 48, _P.Y);
+            Point viTri = textBox15.Location;
+            textBox15.Location = new Point(viTri.X - 48, viTri.Y);
             textBox15.Width = 110;
             label77.Visible = false;
             label84.Visible = false;
@@ -84,8 +84,7 @@ namespace IxtaZa
             {
                 // Entries are stored as "layer|colorIndex". Only the layer part is used for draw
                 // order, so "A|7" becomes "A".
-                string parts = layerFull.Split('|')[0];
-                layerlist.Add(parts);
+                layerlist.Add(layerFull.Split('|')[0]);
             }
             using (var tr = db.TransactionManager.StartTransaction())
             {
@@ -124,7 +123,6 @@ namespace IxtaZa
                 SelectionSet selSet = result.Value;
                 List<string> processedLayers = new List<string>();
 
-                // 2. Duyệt qua các đối tượng được chọn
                 foreach (SelectedObject selObj in selSet)
                 {
                     if (selObj == null) continue;
@@ -132,7 +130,6 @@ namespace IxtaZa
                     Entity ent = tr.GetObject(selObj.ObjectId, OpenMode.ForRead) as Entity;
                     if (ent == null) continue;
 
-                    // 4. Lấy thông tin Layer và ColorIndex
                     string key_Layer_ColorIndex = ent.Layer + "|" + ent.ColorIndex;
 
                     // The key pairs layer with ColorIndex, so two colours on one layer are
@@ -150,19 +147,18 @@ namespace IxtaZa
                 }
                 tr.Commit();
             }
-            // 6. Cập nhật lại listBox2
             {
                 // Both list boxes are refilled from the same list so they always show identical
                 // items.
-                List<string> n = LayerNamesDoc.ListHoanThien;
+                List<string> layers = LayerNamesDoc.ListHoanThien;
 
                 listBox2.Items.Clear();
                 listBox3.Items.Clear();
 
-                foreach (var item in n)
+                foreach (var item in layers)
                 {
-                    listBox2.Items.Add(item.ToString());
-                    listBox3.Items.Add(item.ToString());
+                    listBox2.Items.Add(item);
+                    listBox3.Items.Add(item);
 
                 }
                 UpdateNutXoaDuongHoanThien();
@@ -273,8 +269,7 @@ namespace IxtaZa
             List<string> layerlist = new List<string>();
             foreach (string layerFull in LayerNamesDoc.ListHoanThien)
             {
-                string parts = layerFull.Split('|')[0];
-                layerlist.Add(parts);
+                layerlist.Add(layerFull.Split('|')[0]);
             }
 
             using (var tr = db.TransactionManager.StartTransaction())
@@ -314,14 +309,14 @@ namespace IxtaZa
 
                 foreach (ListViewItem item in listView2.Items)
                 {
-                    int footage = 0, tnd = 0, soc = 0; // Khởi tạo giá trị mặc định
+                    int soLopTrai = 0, soLopTim = 0, soLopPhai = 0; // Khởi tạo giá trị mặc định
                     // A failed parse leaves 0, so blank or non-numeric cells count as no data. For
                     // example, "0", "", "12" still counts as data because of the 12. Every item
                     // needs at least six subitems.
-                    int.TryParse(item.SubItems[3].Text, out footage);
-                    int.TryParse(item.SubItems[4].Text, out tnd);
-                    int.TryParse(item.SubItems[5].Text, out soc);
-                    if ((footage > 0 || tnd > 0) || soc > 0)
+                    int.TryParse(item.SubItems[3].Text, out soLopTrai);
+                    int.TryParse(item.SubItems[4].Text, out soLopTim);
+                    int.TryParse(item.SubItems[5].Text, out soLopPhai);
+                    if ((soLopTrai > 0 || soLopTim > 0) || soLopPhai > 0)
                     {
                         item.Checked = true;
                     }
@@ -341,11 +336,11 @@ namespace IxtaZa
 
             foreach (ListViewItem item in listView2.Items)
             {
-                int footage = 0, tnd = 0, soc = 0; // Khởi tạo giá trị mặc định
-                int.TryParse(item.SubItems[3].Text, out footage);
-                int.TryParse(item.SubItems[4].Text, out tnd);
-                int.TryParse(item.SubItems[5].Text, out soc);
-                if ((footage > 0 || tnd > 0) || soc > 0)
+                int soLopTrai = 0, soLopTim = 0, soLopPhai = 0; // Khởi tạo giá trị mặc định
+                int.TryParse(item.SubItems[3].Text, out soLopTrai);
+                int.TryParse(item.SubItems[4].Text, out soLopTim);
+                int.TryParse(item.SubItems[5].Text, out soLopPhai);
+                if ((soLopTrai > 0 || soLopTim > 0) || soLopPhai > 0)
                 {
                     count_MC_Dung++;
                 }
@@ -608,14 +603,12 @@ namespace IxtaZa
         private void comboBox11_SelectedIndexChanged(object sender, EventArgs e)
         {
             TyLeDangChon = comboBox11.SelectedIndex;
-            string[] e1 = comboBox11.Text.Split(':');
+            string[] tyLe = comboBox11.Text.Split(':');
 
-            if (e1.Length == 2)
+            if (tyLe.Length == 2)
             {
-                string e2 = comboBox11.Text.Split(':')[0];
-                string e3 = comboBox11.Text.Split(':')[1];
-                textBox18.Text = e2;
-                textBox19.Text = e3;
+                textBox18.Text = tyLe[0];
+                textBox19.Text = tyLe[1];
             }
         }
 
@@ -646,43 +639,33 @@ namespace IxtaZa
         private void button59_Click(object sender, EventArgs e)
         {
             this.Close();
-            // 1. Chuẩn bị 
 
-            // 1.1. Máy in đang chọn
             string mayinDangChon = comboBox6.Text;
 
-            // 1.2. Kho giấy đang chọn
             string khoToDangChon = comboBox7.Text;
 
-            // 1.3. Hướng giấy 
             PlotRotation huongTo = PlotRotation.Degrees090;
             // Degrees090 stays the default when neither fixed orientation is checked. In auto mode
             // it is overwritten for each frame below.
             if (radioButton10.Checked) { huongTo = PlotRotation.Degrees090; }
             else if (radioButton11.Checked) { huongTo = PlotRotation.Degrees000; }
 
-            // 1.4. FitToPage ? true : false
             bool vuaToDangChon = checkBox7.Checked;
 
-            // 1.5. XuatPDF ? true : false 
             bool pdfDangChon = checkBox8.Checked;
 
-            // 1.6. Tỷ lệ 
-            double tyleButtonDangChon = Convert.ToDouble(textBox18.Text.ToString(), CultureInfo.InvariantCulture);
+            double tyleGiayDangChon = Convert.ToDouble(textBox18.Text, CultureInfo.InvariantCulture);
             // Parsed with InvariantCulture, so decimals must use "." and empty or non-numeric text
             // throws FormatException.
-            double tyleTenDangChon = Convert.ToDouble(textBox19.Text.ToString(), CultureInfo.InvariantCulture);
+            double tyleBanVeDangChon = Convert.ToDouble(textBox19.Text, CultureInfo.InvariantCulture);
 
 
-            // 1.7. Mo no chrome 
             string monoChromeDangChon = comboBox10.Text;
 
-            // 1.8. Lấy giá trị lineweight hiển thị Khung tên
             string layerKhungTenDangChon = label97.Text;
 
 
 
-            // Plot
 
 
 
@@ -783,7 +766,6 @@ namespace IxtaZa
 
 
 
-                // --- in 
                 int count = 0;
                 foreach (var item in sortedFrameList)
                     {
@@ -805,7 +787,7 @@ namespace IxtaZa
                         }
                     // count is the number of frames passed to inHangLoat. It is 0 when no closed
                     // frame matches the layer.
-                    Functions.inHangLoat(item.MinPoint, item.MaxPoint, mayinDangChon, monoChromeDangChon, khoToDangChon, vuaToDangChon, huongTo, tyleButtonDangChon, tyleTenDangChon, pdfDangChon);
+                    Functions.inHangLoat(item.MinPoint, item.MaxPoint, mayinDangChon, monoChromeDangChon, khoToDangChon, vuaToDangChon, huongTo, tyleGiayDangChon, tyleBanVeDangChon, pdfDangChon);
                     count++;
                     }
 
@@ -854,13 +836,13 @@ namespace IxtaZa
             CL_Xrecord.SaveList_Layers_ColorIndex(db, ed, "ListLayersTaoDuongHienTrang");
 
             {
-                List<string> n = LayerNamesDoc.ListHienTrang;
+                List<string> layers = LayerNamesDoc.ListHienTrang;
                 listBox4.Items.Clear();
                 listBox5.Items.Clear();
-                foreach (var item in n)
+                foreach (var item in layers)
                 {
-                    listBox4.Items.Add(item.ToString());
-                    listBox5.Items.Add(item.ToString());
+                    listBox4.Items.Add(item);
+                    listBox5.Items.Add(item);
                 }
                 UpdatePlaceholder(label98, listBox4);
                 UpdatePlaceholder(label99, listBox5);
@@ -911,15 +893,15 @@ namespace IxtaZa
 
                 // Reloads from the record under "ListLayersTaoDuongHienTrang" so the boxes show
                 // what is actually stored after the removal.
-                List<string> n = CL_Xrecord.LoadStringArrayWithKey("ListLayersTaoDuongHienTrang");
+                List<string> layers = CL_Xrecord.LoadStringArrayWithKey("ListLayersTaoDuongHienTrang");
 
                 listBox4.Items.Clear();
                 listBox5.Items.Clear();
 
-                foreach (var item in n)
+                foreach (var item in layers)
                 {
-                    listBox4.Items.Add(item.ToString());
-                    listBox5.Items.Add(item.ToString());
+                    listBox4.Items.Add(item);
+                    listBox5.Items.Add(item);
 
                 }
                 this.UpdateNutXoaDuongHienTrang();
@@ -951,7 +933,6 @@ namespace IxtaZa
                 SelectionSet selSet = result.Value;
                 List<string> processedLayers = new List<string>();
 
-                // 2. Duyệt qua các đối tượng được chọn
                 foreach (SelectedObject selObj in selSet)
                 {
                     if (selObj == null) continue;
@@ -959,7 +940,6 @@ namespace IxtaZa
                     Entity ent = tr.GetObject(selObj.ObjectId, OpenMode.ForRead) as Entity;
                     if (ent == null) continue;
 
-                    // 4. Lấy thông tin Layer và ColorIndex
                     string key_Layer_ColorIndex = ent.Layer + "|" + ent.ColorIndex;
 
                     // Objects sharing a layer and colour produce one key, so each pair is reset
@@ -977,17 +957,16 @@ namespace IxtaZa
                 }
                 tr.Commit();
             }
-            // 6. Cập nhật lại listBox4
             {
-                List<string> n = LayerNamesDoc.ListHienTrang;
+                List<string> layers = LayerNamesDoc.ListHienTrang;
 
                 listBox4.Items.Clear();
                 listBox5.Items.Clear();
 
-                foreach (var item in n)
+                foreach (var item in layers)
                 {
-                    listBox4.Items.Add(item.ToString());
-                    listBox5.Items.Add(item.ToString());
+                    listBox4.Items.Add(item);
+                    listBox5.Items.Add(item);
 
                 }
                 this.UpdateNutXoaDuongHienTrang();

@@ -63,8 +63,6 @@ namespace IxtaZa
                 {
                     // lấy thông tin mặt cắt đã chọn
                     int MaSoMC = int.Parse(itemSelected.SubItems[0].Text, System.Globalization.CultureInfo.InvariantCulture);
-                    string LyTrinh = itemSelected.SubItems[1].Text;
-                    string Layer = itemSelected.SubItems[2].Text;
 
                     if (listView1.SelectedItems.Count > 0)
                     {
@@ -87,7 +85,7 @@ namespace IxtaZa
                         Functions.ZoomToBlock(ed, pnt, 40, 20);
                         // The progress value is truncated to a whole percent. For example, 3 of 8
                         // sections gives 37.
-                        int percent = (int)(((double)itemprocessed / (double)listView1.SelectedItems.Count) * 100);
+                        int percent = (int)(((double)itemprocessed / listView1.SelectedItems.Count) * 100);
                         Functions.UpdateProcess(percent);
 
                         // vòng lặp lần lượt kiểm tra các entity mà có nằm trong bao1mc
@@ -129,8 +127,6 @@ namespace IxtaZa
             {
                 // lấy thông tin mặt cắt đã chọn
                 int MaSoMC = int.Parse(itemSelected.SubItems[0].Text, System.Globalization.CultureInfo.InvariantCulture);
-                string LyTrinh = itemSelected.SubItems[1].Text;
-                string Layer = itemSelected.SubItems[2].Text;
 
                 if (listView1.SelectedItems.Count > 0)
                 {
@@ -148,7 +144,7 @@ namespace IxtaZa
                     itemprocessed++;
                     Autodesk.AutoCAD.Geometry.Point3d pnt = new Autodesk.AutoCAD.Geometry.Point3d((vungbao.pt_max.X + vungbao.pt_min.X) / 2, (vungbao.pt_max.Y + vungbao.pt_min.Y) / 2, 0);
                     Functions.ZoomToBlock(ed, pnt, 40, 20);
-                    int percent = (int)(((double)itemprocessed / (double)listView1.SelectedItems.Count) * 100);
+                    int percent = (int)(((double)itemprocessed / listView1.SelectedItems.Count) * 100);
                     Functions.UpdateProcess(percent);
 
                     // Each section gets its own transaction and a fresh entity list. Earlier
@@ -217,8 +213,6 @@ namespace IxtaZa
             CL_Xrecord.RemoveWithKey(db, ed, "LayerDuongHienTrang");
             label120.Text = LayerNamesDoc.DuongHienTrang;
         }
-
-        // --- linklabels docs ---
 
         private void linkLabel26_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -352,13 +346,13 @@ namespace IxtaZa
                 if (item.Checked)
                 {
                     int soLopMax = 0;
-                    int soTuNganh1 = 0;
+                    int soLopTrai = 0;
                     // Columns 3 and 5 hold the layer counts of the two sides. Text that does not
                     // parse counts as 0.
-                    int.TryParse(item.SubItems[3].Text, out soTuNganh1);
-                    int soTuNganh2 = 0;
-                    int.TryParse(item.SubItems[5].Text, out soTuNganh2);
-                    soLopMax = Math.Max(soTuNganh1, soTuNganh2);
+                    int.TryParse(item.SubItems[3].Text, out soLopTrai);
+                    int soLopPhai = 0;
+                    int.TryParse(item.SubItems[5].Text, out soLopPhai);
+                    soLopMax = Math.Max(soLopTrai, soLopPhai);
                     if (soLopMax > soLopMaxTuNMC) soLopMaxTuNMC = soLopMax;
                 }
             }
@@ -420,7 +414,6 @@ namespace IxtaZa
         {
         }
 
-        // --- linklabels contact ---
         private void linkLabel28_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(new ProcessStartInfo("https://vendor.example/affiliate/") { UseShellExecute = true });
