@@ -3,7 +3,7 @@ namespace IxtaZa
     partial class Form1
     {
         /// <summary>
-        /// Required designer variable; disposed in Dispose(bool) (Form1.8.cs).
+        /// Required designer variable; disposed in Dispose(bool).
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
