@@ -87,7 +87,7 @@ namespace IxtaZa
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so handlers that touch
         /// controls must marshal back to the UI thread.
         /// </summary>
-        static Timer t = null; //Thời gian đếm ngược
+        static Timer t_PLD = null; //Thời gian đếm ngược
         static Timer t_TaoDiem = null;
     }
 }

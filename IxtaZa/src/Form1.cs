@@ -474,26 +474,26 @@ namespace IxtaZa
             comboBox.ForeColor = System.Drawing.SystemColors.WindowText;
 
             // Each setter has its own timer, so calling one leaves the other's pending reset.
-            if (t != null)
+            if (t_PLD != null)
             {
-                t.Stop();
-                t.Dispose();
-                t = null;
+                t_PLD.Stop();
+                t_PLD.Dispose();
+                t_PLD = null;
             }
             // The choice expires after 30000 ms (30 s). AutoReset is false, so Elapsed fires once
             // and LoaiKCPLD goes back to the placeholder text.
-            t = new System.Timers.Timer(30000);
-            t.AutoReset = false;
+            t_PLD = new System.Timers.Timer(30000);
+            t_PLD.AutoReset = false;
             // Elapsed runs on a thread-pool thread, not the UI thread; only the static field is
             // reset here, and the combo box is not touched.
-            t.Elapsed += (a, b) =>
+            t_PLD.Elapsed += (a, b) =>
             {
                 LoaiKCPLD = "---Vui lòng chọn---";
-                // The timer that fired is disposed, not whatever t holds by now.
+                // The timer that fired is disposed, not whatever t_PLD holds by now.
                 ((System.Timers.Timer)a).Dispose();
-                if (t == a) t = null;
+                if (t_PLD == a) t_PLD = null;
             };
-            t.Start();
+            t_PLD.Start();
         }
         public static void SetLoai_KC_TaoDiem(string val, System.Windows.Forms.ComboBox comboBox)
         {
