@@ -60,34 +60,34 @@ namespace IxtaZa
             numericUpDown1.Increment = new decimal(0.1);
             numericUpDown1.Minimum = new decimal(0.1);
             numericUpDown1.Maximum = new decimal(4.0);
-            string outString1 = CL_Xrecord.LoadStringWithKey("DapTuDuoiLen");
+            string luuDapTuDuoiLen = CL_Xrecord.LoadStringWithKey("DapTuDuoiLen");
             // A stored value only ever turns the box on. "False", a missing key or unparsable text
             // leaves the designer's default state.
-            if (Boolean.TryParse(outString1, out bool b1))
+            if (Boolean.TryParse(luuDapTuDuoiLen, out bool dapTuDuoiLen))
             {
-                if (b1) checkBox9.Checked = true;
+                if (dapTuDuoiLen) checkBox9.Checked = true;
             }
             else
             {
-                if (b1) checkBox9.Checked = false;
+                if (dapTuDuoiLen) checkBox9.Checked = false;
             }
-            string outString2 = CL_Xrecord.LoadStringWithKey("DapSongSongCanhDayTracDoc");
-            if (Boolean.TryParse(outString2, out bool b2))
+            string luuDapSongSong = CL_Xrecord.LoadStringWithKey("DapSongSongCanhDayTracDoc");
+            if (Boolean.TryParse(luuDapSongSong, out bool dapSongSong))
             {
-                if (b2) checkBox12.Checked = true;
-            }
-            else
-            {
-                if (b2) checkBox12.Checked = false;
-            }
-            string outString3 = CL_Xrecord.LoadStringWithKey("HienThiBangCDKC");
-            if (Boolean.TryParse(outString3, out bool b3))
-            {
-                if (b3) checkBox10.Checked = true;
+                if (dapSongSong) checkBox12.Checked = true;
             }
             else
             {
-                if (b3) checkBox10.Checked = false;
+                if (dapSongSong) checkBox12.Checked = false;
+            }
+            string luuHienThiBangCDKC = CL_Xrecord.LoadStringWithKey("HienThiBangCDKC");
+            if (Boolean.TryParse(luuHienThiBangCDKC, out bool hienThiBangCDKC))
+            {
+                if (hienThiBangCDKC) checkBox10.Checked = true;
+            }
+            else
+            {
+                if (hienThiBangCDKC) checkBox10.Checked = false;
             }
 
             Location = ViTriForm1;
@@ -106,8 +106,8 @@ namespace IxtaZa
             }
 
             //ComboBox12 (Lọc trong Exel bảng CDKC)
-            System.Windows.Forms.ComboBox[] arrayComboBox12 = { comboBox12 };
-            foreach (var combobox in arrayComboBox12)
+            System.Windows.Forms.ComboBox[] arrayLocBangCDKC = { comboBox12 };
+            foreach (var combobox in arrayLocBangCDKC)
             {
                 combobox.Items.Add(CBB_ChuaChon);
                 combobox.Items.Add(KC_DuongDen);
@@ -121,8 +121,8 @@ namespace IxtaZa
                 combobox.Items.Add(KC_DapNenVSLe);
             }
 
-            System.Windows.Forms.ComboBox[] arrayComboBoxPheDuyetErpTest = { comboBox4 };
-            foreach (var combobox in arrayComboBoxPheDuyetErpTest)
+            System.Windows.Forms.ComboBox[] arrayLoaiKCPLD = { comboBox4 };
+            foreach (var combobox in arrayLoaiKCPLD)
             {
                 combobox.Items.Add(CBB_ChuaChon);
                 combobox.Items.Add(KC_DapLe);
@@ -382,7 +382,7 @@ namespace IxtaZa
             listBox2.Items.Clear();
             foreach (var layer in getListHoanThien)
             {
-                listBox2.Items.Add(layer.ToString());
+                listBox2.Items.Add(layer);
             }
 
 
@@ -390,20 +390,20 @@ namespace IxtaZa
             listBox1.Items.Clear();
             foreach (var layer in getListQuickSelect)
             {
-                listBox1.Items.Add(layer.ToString());
+                listBox1.Items.Add(layer);
             }
             listBox3.Items.Clear();
             foreach (var layer in getListHoanThien)
             {
-                listBox3.Items.Add(layer.ToString());
+                listBox3.Items.Add(layer);
             }
             listBox4.Items.Clear();
             listBox5.Items.Clear();
             // listBox4 and listBox5 are filled from the same existing-road layer list.
             foreach (var layer in LayerNamesDoc.ListHienTrang)
             {
-                listBox4.Items.Add(layer.ToString());
-                listBox5.Items.Add(layer.ToString());
+                listBox4.Items.Add(layer);
+                listBox5.Items.Add(layer);
             }
             UpdateNutXoaDuongHoanThien();
             UpdateNutXoaDuongHienTrang();
@@ -689,7 +689,7 @@ namespace IxtaZa
                 foreach (var layer in listBox2.Items)
                 {
                     string layerName = layer.ToString();
-                    Functions.Set_LineWeight_Ent_2(layer.ToString(), LineWeight.ByLayer);
+                    Functions.Set_LineWeight_Ent_2(layerName, LineWeight.ByLayer);
                     CL_Xrecord.RemoveLayerFromXrecordByNameWithKey(tr, db, ed, layerName, "ListLayersTaoDuongHoanThien");
                 }
                 // Cleared after the loop, because clearing Items while enumerating it throws
@@ -708,13 +708,13 @@ namespace IxtaZa
             CL_Xrecord.SaveList_Layers_ColorIndex(db, ed, "ListLayersTaoDuongHoanThien");
             // Both boxes are refilled from LayerNamesDoc after saving, so they show the stored
             // list rather than the picks alone.
-            var quick_list = LayerNamesDoc.ListHoanThien;
+            var listHoanThien = LayerNamesDoc.ListHoanThien;
             listBox2.Items.Clear();
             listBox3.Items.Clear();
-            foreach (var layer in quick_list)
+            foreach (var layer in listHoanThien)
             {
-                listBox2.Items.Add(layer.ToString());
-                listBox3.Items.Add(layer.ToString());
+                listBox2.Items.Add(layer);
+                listBox3.Items.Add(layer);
             }
             UpdatePlaceholder(label105, listBox3);
             UpdatePlaceholder(label105, listBox2);
@@ -735,13 +735,13 @@ namespace IxtaZa
 
                 // The boxes are rebuilt from the stored Xrecord list rather than removing one
                 // item, so they match what was committed.
-                var quick_list = CL_Xrecord.LoadStringArrayWithKey("ListLayersTaoDuongHoanThien");
+                var listHoanThien = CL_Xrecord.LoadStringArrayWithKey("ListLayersTaoDuongHoanThien");
                 listBox2.Items.Clear();
                 listBox3.Items.Clear();
-                foreach (var layer in quick_list)
+                foreach (var layer in listHoanThien)
                 {
-                    listBox2.Items.Add(layer.ToString());
-                    listBox3.Items.Add(layer.ToString());
+                    listBox2.Items.Add(layer);
+                    listBox3.Items.Add(layer);
                 }
                 UpdateNutXoaDuongHoanThien();
             }
