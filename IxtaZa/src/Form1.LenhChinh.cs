@@ -240,17 +240,17 @@ namespace IxtaZa
                 groupBox18.Visible = false;
                 return;
             }
-            bool Check_D_Moc1 = true; // Mặc định lấy cao độ từ cọc
-            if (radioButton13.Checked) Check_D_Moc1 = true;
-            else Check_D_Moc1 = false;
-            double D_Moc1 = -1;
-            double D_Moc2 = -1;
-            if (!Check_D_Moc1)
+            bool DocTuDong = true; // Mặc định lấy cao độ từ cọc
+            if (radioButton13.Checked) DocTuDong = true;
+            else DocTuDong = false;
+            double DocTrai = -1;
+            double DocPhai = -1;
+            if (!DocTuDong)
             {
                 // TryParse sets the value to 0 on bad input, so -1 survives only when
-                // radioButton13 is checked. For example, text "abc" gives D_Moc1 = 0, not -1.
-                double.TryParse(textBox20.Text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out D_Moc1);
-                double.TryParse(textBox21.Text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out D_Moc2);
+                // radioButton13 is checked. For example, text "abc" gives DocTrai = 0, not -1.
+                double.TryParse(textBox20.Text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out DocTrai);
+                double.TryParse(textBox21.Text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out DocPhai);
             }
             bool Check_DoDoc_Trai = true;
             bool Check_DoDoc_Phai = true;
@@ -300,9 +300,9 @@ namespace IxtaZa
                 ChieuDayPL_Phai = CacLopDemPhai[CacLopDemPhai.Count - 1];
             }
             ChieuDayPL_Min = Math.Min(ChieuDayPL_Trai, ChieuDayPL_Phai);
-            if (double.TryParse(textBox16.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double ChieuDayPL_I))
+            if (double.TryParse(textBox16.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double ChieuDayLopCuoiMin))
             {
-                if (ChieuDayPL_I >= ChieuDayPL_Min)
+                if (ChieuDayLopCuoiMin >= ChieuDayPL_Min)
                 {
                     MessageBox.Show("Chiều dày tối thiểu lớp cuối cùng phải nhỏ hơn chiều dày lớp điển hình đang chọn là " + ChieuDayPL_Min, "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -311,7 +311,7 @@ namespace IxtaZa
             else
             {
                 MessageBox.Show("Dữ liệu Chiều dày tối thiểu lớp cuối cùng nhập vào không hợp lệ, vui lòng nhập lại dạng số thập phân", "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                ChieuDayPL_I = 0;
+                ChieuDayLopCuoiMin = 0;
                 return;
             }
             string block_diem = "";
@@ -387,7 +387,7 @@ namespace IxtaZa
                 }
                 // is_free is decided before the layering runs and is passed into it as well as
                 // into the hiding step after it.
-                bool OK = TabPLD.PLD_ThuCong_V2(trans, CacLopDemTrai, CacLopDemPhai, block_diem, int.Parse(textBox14.Text, System.Globalization.CultureInfo.InvariantCulture), LayerNamesDoc.DuongBaoThuCong, LayerNamesDoc.MatDuongTrai, LayerNamesDoc.MatDuongPhai, Convert.ToDouble(textBox16.Text, System.Globalization.CultureInfo.InvariantCulture), TenKetCau, PhanLoai, LayerNamesDoc.DayKhuon_K98, checkBox9.Checked, D_Moc1, D_Moc2, Check_DoDoc_Trai, Check_DoDoc_Phai, LayerNamesDoc.DuongTaoDocTrai, LayerNamesDoc.DuongTaoDocPhai, checkBox11.Checked, is_free);
+                bool OK = TabPLD.PLD_ThuCong_V2(trans, CacLopDemTrai, CacLopDemPhai, block_diem, int.Parse(textBox14.Text, System.Globalization.CultureInfo.InvariantCulture), LayerNamesDoc.DuongBaoThuCong, LayerNamesDoc.MatDuongTrai, LayerNamesDoc.MatDuongPhai, Convert.ToDouble(textBox16.Text, System.Globalization.CultureInfo.InvariantCulture), TenKetCau, PhanLoai, LayerNamesDoc.DayKhuon_K98, checkBox9.Checked, DocTrai, DocPhai, Check_DoDoc_Trai, Check_DoDoc_Phai, LayerNamesDoc.DuongTaoDocTrai, LayerNamesDoc.DuongTaoDocPhai, checkBox11.Checked, is_free);
                 // Returning here skips Commit, so the whole layering run is rolled back.
                 if (!OK)
                     return;
@@ -511,7 +511,7 @@ namespace IxtaZa
                         // the first item of comboBox18 and the last item of comboBox19, so both
                         // lists must be non-empty.
                         int soLopTu = int.Parse(comboBox18.Text);
-                        int soLopDen = int.Parse(comboBox19.Text); ;
+                        int soLopDen = int.Parse(comboBox19.Text);
                         int soLopMin = Convert.ToInt32(comboBox18.Items[0]);
                         int soLopMax = Convert.ToInt32(comboBox19.Items[comboBox19.Items.Count - 1]);
                         TabExport.excel_PLD(doc, ed, db, trans, block_name, listView2, comboBox9.SelectedItem.ToString(), soLopTu, soLopDen, soLopMin, soLopMax, this);
@@ -741,8 +741,8 @@ namespace IxtaZa
                 listBox3.Items.Clear();
                 foreach (var item in list_layer)
                 {
-                    listBox2.Items.Add(item.ToString());
-                    listBox3.Items.Add(item.ToString());
+                    listBox2.Items.Add(item);
+                    listBox3.Items.Add(item);
                 }
                 // Rebuilding the lists may change whether a delete is possible, so the delete
                 // controls are refreshed last.
