@@ -506,20 +506,20 @@ namespace IxtaZa
 
         private void textBox11_MouseHover(object sender, EventArgs e)
         {
-            string str = "";
+            string tienTo = "";
             // The prefix follows checkBox4: "2 bên" when one value serves both sides, otherwise
             // "Trái".
             if (checkBox4.Checked)
             {
-                str = "2 bên: ";
+                tienTo = "2 bên: ";
             }
             else
             {
-                str = "Trái: ";
+                tienTo = "Trái: ";
             }    
             // Shows the full expression with its side prefix, 5 px above the box, for up to 60000
             // ms, since the narrow box may not show it all.
-            toolTip2.Show( str +textBox11.Text, textBox11, 0, -textBox11.Height - 5, 60000);
+            toolTip2.Show( tienTo +textBox11.Text, textBox11, 0, -textBox11.Height - 5, 60000);
 
         }
     }

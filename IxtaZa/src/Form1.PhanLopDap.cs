@@ -98,10 +98,10 @@ namespace IxtaZa
 
  
             listBox2.Items.Clear(); listBox3.Items.Clear();
-            foreach (string str in listLayerNames)
+            foreach (string layer in listLayerNames)
             {
-                listBox2.Items.Add(str.ToString());
-                listBox3.Items.Add(str.ToString());
+                listBox2.Items.Add(layer);
+                listBox3.Items.Add(layer);
             }
 
         }
@@ -119,9 +119,9 @@ namespace IxtaZa
 
 
             listBox1.Items.Clear();
-            foreach (string str in listLayerNames)
+            foreach (string layer in listLayerNames)
             {
-                listBox1.Items.Add(str.ToString());
+                listBox1.Items.Add(layer);
                 
             }
             // Clearing the selection disables button47 again until another layer is picked.
