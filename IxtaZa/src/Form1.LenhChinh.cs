@@ -317,15 +317,15 @@ namespace IxtaZa
             string block_diem = "";
             string block_name = "";
             string TenKetCau = "";
-            // KC_DapNen and KC_DapKhuonK98 share PhanLoai 3. They differ only in block names and
+            // KC_DapNen and KC_DapKhuonK98 share MauTenKetCau 3. They differ only in block names and
             // TenKetCau.
-            short PhanLoai = 1;
+            short MauTenKetCau = 1;
             if (comboBox4.SelectedItem == KC_DapNen) // Đắp nền đường
             {
                 block_name = "hk_baodapnenduong1ben";
                 block_diem = "hk_diem_pld_nen_duong";
                 TenKetCau = KC_DapNen;
-                PhanLoai = 3;
+                MauTenKetCau = ColorIndexs.KC_DapNen;
                 this.Hide();
             }
             else if (comboBox4.SelectedItem == KC_DapLe) // Đắp lề đường
@@ -333,7 +333,7 @@ namespace IxtaZa
                 block_name = "hk_baodapleduong1ben";
                 block_diem = "hk_diem_pld_le_duong";
                 TenKetCau = KC_DapLe;
-                PhanLoai = 2;
+                MauTenKetCau = ColorIndexs.KC_DapLe;
                 this.Hide();
             }
             else if (comboBox4.SelectedItem == KC_DapNenVSLe) // Đắp nền và lề đường
@@ -341,7 +341,7 @@ namespace IxtaZa
                 block_name = "hk_plbaodapdat_1ben";
                 block_diem = "hk_diem_pld_nen_vs_le_duong";
                 TenKetCau = KC_DapNenVSLe;
-                PhanLoai = 4;
+                MauTenKetCau = ColorIndexs.KC_DapNenVSLe;
                 this.Hide();
             }
             else if (comboBox4.SelectedItem == KC_DapKhuonK98) // Đắp khuôn K98
@@ -349,7 +349,7 @@ namespace IxtaZa
                 block_name = "hk_dapkhuonk98_1ben";
                 block_diem = "hk_diem_dap_k98";
                 TenKetCau = KC_DapKhuonK98;
-                PhanLoai = 3;
+                MauTenKetCau = ColorIndexs.KC_DapKhuon;
                 this.Hide();
             }
             else
@@ -387,7 +387,7 @@ namespace IxtaZa
                 }
                 // is_free is decided before the layering runs and is passed into it as well as
                 // into the hiding step after it.
-                bool OK = TabPLD.PLD_ThuCong_V2(trans, CacLopDemTrai, CacLopDemPhai, block_diem, int.Parse(textBox14.Text, System.Globalization.CultureInfo.InvariantCulture), LayerNamesDoc.DuongBaoThuCong, LayerNamesDoc.MatDuongTrai, LayerNamesDoc.MatDuongPhai, Convert.ToDouble(textBox16.Text, System.Globalization.CultureInfo.InvariantCulture), TenKetCau, PhanLoai, LayerNamesDoc.DayKhuon_K98, checkBox9.Checked, DocTrai, DocPhai, Check_DoDoc_Trai, Check_DoDoc_Phai, LayerNamesDoc.DuongTaoDocTrai, LayerNamesDoc.DuongTaoDocPhai, checkBox11.Checked, is_free);
+                bool OK = TabPLD.PLD_ThuCong_V2(trans, CacLopDemTrai, CacLopDemPhai, block_diem, int.Parse(textBox14.Text, System.Globalization.CultureInfo.InvariantCulture), LayerNamesDoc.DuongBaoThuCong, LayerNamesDoc.MatDuongTrai, LayerNamesDoc.MatDuongPhai, Convert.ToDouble(textBox16.Text, System.Globalization.CultureInfo.InvariantCulture), TenKetCau, MauTenKetCau, LayerNamesDoc.DayKhuon_K98, checkBox9.Checked, DocTrai, DocPhai, Check_DoDoc_Trai, Check_DoDoc_Phai, LayerNamesDoc.DuongTaoDocTrai, LayerNamesDoc.DuongTaoDocPhai, checkBox11.Checked, is_free);
                 // Returning here skips Commit, so the whole layering run is rolled back.
                 if (!OK)
                     return;
