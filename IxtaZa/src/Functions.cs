@@ -412,8 +412,6 @@ public static partial class Functions
         return m.Success ? double.Parse(m.Value, CultureInfo.InvariantCulture) : 0;
     }
 
-    public static double ChuyenLyTrinhVeDouble(string text) => ConvertTextLyTrinhToDouble(text);
-
     /// <summary>Cuts to <paramref name="digits"/> decimals toward zero (-1.239 → -1.23), in decimal so 0.29 stays 0.29.</summary>
     public static double RoundDownTowardZero(double value, int digits)
     {

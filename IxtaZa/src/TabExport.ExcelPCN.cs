@@ -204,7 +204,7 @@ namespace IxtaZa
 							else
 								lyTrinhCuoi = con.Text;
 							lyTrinhText = con.Text;
-							lyTrinh_double = Functions.ChuyenLyTrinhVeDouble(lyTrinhText);
+							lyTrinh_double = Functions.ConvertTextLyTrinhToDouble(lyTrinhText);
 						}
 						if (checkbox.SubItems.IndexOf(con) == 3) // Bên trái
 						{
