@@ -295,7 +295,7 @@ namespace IxtaZa
                         Polyline plHoanThien = null;
                         // Clearing runs before this call, so the working lines created now on hk_
                         // layers are not removed for this section.
-                        plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", 8, tentao, false);
+                        plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", ColorIndexs.DuongHoanThien, tentao, false);
                         if (pltn == null)
                         {
                             ed.WriteMessage("\nLý trình " + item_1MatCat.TextLyTrinh + " Không tìm thấy pltn");
@@ -338,7 +338,7 @@ namespace IxtaZa
                         }
                         lst_cac_Vertex_pldenGiua.Add(pt_max_pldenGiua);
                         Polyline pl_den_giua = null;
-                        pl_den_giua = CL_Ve.PL_PL(tr, db, lst_cac_Vertex_pldenGiua, "hk_pltn", 4, false);
+                        pl_den_giua = CL_Ve.PL_PL(tr, db, lst_cac_Vertex_pldenGiua, "hk_pltn", ColorIndexs.KC_DuongDen, false);
                         if (pl_den_giua != null)
                         {
                             Functions.ChenBlockText_ATT(Functions.DiemChenTenKetCau(item_1MatCat), "Đã vẽ Đường đen", 4, 0.5);
@@ -448,7 +448,7 @@ namespace IxtaZa
                         }
                         pltn = Functions.GetPL(ListallEnt, item_1MatCat, LayerTuNhien);
                         Polyline plHoanThien = null;
-                        plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", 8, tentao, false);
+                        plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", ColorIndexs.DuongHoanThien, tentao, false);
                         if (pltn == null)
                         {
                             ed.WriteMessage("\nLý trình " + item_1MatCat.TextLyTrinh + " Không tìm thấy pltn");
@@ -483,7 +483,7 @@ namespace IxtaZa
                         }
                         List<Point3d> lst_cac_Vertex_pldenGiua = new List<Point3d>();
                         double dmin = double.MaxValue;
-                        Point3d avertex = new Point3d();
+                        Point3d ptVertexTrai = new Point3d();
                         // Among the vertices left of the left intersection, the one closest to it
                         // is chosen. It becomes the first point of the line.
                         for (int i = 0; i < pltn.NumberOfVertices; i++)
@@ -493,11 +493,11 @@ namespace IxtaZa
                                 if (pltn.GetPoint3dAt(i).DistanceTo(pt_min_pldenGiua) < dmin)
                                 {
                                     dmin = pltn.GetPoint3dAt(i).DistanceTo(pt_min_pldenGiua);
-                                    avertex = pltn.GetPoint3dAt(i);
+                                    ptVertexTrai = pltn.GetPoint3dAt(i);
                                 }
                             }
                         }
-                        if (dmin < double.MaxValue) lst_cac_Vertex_pldenGiua.Add(avertex);
+                        if (dmin < double.MaxValue) lst_cac_Vertex_pldenGiua.Add(ptVertexTrai);
                         lst_cac_Vertex_pldenGiua.Add(pt_min_pldenGiua);
                         for (int i = 0; i < pltn.NumberOfVertices; i++)
                         {
@@ -510,7 +510,7 @@ namespace IxtaZa
                         }
                         lst_cac_Vertex_pldenGiua.Add(pt_max_pldenGiua);
                         double dmax = double.MaxValue;
-                        Point3d apointmax = new Point3d();
+                        Point3d ptVertexPhai = new Point3d();
                         // Among the vertices right of the right intersection, the one closest to
                         // it is chosen. It becomes the last point of the line.
                         for (int i = 0; i < pltn.NumberOfVertices; i++)
@@ -520,13 +520,13 @@ namespace IxtaZa
                                 if (pltn.GetPoint3dAt(i).DistanceTo(pt_max_pldenGiua) < dmax)
                                 {
                                     dmax = pltn.GetPoint3dAt(i).DistanceTo(pt_max_pldenGiua);
-                                    apointmax = pltn.GetPoint3dAt(i);
+                                    ptVertexPhai = pltn.GetPoint3dAt(i);
                                 }
                             }
                         }
-                        if (dmax < double.MaxValue) lst_cac_Vertex_pldenGiua.Add(apointmax);
+                        if (dmax < double.MaxValue) lst_cac_Vertex_pldenGiua.Add(ptVertexPhai);
                         Polyline pl_den_giua = null;
-                        pl_den_giua = CL_Ve.PL_PL(tr, db, lst_cac_Vertex_pldenGiua, "hk_pltn_2pt", 5, false);
+                        pl_den_giua = CL_Ve.PL_PL(tr, db, lst_cac_Vertex_pldenGiua, "hk_pltn_2pt", ColorIndexs.KC_DuongDen2Diem, false);
                         if (pl_den_giua != null)
                         {
                             Functions.ChenBlockText_ATT(Functions.DiemChenTenKetCau(item_1MatCat), "Đã vẽ Đường đen + 2 điểm", 5, 0.5);
@@ -739,8 +739,8 @@ namespace IxtaZa
                     Polyline pl_hientrang = null;
                     // The finished line and the existing line are rebuilt on hk_hoanthien (colour
                     // 8) and hk_hientrang (colour 5) before they are compared.
-                    plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", 8, TenTao, false);
-                    pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHienTrang, "hk_hientrang", 5, TenTao, false);
+                    plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", ColorIndexs.DuongHoanThien, TenTao, false);
+                    pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHienTrang, "hk_hientrang", ColorIndexs.DuongHienTrang, TenTao, false);
                     if (plHoanThien == null)
                     {
                         ed.WriteMessage("\nLý trình " + item_1MatCat.TextLyTrinh + "Không tìm thấy pl hoàn thiện");
@@ -820,7 +820,7 @@ namespace IxtaZa
                         // zero-length segments.
                         Functions.LoaiBoDiemTrung(lspt_tongCuaLine, 0.000001);
                         Polyline pl_dao_dat_ho = null;
-                        pl_dao_dat_ho = CL_Ve.PL_PL(tr, db, lspt_tongCuaLine, "hk_daodat", 6, false);
+                        pl_dao_dat_ho = CL_Ve.PL_PL(tr, db, lspt_tongCuaLine, "hk_daodat", ColorIndexs.KC_DaoDatHo, false);
                         if (pl_dao_dat_ho != null && pl_dao_dat_ho.NumberOfVertices > 1)
                         {
                             isTaoDaoDatHoKinOk = true;
@@ -921,8 +921,8 @@ namespace IxtaZa
 
                     Polyline plHoanThien = null;
                     Polyline pl_hientrang = null;
-                    plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", 8, TenTao, false);
-                    pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHienTrang, "hk_hientrang", 5, TenTao, false);
+                    plHoanThien = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHoanThien, "hk_hoanthien", ColorIndexs.DuongHoanThien, TenTao, false);
+                    pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHienTrang, "hk_hientrang", ColorIndexs.DuongHienTrang, TenTao, false);
                     if (plHoanThien == null)
                     {
                         ed.WriteMessage("\nLý trình " + item_1MatCat.TextLyTrinh + "Không tìm thấy pl hoàn thiện");
@@ -952,8 +952,6 @@ namespace IxtaZa
                         List<Point3d> lspt_btw_2HoanThien = new List<Point3d>();
                         Point3d pt_min_2HoanThien = ls_pt_2DuongHoanThien_tmp[iLineHoanThien];
                         Point3d pt_max_2HoanThien = ls_pt_2DuongHoanThien_tmp[iLineHoanThien + 1];
-                        int flag_tontai = 0;
-                        int flag_tontaiPLxanhHowRight = 0;
                         Boolean ktraSoVoiPLxanh_flag = false;
                         for (int i = 0; i < plHoanThien.NumberOfVertices; i++)
                         {
@@ -999,24 +997,24 @@ namespace IxtaZa
                         // plBao holds the accepted finished-line points of the span. Its first and
                         // last vertices bound the search for ground vertices.
                         Polyline plBao = CL_Ve.PL_AO(lspt_tongCuaLine, false);
-                        List<Point3d> lspt_tong_3_day = new List<Point3d>();
+                        List<Point3d> lspt_HienTrangGiua = new List<Point3d>();
                         // Existing-ground vertices lying between the span ends form the return
                         // side of the closed outline.
                         for (int i = 0; i < pl_hientrang.NumberOfVertices; i++)
                         {
-                            Point3d ptgiuaao = pl_hientrang.GetPoint3dAt(i);
-                            Point3d ptautotrai = plBao.GetPoint3dAt(0);
-                            Point3d ptphaiCung = plBao.GetPoint3dAt(plBao.NumberOfVertices - 1);
-                            if (Functions.is_P_namGiuaDoanPL_AB(pl_hientrang, ptgiuaao, ptautotrai, ptphaiCung, 0.000001, 0.000001))
+                            Point3d ptHienTrang = pl_hientrang.GetPoint3dAt(i);
+                            Point3d ptDauBao = plBao.GetPoint3dAt(0);
+                            Point3d ptCuoiBao = plBao.GetPoint3dAt(plBao.NumberOfVertices - 1);
+                            if (Functions.is_P_namGiuaDoanPL_AB(pl_hientrang, ptHienTrang, ptDauBao, ptCuoiBao, 0.000001, 0.000001))
                             {
-                                lspt_tong_3_day.Add(ptgiuaao);
+                                lspt_HienTrangGiua.Add(ptHienTrang);
                             }
 
                         }
 
 
-                        Polyline pl_dao_kin_middle = CL_Ve.PL_AO(lspt_tong_3_day, false);
-                        List<Point3d> lspt_tong_3 = new List<Point3d>();
+                        Polyline pl_dao_kin_middle = CL_Ve.PL_AO(lspt_HienTrangGiua, false);
+                        List<Point3d> lspt_VungKin = new List<Point3d>();
                         // The finished-line vertices are sorted by increasing X and the
                         // existing-ground vertices by decreasing X. Appending them in that order
                         // walks the outline once around, left to right along the finished line and
@@ -1024,21 +1022,21 @@ namespace IxtaZa
                         // cross itself.
                         Functions.SapXep_VertexPL_Ao_Ho_TheoChieuXGiam(pl_dao_kin_middle);
                         Functions.SapXep_VertexPL_Ao_Ho_TheoChieuXTang(plBao);
-                        lspt_tong_3.AddRange(Functions.Get_ListVertex_PL(plBao));
+                        lspt_VungKin.AddRange(Functions.Get_ListVertex_PL(plBao));
                         // A single ground vertex is appended as it is. Two or more are taken from
                         // the sorted pl_dao_kin_middle so they follow the decreasing-X order.
-                        if (lspt_tong_3_day.Count == 1)
+                        if (lspt_HienTrangGiua.Count == 1)
                         {
-                            lspt_tong_3.AddRange(lspt_tong_3_day);
+                            lspt_VungKin.AddRange(lspt_HienTrangGiua);
                         }
                         else
                         {
-                            lspt_tong_3.AddRange(Functions.Get_ListVertex_PL(pl_dao_kin_middle));
+                            lspt_VungKin.AddRange(Functions.Get_ListVertex_PL(pl_dao_kin_middle));
                         }
-                        Functions.LoaiBoDiemTrung(lspt_tong_3, 0.000001);
+                        Functions.LoaiBoDiemTrung(lspt_VungKin, 0.000001);
                         // The outline is drawn closed on hk_daodatkin, so its Area is the enclosed
                         // cut area. Each accepted span adds its own area to the section total.
-                        Polyline pl_dao_dat_kin = CL_Ve.PL_PL(tr, db, lspt_tong_3, "hk_daodatkin", 34, true);
+                        Polyline pl_dao_dat_kin = CL_Ve.PL_PL(tr, db, lspt_VungKin, "hk_daodatkin", ColorIndexs.KC_DaoDatKin, true);
                         if (pl_dao_dat_kin != null)
                         {
                             // A section counts once, however many of its spans are drawn.
@@ -1148,22 +1146,22 @@ namespace IxtaZa
                     Polyline pl_hientrang = null;
                     // Only the existing line is needed here. Each side compares the trench bottom
                     // against it.
-                    pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHienTrang, "hk_hientrang", 5, TenTao, false);
+                    pl_hientrang = CL_Ve.DuongHoanThien_hoac_HienTrang(tr, db, ed, ListallEnt, item_1MatCat, ListLayerHienTrang, "hk_hientrang", ColorIndexs.DuongHienTrang, TenTao, false);
                     if (pl_hientrang == null)
                     {
                         ed.WriteMessage("\nLý trình " + item_1MatCat.TextLyTrinh + "Không tạo được đường hiện trạng");
                         continue;
                     }
-                    bool IsToPPtPhai_1line = false;
-                    bool IsToPPtTrai_1line = false;
+                    bool isCoBenTrai = false;
+                    bool isCoBenPhai = false;
                     bool isDaovedaukhuon = false;
 
                     // Each side is built and tested separately. The section succeeds if either
                     // side draws anything.
-                    IsToPPtPhai_1line = DaoKhuon1ben(tr, db, ed, ListallEnt, item_1MatCat, LayerName_DayKhuonK98, pl_hientrang, "Trái");
-                    IsToPPtTrai_1line = DaoKhuon1ben(tr, db, ed, ListallEnt, item_1MatCat, LayerName_DayKhuonK98, pl_hientrang, "Phải");
+                    isCoBenTrai = DaoKhuon1ben(tr, db, ed, ListallEnt, item_1MatCat, LayerName_DayKhuonK98, pl_hientrang, "Trái");
+                    isCoBenPhai = DaoKhuon1ben(tr, db, ed, ListallEnt, item_1MatCat, LayerName_DayKhuonK98, pl_hientrang, "Phải");
 
-                    if ((IsToPPtPhai_1line == true || IsToPPtTrai_1line == true) && isDaovedaukhuon == false)
+                    if ((isCoBenTrai == true || isCoBenPhai == true) && isDaovedaukhuon == false)
                     {
                         Functions.ChenBlockText_ATT(ptTextTenKetCau, "Đã vẽ đường Đào khuôn", 6, 0.5);
                         SoMatCatthanhCong += 1;
@@ -1248,9 +1246,8 @@ namespace IxtaZa
                     }
                 }
                 List<Polyline> lstDayDen = new List<Polyline>();
-                List<Polyline> lstGoyNenTN = new List<Polyline>();
-                List<Curve> lstCurvedrag = new List<Curve>();
-                string tenatload = "";
+                List<Polyline> lstPLTuNhien = new List<Polyline>();
+                string tenLayerDay = "";
                 double sumarea = 0;
                 foreach (EntInfo ent in ListAllEnt)
                 {
@@ -1263,77 +1260,77 @@ namespace IxtaZa
                     {
                         if (ent.pl != null) lstDayDen.Add(ent.pl);
                         // The label shows the layer of the last matching polyline in entity order.
-                        tenatload = ent.layer;
+                        tenLayerDay = ent.layer;
                     }
                     if (ListLayerHienTrang.Contains(ent.layer + "|" + ent.colorIndex.ToString()))
                     {
-                        if (ent.pl != null) lstGoyNenTN.Add(ent.pl);
+                        if (ent.pl != null) lstPLTuNhien.Add(ent.pl);
                     }
 
                 }
                 // Each bottom polyline found in the section is drawn again on hk_daokhongthichhop,
                 // and its area is added to the section total.
-                List<Polyline> lstalldrag = new List<Polyline>();
-                foreach (Polyline itemalldrag in lstDayDen)
+                List<Polyline> lstPLDayDaVe = new List<Polyline>();
+                foreach (Polyline plDay in lstDayDen)
                 {
-                    List<Point3d> lstOnlyoneVertex1big = Functions.Get_ListVertex_PL(itemalldrag);
-                    List<Point3d> lstpt_of1Daydrag = new List<Point3d>();
-                    Point3d pt_min_Daydrag = new Point3d();
-                    Point3d pt_max_Daydrag = new Point3d();
-                    if (lstOnlyoneVertex1big.Count > 1)
+                    List<Point3d> lsptDay = Functions.Get_ListVertex_PL(plDay);
+                    List<Point3d> lsptVungKin = new List<Point3d>();
+                    Point3d pt_dau_Day = new Point3d();
+                    Point3d pt_cuoi_Day = new Point3d();
+                    if (lsptDay.Count > 1)
                     {
-                        pt_min_Daydrag = lstOnlyoneVertex1big[0];
-                        pt_max_Daydrag = lstOnlyoneVertex1big[lstOnlyoneVertex1big.Count - 1];
+                        pt_dau_Day = lsptDay[0];
+                        pt_cuoi_Day = lsptDay[lsptDay.Count - 1];
                     }
                     // The bottom-line vertices are reversed when the first X is smaller than the
                     // last, so the drawn line runs from larger X to smaller X.
-                    if (pt_min_Daydrag.X < pt_max_Daydrag.X) lstOnlyoneVertex1big.Reverse();
-                    List<Point3d> lstOnelonerVertexTemp = new List<Point3d>();
+                    if (pt_dau_Day.X < pt_cuoi_Day.X) lsptDay.Reverse();
+                    List<Point3d> lsptTuNhien = new List<Point3d>();
 
-                    foreach (Polyline elementPLg in lstGoyNenTN)
+                    foreach (Polyline plTuNhien in lstPLTuNhien)
                     {
-                        for (int i = 0; i < elementPLg.NumberOfVertices; i++)
+                        for (int i = 0; i < plTuNhien.NumberOfVertices; i++)
                         {
-                            Point3d ptcurentGoy = elementPLg.GetPoint3dAt(i);
+                            Point3d ptTuNhien = plTuNhien.GetPoint3dAt(i);
                             // Only existing-ground vertices between the bottom line's two end
                             // points are collected. The tolerances are 0.001 and 1e-6, wider than
                             // the 1e-6 pair used elsewhere in this class.
-                            if (Functions.is_P_namGiuaDoanPL_AB(elementPLg, ptcurentGoy, pt_min_Daydrag, pt_max_Daydrag, 0.001, 0.000001))
+                            if (Functions.is_P_namGiuaDoanPL_AB(plTuNhien, ptTuNhien, pt_dau_Day, pt_cuoi_Day, 0.001, 0.000001))
                             {
-                                lstOnelonerVertexTemp.Add(ptcurentGoy);
+                                lsptTuNhien.Add(ptTuNhien);
                             }
 
                         }
                     }
-                    Point3d pt_muninsgoy = new Point3d();
-                    Point3d pt_maxgoy = new Point3d();
-                    if (lstOnelonerVertexTemp.Count > 1)
+                    Point3d pt_dau_TuNhien = new Point3d();
+                    Point3d pt_cuoi_TuNhien = new Point3d();
+                    if (lsptTuNhien.Count > 1)
                     {
-                        pt_muninsgoy = lstOnelonerVertexTemp[0];
-                        pt_maxgoy = lstOnelonerVertexTemp[lstOnelonerVertexTemp.Count - 1];
+                        pt_dau_TuNhien = lsptTuNhien[0];
+                        pt_cuoi_TuNhien = lsptTuNhien[lsptTuNhien.Count - 1];
                     }
                     // This test is the opposite of the one on the bottom line and uses the same
                     // end points. Exactly one of the two lists is reversed unless both end X
                     // values are equal, so the two lists are joined running in opposite
                     // directions.
-                    if (pt_min_Daydrag.X > pt_max_Daydrag.X) lstOnelonerVertexTemp.Reverse();
-                    Polyline plareadraw = null;
-                    plareadraw = CL_Ve.PL_PL(tr, db, lstOnlyoneVertex1big, "hk_daokhongthichhop", 2, false);
-                    if (plareadraw != null)
-                        lstalldrag.Add(plareadraw);
-                    lstpt_of1Daydrag.AddRange(lstOnlyoneVertex1big);
-                    lstpt_of1Daydrag.AddRange(lstOnelonerVertexTemp);
+                    if (pt_dau_Day.X > pt_cuoi_Day.X) lsptTuNhien.Reverse();
+                    Polyline plDayVe = null;
+                    plDayVe = CL_Ve.PL_PL(tr, db, lsptDay, "hk_daokhongthichhop", ColorIndexs.KC_DaoKhongThichHop, false);
+                    if (plDayVe != null)
+                        lstPLDayDaVe.Add(plDayVe);
+                    lsptVungKin.AddRange(lsptDay);
+                    lsptVungKin.AddRange(lsptTuNhien);
                     // The bottom line followed by the ground vertices forms a closed outline on
                     // hk_daokhongthichhopkin. The area returned for it is added to this section's
                     // total.
-                    sumarea += CL_Ve.PL_Area(tr, db, lstpt_of1Daydrag, "hk_daokhongthichhopkin", 6, true);
+                    sumarea += CL_Ve.PL_Area(tr, db, lsptVungKin, "hk_daokhongthichhopkin", ColorIndexs.KC_DaoKhongThichHopKin, true);
                 }
-                if (lstalldrag.Count > 0)
+                if (lstPLDayDaVe.Count > 0)
                 {
-                    Functions.ChenBlockText_ATT(Functions.DiemChenTenKetCau(item_1MatCat), "Đào không thích hợp: " + tenatload + " " + sumarea.ToString("0.00") + "m2", 2, 0.5);
+                    Functions.ChenBlockText_ATT(Functions.DiemChenTenKetCau(item_1MatCat), "Đào không thích hợp: " + tenLayerDay + " " + sumarea.ToString("0.00") + "m2", 2, 0.5);
                     // The drawn bottom lines and the summed area go on to TaoDiemCDKC_input_PL_v2,
                     // with the side given as "2 bên".
-                    CL_Ve.TaoDiemCDKC_input_PL_v2(db, tr, ed, lstalldrag, ListAllEnt, item_1MatCat, "hk_diem_dao_khong_thich_hop", sumarea, "2 bên");
+                    CL_Ve.TaoDiemCDKC_input_PL_v2(db, tr, ed, lstPLDayDaVe, ListAllEnt, item_1MatCat, "hk_diem_dao_khong_thich_hop", sumarea, "2 bên");
                 }
 
             }
@@ -1352,9 +1349,9 @@ namespace IxtaZa
         public static bool DaoKhuon1ben(Transaction tr, Database db, Editor ed, List<EntInfo> ListEnt, Bao1MatCat item_1BaoMC, string LayerName_DayKhuonK98, Polyline pl_hientrang, string ben)
         {
             List<Point3d> lspt_dk98 = new List<Point3d>();
-            List<Point3d> lspt_give = new List<Point3d>();
+            List<Point3d> lspt_giao = new List<Point3d>();
 
-            Polyline plDeatoDayKhuon;
+            Polyline plDayKhuon;
 
 
             foreach (EntInfo ent in ListEnt)
@@ -1372,33 +1369,33 @@ namespace IxtaZa
                     if (ent.layer + "|" + ent.colorIndex.ToString() == LayerName_DayKhuonK98)
                     {
                         if (!Functions.is_1ent_in_Bao1MC(item_1BaoMC, ent)) continue;
-                        Boolean isvedung2_Flag = false;
+                        Boolean isThuocBen = false;
                         List<Point3d> lstTongdaykhuon = new List<Point3d>();
                         // A trench-bottom polyline belongs to this side if any one of its vertices
                         // lies on that side of the section centre X. A polyline crossing the
                         // centre can therefore be used by both sides.
-                        foreach (Point3d vertextong in ent.listVertex)
+                        foreach (Point3d ptVertex in ent.listVertex)
                         {
                             if (ben == "Phải")
                             {
-                                if (vertextong.X > item_1BaoMC.ptTim.X)
-                                    isvedung2_Flag = true;
+                                if (ptVertex.X > item_1BaoMC.ptTim.X)
+                                    isThuocBen = true;
                             }
                             else if (ben == "Trái")
                             {
-                                if (vertextong.X < item_1BaoMC.ptTim.X)
-                                    isvedung2_Flag = true;
+                                if (ptVertex.X < item_1BaoMC.ptTim.X)
+                                    isThuocBen = true;
                             }
                         }
-                        if (isvedung2_Flag == true)
+                        if (isThuocBen == true)
                         {
                             lstTongdaykhuon.AddRange(ent.listVertex);
                             // This picks the segment with the lowest average Y, which is the
                             // bottom of the trench. For example, segments with mean Y 10.5 and 9.8
                             // give the second one. On a tie the first segment found is kept.
                             double AYmin = double.MaxValue;
-                            Point3d pt_Maykhuon_Min = new Point3d();
-                            Point3d pt_Maykhuon_Max = new Point3d();
+                            Point3d pt_DayKhuon_Min = new Point3d();
+                            Point3d pt_DayKhuon_Max = new Point3d();
                             for (int i = 0; i < lstTongdaykhuon.Count - 1; i++)
                             {
                                 Point3d p1day = lstTongdaykhuon[i];
@@ -1407,12 +1404,12 @@ namespace IxtaZa
                                 if (AYTB < AYmin)
                                 {
                                     AYmin = AYTB;
-                                    pt_Maykhuon_Min = p1day;
-                                    pt_Maykhuon_Max = p2day;
+                                    pt_DayKhuon_Min = p1day;
+                                    pt_DayKhuon_Max = p2day;
                                 }
                             }
-                            lspt_dk98.Add(pt_Maykhuon_Min);
-                            lspt_dk98.Add(pt_Maykhuon_Max);
+                            lspt_dk98.Add(pt_DayKhuon_Min);
+                            lspt_dk98.Add(pt_DayKhuon_Max);
 
                         }
                     }
@@ -1432,20 +1429,20 @@ namespace IxtaZa
             Functions.SapXep_ListPt_TangTheoX(ref lspt_dk98);
 
             Functions.LoaiBoDiemThangHang(lspt_dk98);
-            plDeatoDayKhuon = new Polyline();
+            plDayKhuon = new Polyline();
             for (int i = 0; i < lspt_dk98.Count; i++)
             {
-                plDeatoDayKhuon.AddVertexAt(i, new Point2d(lspt_dk98[i].X, lspt_dk98[i].Y), 0, 0, 0);
+                plDayKhuon.AddVertexAt(i, new Point2d(lspt_dk98[i].X, lspt_dk98[i].Y), 0, 0, 0);
             }
-            // plDeatoDayKhuon is never added to the database. It exists only so its intersections
+            // plDayKhuon is never added to the database. It exists only so its intersections
             // with the existing ground can be found.
-            lspt_give.AddRange(Functions.Tim_list_pt_PLxPL(plDeatoDayKhuon, pl_hientrang));
+            lspt_giao.AddRange(Functions.Tim_list_pt_PLxPL(plDayKhuon, pl_hientrang));
 
             // Adding the ground intersections and sorting again by X splits the bottom into pieces
             // that each lie wholly on one side of the ground line.
-            lspt_dk98.AddRange(lspt_give);
+            lspt_dk98.AddRange(lspt_giao);
             Functions.SapXep_ListPt_TangTheoX(ref lspt_dk98);
-            Boolean isto98 = false;
+            Boolean isCoDaoKhuon = false;
             for (int i = 0; i < lspt_dk98.Count - 1; i++)
             {
                 // Each piece is judged by its midpoint. For example, points at X = 2 and X = 6 are
@@ -1454,15 +1451,15 @@ namespace IxtaZa
                 Point3d pt = Functions.TrungDiemGiuaHaiDiem(lspt_dk98[i], lspt_dk98[i + 1]);
                 if (Functions.is_P_nam_duoi_hoac_trung_PL(pt, pl_hientrang))
                 {
-                    List<Point3d> lst_nhatrong = new List<Point3d>();
-                    lst_nhatrong.Add(lspt_dk98[i]);
-                    lst_nhatrong.Add(lspt_dk98[i + 1]);
-                    Polyline pl_nha = null;
-                    if (lst_nhatrong.Count > 1) pl_nha = CL_Ve.PL_PL(tr, db, lst_nhatrong, "hk_daokhuonk98", 6, false);
-                    isto98 = true;
+                    List<Point3d> lspt_doan = new List<Point3d>();
+                    lspt_doan.Add(lspt_dk98[i]);
+                    lspt_doan.Add(lspt_dk98[i + 1]);
+                    Polyline pl_doan = null;
+                    if (lspt_doan.Count > 1) pl_doan = CL_Ve.PL_PL(tr, db, lspt_doan, "hk_daokhuonk98", ColorIndexs.KC_DaoKhuon, false);
+                    isCoDaoKhuon = true;
                 }
             }
-            if (isto98 == true)
+            if (isCoDaoKhuon == true)
             {
                 return true;
             }
