@@ -96,11 +96,11 @@ namespace IxtaZa
                         DBObjectCollection colPL = new DBObjectCollection();
                         colPL.Add(PL_from_c);
 
-                        using (var region = colPL)
+                        using (colPL)
                         {
                             // The regions made here are kept past this using block; disposing the
                             // collection does not dispose its members.
-                            using (DBObjectCollection regions = Region.CreateFromCurves(region)) // Region là class Autocad
+                            using (DBObjectCollection regions = Region.CreateFromCurves(colPL)) // Region là class Autocad
                             {
                                 foreach (DBObject r in regions)
                                 {
@@ -129,17 +129,17 @@ namespace IxtaZa
                 {
                     for (int j = 1; j < Regions.Count; j++)
                     {
-                        Region regMin = Regions[j];
+                        Region regGop = Regions[j];
                         // A copy of each region is drawn before it is united, so the separate pieces
                         // stay in the drawing as well.
-                        Functions.DrawEntity((Region)regMin.Clone(), tr, db);
-                        reg.BooleanOperation(BooleanOperationType.BoolUnite, regMin);
-                        // After BoolUnite regMin is emptied into reg and no longer needed.
-                        regMin.Dispose();
+                        Functions.DrawEntity((Region)regGop.Clone(), tr, db);
+                        reg.BooleanOperation(BooleanOperationType.BoolUnite, regGop);
+                        // After BoolUnite regGop is emptied into reg and no longer needed.
+                        regGop.Dispose();
                     }
                 }
 
-                // --- Lấy ra tất cả loop trong Region (Có thể 1 region có nhiềều vòng lặp kín */
+                // Lấy ra tất cả loop trong Region (Có thể 1 region có nhiều vòng lặp kín)
 
                 List<Polyline> dsLoops = Functions.ConvertRegionToPolylines(reg, tr, db, ed);
                 // Strict greater-than keeps the first loop when areas tie; with no loops, itemMax
@@ -180,8 +180,7 @@ namespace IxtaZa
             PromptEntityResult per = ed.GetEntity(peo);
             if (per.Status != PromptStatus.OK) return null;
 
-            Curve curve = tr.GetObject(per.ObjectId, OpenMode.ForRead) as Curve;
-            return curve;
+            return tr.GetObject(per.ObjectId, OpenMode.ForRead) as Curve;
         }
     }
 }
