@@ -1,4 +1,4 @@
-// Functions, geometry (FN-29 … FN-76): vertex lists and ordering, distances and offsets, intersections, splitting,
+// Functions, geometry: vertex lists and ordering, distances and offsets, intersections, splitting,
 // point predicates and regions. Polylines are taken as straight-segment polylines.
 using System;
 using System.Collections.Generic;
