@@ -142,7 +142,7 @@ namespace IxtaZa
             if (loai.duong == null) { comboBox12.ForeColor = Color.Red; return; }
             if (isKCDap(kc)) SetLoai_KC_PLD((string)kc, comboBox12);
             else SetLoai_KC_TaoDiem((string)kc, comboBox12);
-            if (kc == KC_DaoKhuonK98) HienThi_2(button74, loai.duong);
+            if (kc == KC_DaoKhuonK98) HienThi_NuaSoLuong(button74, loai.duong);
             else HienThi(button74, loai.duong);
         }
 

@@ -32,7 +32,7 @@ namespace IxtaZa
             }
         }
 
-        private void HienThi_2(Button button, string LayerName_CanDem)
+        private void HienThi_NuaSoLuong(Button button, string LayerName_CanDem)
         {
             int SL_LineWeight_Default = Functions.Get_SL_LineWeight_Default_ListEnt_PL(LayerName_CanDem);
             // The count is halved for display, so 8 shows "4" and 7 shows "3.5". Dividing by 2d
@@ -229,8 +229,8 @@ namespace IxtaZa
                         c.Enabled = true;
                     }
                 }
-                // K98 counts are halved by HienThi_2, unlike the other types.
-                HienThi_2(button55, "hk_daokhuonk98");
+                // K98 counts are halved by HienThi_NuaSoLuong, unlike the other types.
+                HienThi_NuaSoLuong(button55, "hk_daokhuonk98");
                 groupBox8.Text = "Layers | mã màu đường hiện trạng:";
                 toolTip.SetToolTip(button20, null);
                 toolTip.SetToolTip(button71, null);
