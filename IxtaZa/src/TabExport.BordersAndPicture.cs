@@ -10,7 +10,7 @@ namespace IxtaZa {
 
     internal partial class TabExport
     {
-        //tô màu điểm gãy cho bảng tọa độ net đứt /33113
+        //tô màu điểm gãy cho bảng tọa độ net đứt
         public static void KeBangExNetDut(Excel.Range rng)
         {
             // Kẻ ngang (Inner Horizontal Borders) giữa các dòng
@@ -135,7 +135,7 @@ namespace IxtaZa {
             }
         }
 
-        // làm tròn cm khi xử lý tọa độ net đứt/33113
+        // làm tròn cm khi xử lý tọa độ net đứt
         public static double ChuyenKmChuoiThanhSo(string kmChuoi)
         {
             // đã bỏ những thứ hơi - trước đó
@@ -167,7 +167,7 @@ namespace IxtaZa {
 
 
         /// <summary>
-        /// chèn ảnh sơ họa BẢNG TỌA ĐỘ NET ĐỨT - 33110
+        /// chèn ảnh sơ họa BẢNG TỌA ĐỘ NET ĐỨT
         /// </summary>
         /// <param name="imagePath"></param>
         /// <param name="xlWorkSheet"></param>
