@@ -562,17 +562,6 @@ namespace IxtaZa
                     regKey.SetValue("sTimeFormat", "h:mm:ss tt");
                     regKey.SetValue("sThousand", ",");
                     regKey.SetValue("sYearMonth", "MMMM yyyy");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
-                    regKey.SetValue("iCountry", "1");
                     regKey.Close();
                     MessageBox.Show("\nĐã chuyển format hệ điều hành sang English (United States).\nBạn nên đăng xuất hoặc khởi động lại để áp dụng thay đổi.");
                 }
