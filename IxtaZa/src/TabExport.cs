@@ -56,17 +56,11 @@ namespace IxtaZa
                 double lyTrinhB = Functions.ConvertTextLyTrinhToDouble(b.TextLyTrinh);
                 return lyTrinhA.CompareTo(lyTrinhB);
             });
-            List<DataPoint> DataPtWaitForExport = new List<DataPoint>();
             bool _coOn = true; int _stt = 0;
             int minLop = int.MaxValue;
             int maxLop = int.MinValue;
             foreach (Bao1MatCat bao1MC in Bao1MCs)
             {
-                if (_coOn == false)
-                {
-                    _coOn = false;
-                }
-
                 string _lyTrinhFull = bao1MC.TextLyTrinh;
                 string _cocFull = bao1MC.TextTenCoc;
                 // These values are declared per section, not per block. A block lacking an
@@ -80,7 +74,6 @@ namespace IxtaZa
                 if (bao1MC != null)
                 {
                     string phia = "";
-                    int soDuoi1 = 0;
                     List<data1diem> diems = new List<data1diem>();
                     List<int> ListSoLop = new List<int>();
                     List<int> ListSoLopTrai = new List<int>();
@@ -131,7 +124,7 @@ namespace IxtaZa
                                         // Hidden numeric attributes are parsed with the invariant
                                         // culture, so '.' is the decimal separator whatever the
                                         // Windows locale is. Malformed text throws.
-                                        caodogoc = Convert.ToDouble(hiddenAttribute.Value, System.Globalization.CultureInfo.InvariantCulture); ;
+                                        caodogoc = Convert.ToDouble(hiddenAttribute.Value, System.Globalization.CultureInfo.InvariantCulture);
                                     }
                                     else if (hiddenAttribute.Key == "KCG")
                                     {
@@ -194,7 +187,6 @@ namespace IxtaZa
                                                                 dienTichCoc, chieuDayCoc, chieuRongCoc, chieuMDTrai, chieuMDPhai, chieuDaiPL,
                                                                 0, 0,
                                                                 ent.position); diems.Add(data1);
-                                soDuoi1++;
                             }
                         }
                     }

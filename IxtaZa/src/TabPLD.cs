@@ -68,8 +68,6 @@ namespace IxtaZa
                     int Process = (int)(((double)DemBaoMC / ListBaoMC.Count) * 100);
                     Functions.UpdateProcess(Process);
 
-                    Point3d DiemGhiTen = new Point3d(item_1BaoMC.ptTim.X + 2, item_1BaoMC.ptTim.Y + 2, 0);
-
 
                     #region "Xóa"
                     if (TuDongXoa)
@@ -168,8 +166,6 @@ namespace IxtaZa
                     Functions.ZoomToBlock(ed, item_1BaoMC.ptTim, 40, 20);
                     int Process = (int)(((double)DemBaoMC / ListBaoMC.Count) * 100);
                     Functions.UpdateProcess(Process);
-
-                    Point3d DiemGhiTen = new Point3d(item_1BaoMC.ptTim.X + 2, item_1BaoMC.ptTim.Y + 2, 0);
 
 
                     #region "Xóa"
