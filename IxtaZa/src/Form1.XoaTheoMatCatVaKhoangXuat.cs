@@ -101,9 +101,7 @@ namespace IxtaZa
                                     // objects stay, unlike the delete-all handler.
                                     if (item.layer == "hk_baophanloptunglopmot" || item.layer.StartsWith("hk_diem") || item.layer.StartsWith("hk_STT_Lop"))
                                     {
-                                        if (Functions.XoaDoiTuong_ById(tr, item.id))
-                                        {
-                                        }
+                                        Functions.XoaDoiTuong_ById(tr, item.id);
                                     }
                                 }
                             }
@@ -163,9 +161,7 @@ namespace IxtaZa
                                 // nếu entity thuộc layer cắt thì xóa
                                 if (item.layer.StartsWith("hk_"))
                                 {
-                                    if (Functions.XoaDoiTuong_ById(tr, item.id))
-                                    {
-                                    }
+                                    Functions.XoaDoiTuong_ById(tr, item.id);
                                 }
                             }
                         }
